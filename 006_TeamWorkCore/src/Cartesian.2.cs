@@ -4,31 +4,8 @@ using System.ComponentModel.DataAnnotations.Schema;
 
 namespace TeamWork.Core
 {
-    public class Cartesian
+    public partial class Cartesian
     {
-        public Cartesian(double x, double y, double z)
-        {
-            X = x;
-            Y = y;
-            Z = z;
-        }
-        public double X { get; set; }
-        public double Y { get; set; }
-        public double Z { get; set; }
-        public static Cartesian FromCoordinate(Coordinate c)
-        {
-            // Mean Earth radius in kilometres, so Distance scales by 1000 for metres.
-            float r = 6371f;
-
-            double lat = 0.017453292519943295 * c.Latitude;
-            double lon = 0.017453292519943295 * c.Longitude;
-
-            double x = r * Math.Cos(lat) * Math.Cos(lon);
-            double y = r * Math.Cos(lat) * Math.Sin(lon);
-            double z = r * Math.Sin(lat);
-
-            return new Cartesian(x, y, z);
-        }
         public Coordinate GetCoordinate()
         {
             double mag, lon;
@@ -69,12 +46,6 @@ namespace TeamWork.Core
                 j = i;
             }
             return inside;
-        }
-        public double Distance(Cartesian c)
-        {
-            // Straight chord through the sphere, not the surface path; points one degree apart
-            // give about 111195 m.
-            return Math.Sqrt(Math.Pow(c.X - X, 2) + Math.Pow(c.Y - Y, 2) + Math.Pow(c.Z - Z, 2)) * 1000.0;
         }
     }
 }

@@ -18,7 +18,7 @@ namespace TeamWork.Core
     ///     position the object appears to have moved when rotating just the sphere alone upward.
     /// </summary>
     [Serializable]
-    public class Cartesian
+    public partial class Cartesian
     {
         public Cartesian(double x, double y, double z)
         {

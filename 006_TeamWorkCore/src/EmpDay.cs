@@ -77,7 +77,7 @@ namespace TeamWork.Core
                     this.HasShift = true;
                 }
 
-                if (b.TypeId == (int)EmpTimeBlockType.Time)
+                if (b.TypeId == (int)EmpTimeBlockType.TimeEntry)
                 {
                     this.HasTimeEntry = true;
                 }
@@ -202,7 +202,7 @@ namespace TeamWork.Core
                 }
 
                 // Get the current timesheet entry
-                if (timeentry == null && b.TypeId == (int)EmpTimeBlockType.Time)
+                if (timeentry == null && b.TypeId == (int)EmpTimeBlockType.TimeEntry)
                 {
                     timeentry = b;
                 }

@@ -1,4 +1,5 @@
 using TeamWork.Core.Interface;
+using TeamWork.Core.Entities;
 
 namespace TeamWork.Core
 {

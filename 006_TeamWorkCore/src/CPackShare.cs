@@ -1,0 +1,9 @@
+namespace TeamWork.Core
+{
+    /// <summary>
+    /// Who a message is shared with.
+    /// </summary>
+    public class CPackShare
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace TeamWork.Core
+{
+    /// <summary>
+    /// A span of dates.
+    /// </summary>
+    public class DateRange
+    {
+    }
+}

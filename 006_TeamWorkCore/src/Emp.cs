@@ -1,0 +1,9 @@
+namespace TeamWork.Core
+{
+    /// <summary>
+    /// An employee.
+    /// </summary>
+    public class Emp
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace TeamWork.Core
+{
+    /// <summary>
+    /// A work location.
+    /// </summary>
+    public class Location
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace TeamWork.Core
+{
+    /// <summary>
+    /// A location's settings.
+    /// </summary>
+    public class LocationSettings
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace TeamWork.Core
+{
+    /// <summary>
+    /// A shift on the swapboard.
+    /// </summary>
+    public class SwapShift : BaseShift
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace TeamWork.Core
+{
+    /// <summary>
+    /// What is done with a trade offer.
+    /// </summary>
+    public class TradeOfferAction
+    {
+    }
+}
