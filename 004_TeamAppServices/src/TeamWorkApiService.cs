@@ -10,6 +10,7 @@ using TeamApp.Models;
 using TeamApp.Models.ViewModels;
 using TeamApp.State.User;
 using TeamApp.Data;
+using SessionInfo = TeamWork.Core.AuthResponse;
 
 namespace TeamApp.Services
 {

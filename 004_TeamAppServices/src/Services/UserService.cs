@@ -123,8 +123,11 @@ public class UserService : IUserService, IWrapperBase
         // BaseUrl was left in state.
         await SetLoginState(viewModel.ServerKey);
         var url = GetApiUrl("ops/auth");
-        // GetAuth copies the username and password from UserState, so the view model's credentials
-        // are expected to be in state already.
+        // GetAuth copies the code, username and password from UserState, so the view model's
+        // credentials are put there first.
+        UserState.AuthenticationInfo.Code = viewModel.CompanyLocationCode;
+        UserState.AuthenticationInfo.User = viewModel.Username;
+        UserState.AuthenticationInfo.Pswd = viewModel.Password;
         var auth = GetAuth("empmobile");
         auth.ApiUrl = url;
         auth.InstanceKey = viewModel.ServerKey;

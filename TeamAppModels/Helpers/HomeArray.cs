@@ -1,0 +1,9 @@
+namespace TeamApp.Models.Helpers
+{
+    /// <summary>
+    /// The home page's calendar content for the selected date and view.
+    /// </summary>
+    public class HomeArray
+    {
+    }
+}
