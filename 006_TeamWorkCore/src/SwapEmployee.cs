@@ -5,5 +5,8 @@ namespace TeamWork.Core
     /// </summary>
     public class SwapEmployee
     {
+        public int? EmployeeId { get; set; }
+        public int? LocalEmployeeId { get; set; }
+        public string FullName { get; set; }
     }
 }

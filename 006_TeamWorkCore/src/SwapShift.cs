@@ -5,5 +5,10 @@ namespace TeamWork.Core
     /// </summary>
     public class SwapShift : BaseShift
     {
+        public CalendarType DataType { get; set; }
+        public bool CanSwap { get; set; }
+        public bool IsMe { get; set; }
+        public string SwapText { get; set; }
+        public string CheckSum { get; set; }
     }
 }
