@@ -1,0 +1,35 @@
+// Stands in for the company server's employee endpoints: the signed-in employee's configuration and
+// preferences, their locations and their coworkers.
+using TeamApp.Models.Helpers;
+using TeamApp.Models.ViewModels;
+using TeamWork.Core;
+using TeamWorkApi.Store;
+
+namespace TeamWorkApi.Endpoints;
+
+public class EmployeeEndpoints : IEndpoints
+{
+    public void Map(WebApplication app, RouteGroupBuilder api)
+    {
+        api.MapGet("/app/employee-config", (HttpContext http, TeamStore store) =>
+            Results.Json(new EmployeeConfiguration(store.Data.Configuration, http.Employee())));
+
+        api.MapGet("/employee/preferences", (HttpContext http) => Results.Json(http.Employee().Employee.Preferences));
+
+        api.MapGet("/employee/alllistlocs", (HttpContext http, TeamStore store) =>
+        {
+            var me = http.Employee().Employee;
+            return Results.Json(store.Data.Locations
+                .Where(l => me.LocationIds.Contains(l.BusinessId ?? 0))
+                .Select(l => new ValueItem { Id = l.BusinessId ?? 0, Value = l.Name }));
+        });
+
+        api.MapGet("/employee/all", (int locId, HttpContext http, TeamStore store) =>
+        {
+            var me = http.Employee().Employee;
+            return Results.Json(store.Data.Employees
+                .Where(e => e.Id != me.Id && e.LocationIds.Contains(locId))
+                .Select(e => new Coworker { Name = e.FullName, Crew = e.Crew, Phone1 = e.Phone1, Phone2 = e.Phone2, Phone3 = e.Phone3, Email = e.Email }));
+        });
+    }
+}
