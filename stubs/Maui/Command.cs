@@ -9,7 +9,10 @@ public class Command : ICommand
 
     public Command(Action execute) => _execute = execute ?? throw new ArgumentNullException(nameof(execute));
 
-    public event EventHandler CanExecuteChanged;
+    /// <summary>
+    /// CanExecute is always true, so it never changes.
+    /// </summary>
+    public event EventHandler CanExecuteChanged { add { } remove { } }
 
     public bool CanExecute(object parameter) => true;
 
