@@ -51,7 +51,7 @@ public class Employee : EmpSetup
     public string FullName => $"{FirstName} {LastName}";
 }
 
-public class TeamStore
+public partial class TeamStore
 {
     readonly ConcurrentDictionary<string, (string ApiToken, int EmployeeId)> _sessions = new();
 
