@@ -1,0 +1,41 @@
+using Bunit;
+using Microsoft.Extensions.DependencyInjection;
+using TeamApp.ComponentLibrary.Components.Common;
+using TeamApp.ComponentLibrary.Components.Notifications;
+
+namespace TeamApp.Tests;
+
+public class ComponentLibraryTests : BunitContext
+{
+    [Fact]
+    public void ToggleButton_shows_off_and_on_and_reports_each_click()
+    {
+        // As on the push settings page: the page stores what the toggle reports and renders it back.
+        bool selected = false;
+        var cut = Render<ToggleButton>(ps => ps
+            .Add(p => p.Selected, selected)
+            .Add(p => p.OnSelectedChanged, (bool value) => selected = value));
+        Assert.Equal("Off", cut.Find("strong").TextContent);
+
+        cut.Find("button").Click();
+        Assert.True(selected);
+        cut.Render(ps => ps.Add(p => p.Selected, selected));
+        Assert.Equal("On", cut.Find("strong").TextContent);
+
+        cut.Find("button").Click();
+        Assert.False(selected);
+    }
+
+    [Fact]
+    public void NotificationComponent_shows_the_message_a_page_sends_through_the_service()
+    {
+        var notify = new NotificationService();
+        Services.AddSingleton(notify);
+        var cut = Render<NotificationComponent>();
+        Assert.DoesNotContain("Could not complete Action", cut.Markup);
+
+        notify.Error("Error: Could not complete Action", 5000);
+
+        cut.WaitForAssertion(() => Assert.Contains("Error: Could not complete Action", cut.Find(".k-notification").TextContent));
+    }
+}
