@@ -20,6 +20,11 @@ namespace TeamWork.Core
         TradeShift = 10,
         BothSwapTradeShift = 11,
         TradeOffer = 12,
-        HeadCount = 13
+        HeadCount = 13,
+        /// <summary>
+        /// A work shift on the swapboard that can be claimed, and half of a split shift.
+        /// </summary>
+        WorkShift = 14,
+        SplitShift = 15
     }
 }

@@ -651,7 +651,15 @@ namespace TeamWork.Core
         TradeOnly,
         Reclaim = 10,
         Claim = 20,
-        Bid = 30
+        Bid = 30,
+
+        // The names the app's swap windows use for the same actions.
+        Drop = Swap,
+        Either = SwapOrTrade,
+        Trade = TradeOnly,
+        Take = Claim,
+        Both = SwapOrTrade,
+        Menu = Reclaim
     }
 
     /// <summary>

@@ -35,6 +35,20 @@ namespace TeamApp.Models.ViewModels
         public string TradeNote { get; set; }
         public DateTime Deadline { get; set; }
         public bool HasOffers { get; set; }
-        public List<BaseShift> Offers { get; set; }
+        public List<TradeOfferVM> Offers { get; set; }
+        /// <summary>
+        /// The trade and the shift put up in it, which an offer is viewed against.
+        /// </summary>
+        public int TradeId { get; set; }
+        public int ShiftId { get; set; }
+    }
+
+    /// <summary>
+    /// A shift offered for a trade, with the offer's id; IsMe marks the signed-in employee's own offer.
+    /// </summary>
+    public class TradeOfferVM : BaseShift
+    {
+        public int OfferId { get; set; }
+        public bool IsMe { get; set; }
     }
 }

@@ -46,4 +46,14 @@ namespace TeamApp.Models.ViewModels
         public TimeEntryEntity TimeEntry { get; set; }
         public TimeEditConfig Config { get; set; }
     }
+
+    /// <summary>
+    /// What opens the time editor: the card's date, and the entry's id when an entry is edited (no
+    /// id starts a new entry on that date).
+    /// </summary>
+    public class TimeEditorInitViewModel
+    {
+        public DateTime CardDate { get; set; }
+        public int? Id { get; set; }
+    }
 }

@@ -511,7 +511,7 @@ public class Login : ComponentBase
 
         subscription.Token = token;
         subscription.PrevToken = prevToken;
-        subscription.Platform = IsAndroid() ? TeamWork.Core.Notification.Platform.Android : TeamWork.Core.Notification.Platform.iOS;
+        subscription.Platform = IsAndroid() ? TeamWork.Core.Notification.Platform.Android : TeamWork.Core.Notification.Platform.IOS;
 
         // Device and app details are optional. If reading them fails, registration still goes
         // ahead without them.

@@ -36,18 +36,18 @@ public interface IClockService : IWrapperBase
     /// </summary>
     /// <param name="locationId">the id of the clocked location; optional</param>
     /// <param name="projectTaskId">the projectId of the clocked project; optional</param>
-    /// <param name="activity">the activity being performed</param>
+    /// <param name="Activity">the activity being performed</param>
     /// <param name="clockReason">the id of the required clock reason (if configured)</param>
     /// <param name="note">any notes associated to the instance of clocking</param>
     /// <param name="latitude">latitude of the current clock</param>
     /// <param name="longitude">longitude of the current clock</param>
     /// <param name="clientId">optional</param>
     /// <param name="autoClockId">the id of the autoclock entry</param>
-    /// <param name="clientTime">the time on the local device (industrial time)</param>
+    /// <param name="useThisDateTime">the time on the local device (industrial time)</param>
     /// <returns></returns>
-    Task<Feedback> ClockOn(int? locationId, int? projectTaskId, string activity = "", string clockReason = null,
+    Task<Feedback> ClockOn(int? locationId, int? projectTaskId, string Activity = "", string clockReason = null,
         string note = null,
-        float latitude = 0, float longitude = 0, int? clientId = null, int? autoClockId = null, DateTime? clientTime = null);
+        float latitude = 0, float longitude = 0, int? clientId = null, int? autoClockId = null, DateTime? useThisDateTime = null);
 
     /// <summary>
     /// Requests a clock off

@@ -2,6 +2,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Devices.Sensors;
+using Location = Microsoft.Maui.Devices.Sensors.Location;
 using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Storage;
 using Newtonsoft.Json.Linq;
