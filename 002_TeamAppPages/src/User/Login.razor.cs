@@ -271,6 +271,9 @@ public class Login : ComponentBase
     /// </summary>
     protected override async Task OnInitializedAsync()
     {
+        // The single sign-on route hands its session to the session service the login reads.
+        if (SessionId != null)
+            _session.SetSession(new SSOSession { SessionId = SessionId, SessionKey = SessionKey, Key = Key });
         _session.SessionChanged += Rerender;
         Layout.UpdatePageTitle(PageTitle);
         // Load Secure Storage
@@ -398,7 +401,7 @@ public class Login : ComponentBase
 
     /// <summary>
     /// Order of attempts: an SSO session from the cascading session service wins, otherwise a saved
-    /// account token is tried. Info-type feedback means there was nothing to restore and is not
+    /// account token is tried. Info- or Missing-type feedback means there was nothing to restore and is not
     /// shown to the user. Once isLoginSuccess is set, later calls only clear the loading screen.
     /// </summary>
     private async void AttemptLogin()
@@ -442,7 +445,7 @@ public class Login : ComponentBase
                     SetSentryContext();
                     _navigationManager.NavigateTo(@"/", false, false);
                 }
-                else if (feedback.Type != FeedbackType.Info)
+                else if (feedback.Type != FeedbackType.Info && feedback.Type != FeedbackType.Missing)
                 {
                     await Dialogs.AlertAsync(feedback.Message, "Login");
                 }

@@ -60,7 +60,10 @@ public partial class TeamStore
         Data = data;
         foreach (var employee in data.Employees)
             employee.Preferences.Id = employee.Id;
+        LoadShifts();
     }
+
+    partial void LoadShifts();
 
     public static TeamStore Load(string path) =>
         new(JsonSerializer.Deserialize<StoreData>(File.ReadAllText(path), new JsonSerializerOptions
