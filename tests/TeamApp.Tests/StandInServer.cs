@@ -1,4 +1,5 @@
 using Microsoft.AspNetCore.Builder;
+using Microsoft.Extensions.DependencyInjection;
 using TeamApp.Services.Wrappers;
 using TeamApp.State.User;
 
@@ -15,6 +16,11 @@ public sealed class StandInServer : IAsyncLifetime
     WebApplication _app;
 
     public string BaseAddress { get; private set; }
+
+    /// <summary>
+    /// The stand-in server's store, to check what a job left on the server.
+    /// </summary>
+    public TeamWorkApi.Store.TeamStore Store => _app.Services.GetRequiredService<TeamWorkApi.Store.TeamStore>();
 
     public async Task InitializeAsync()
     {
