@@ -14,8 +14,7 @@ using TeamApp.State.Time.Card;
 using TeamApp.State.User;
 using TeamApp.State.View.MainLayout;
 
-// The start of the program: serves the pages of 002 to the browser, each browser tab a circuit with
-// its own user, services and state, as the phone app had one of each.
+// The start of the program: serves the pages of 002 to the browser, each browser tab a circuit.
 var builder = WebApplication.CreateBuilder(args);
 if (string.IsNullOrEmpty(builder.Configuration["urls"]))
     builder.WebHost.UseUrls("http://127.0.0.1:5000");
@@ -24,13 +23,16 @@ builder.WebHost.UseStaticWebAssets();
 
 builder.Services.AddRazorComponents().AddInteractiveServerComponents();
 
-builder.Services.AddScoped<UserState>();
-builder.Services.AddScoped<ITeamWorkApiWrapper, TeamWorkApiWrapper>();
+// The device's user, services and state live as long as the app, as in the phone app, so a page that
+// reloads the app (NavigateTo with forceLoad) keeps the signed-in user.
+builder.Services.AddSingleton<UserState>();
+builder.Services.AddSingleton<ITeamWorkApiWrapper, TeamWorkApiWrapper>();
+builder.Services.AddSingleton<MainLayoutViewState>();
+builder.Services.AddSingleton<TimeCardState>();
+builder.Services.AddSingleton<UserLoginViewModel>();
+// Pages subscribe to these, so each browser tab has its own.
 builder.Services.AddScoped<SessionService>();
 builder.Services.AddScoped<NotificationService>();
-builder.Services.AddScoped<MainLayoutViewState>();
-builder.Services.AddScoped<TimeCardState>();
-builder.Services.AddScoped<UserLoginViewModel>();
 builder.Services.AddScoped<LocationService>();
 builder.Services.AddScoped<RefreshService>();
 CircuitServices.Add(builder.Services);
