@@ -51,8 +51,8 @@ namespace TeamApp.Pages.Leave
 
         public void LeaveDataRow_Edit(LeaveRequest dataItem)
         {
-            // forceLoad reloads the app at the detail route rather than navigating in place.
-            _navMgr.NavigateTo("/leave-detail/" + dataItem.Id, forceLoad: true);
+            // Navigates in place: a reload would start the app anew, without the signed-in user.
+            _navMgr.NavigateTo("/leave-detail/" + dataItem.Id);
         }
 
         private async Task SetViewModel(LeaveRequest dataItem)

@@ -218,9 +218,9 @@ namespace TeamApp.Pages.Leave
         }
         private void GoBack()
         {
-            // forceLoad true makes the list reload fully instead of reusing its earlier in-memory
-            // state.
-            _navMgr.NavigateTo($"/leave", true);
+            // The list page starts anew and fetches its rows again; a reload would start the app
+            // anew, without the signed-in user.
+            _navMgr.NavigateTo($"/leave");
         }
 
         /// <summary>
@@ -265,11 +265,10 @@ namespace TeamApp.Pages.Leave
             {
                 _notify.Success("Saved Leave Request.  Reloading list...", 4000);
                 // Waits as long as the success toast is shown, 4000 ms, so the message is seen
-                // before the page reloads.
+                // before the list shows again.
                 await Task.Delay(4000);
-                // forceLoad true reloads the app at the list route, so the list is fetched again
-                // and shows the change.
-                _navMgr.NavigateTo($"/leave", true);
+                // The list page starts anew, so the list is fetched again and shows the change.
+                _navMgr.NavigateTo($"/leave");
             }
             else
             {
@@ -304,7 +303,7 @@ namespace TeamApp.Pages.Leave
             {
                 _notify.Success("Deleted Leave Request.  Reloading list...", 4000);
                 await Task.Delay(4000);
-                _navMgr.NavigateTo($"/leave", true);
+                _navMgr.NavigateTo($"/leave");
             }
             else
             {

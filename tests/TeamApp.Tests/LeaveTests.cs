@@ -1,0 +1,238 @@
+using Bunit;
+using Bunit.TestDoubles;
+using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.DependencyInjection;
+using TeamApp.ComponentLibrary.Components.Notifications;
+using TeamApp.Models.ViewModels;
+using TeamApp.Pages.Leave;
+using TeamApp.Services.Services;
+using TeamApp.Services.Wrappers;
+using TeamApp.Shared;
+using TeamApp.State.User;
+using TeamApp.State.View.MainLayout;
+using TeamWork.Core;
+using TeamWorkApi.Store;
+
+namespace TeamApp.Tests;
+
+/// <summary>
+/// Amy's leave through the real leave pages in the real layout, against the stand-in server. Each
+/// test books days of its own, as the server's store is shared and refuses overlapping leave.
+/// </summary>
+[Collection("StandIn")]
+public class LeaveTests : BunitContext
+{
+    static readonly TimeSpan Wait = TimeSpan.FromSeconds(15);
+    readonly StandInServer _server;
+    readonly ITeamWorkApiWrapper _api;
+
+    public LeaveTests(StandInServer server)
+    {
+        _server = server;
+        UserState state;
+        (state, _api) = server.NewDevice();
+        JSInterop.Mode = JSRuntimeMode.Loose;
+        Services.AddSingleton(state);
+        Services.AddSingleton(_api);
+        Services.AddSingleton(new SessionService());
+        Services.AddSingleton(new UserLoginViewModel());
+        Services.AddSingleton(new MainLayoutViewState());
+        Services.AddSingleton(new NotificationService());
+    }
+
+    NavigationManager Nav => Services.GetRequiredService<NavigationManager>();
+
+    /// <summary>
+    /// The page went last to the path, in place: a reload would start the app anew, without the
+    /// signed-in user.
+    /// </summary>
+    void WentInPlaceTo(string path)
+    {
+        var last = Services.GetRequiredService<BunitNavigationManager>().History.First();
+        Assert.EndsWith(path, last.Uri);
+        Assert.False(last.Options.ForceLoad);
+    }
+
+    static Task SignInAsync(ITeamWorkApiWrapper api, string user = "amy", string password = "amy-pass-1", string code = "HARBOR") =>
+        api.UserService.Login(new UserLoginViewModel { ServerKey = "TW", CompanyLocationCode = code, Username = user, Password = password });
+
+    IRenderedComponent<MainLayout> Show<TPage>(int? leaveId = null) where TPage : IComponent =>
+        Render<MainLayout>(layout => layout.Add(l => l.Body, body =>
+        {
+            body.OpenComponent<TPage>(0);
+            if (leaveId != null)
+                body.AddComponentParameter(1, nameof(LeaveDetails.LeaveId), leaveId.Value);
+            body.CloseComponent();
+        }));
+
+    /// <summary>
+    /// Amy asks for leave from the given day on through the service, as the detail page does.
+    /// </summary>
+    async Task<LeaveRequest> RequestAsync(int fromToday, int days, int typeId = 1)
+    {
+        var start = DateTime.Today.AddDays(fromToday);
+        var sent = await _api.LeaveService.PutEmpLeaveRequest(101, new LeaveRequest { Start = start, End = start.AddDays(days - 1), Days = days, TypeId = typeId });
+        Assert.True(sent.Success, sent.Message);
+        return _server.Store.LeaveOf(101, start.Year).Single(l => l.Start == start);
+    }
+
+    /// <summary>
+    /// The boxes of the hours of each day.
+    /// </summary>
+    const string DayHours = "td input.k-numerictextbox:not([placeholder])";
+
+    static LeaveDetails Details(IRenderedComponent<MainLayout> cut) => cut.FindComponent<LeaveDetails>().Instance;
+
+    [Fact]
+    public async Task The_list_shows_the_requests_of_the_chosen_year_and_opens_one()
+    {
+        await SignInAsync(_api);
+        var leave = await RequestAsync(30, 2);
+
+        var cut = Show<Leave>();
+        // The years offered are last year, this year and next year.
+        cut.WaitForElement("select", Wait).Change((leave.Start.Year - DateTime.Today.Year + 1).ToString());
+
+        AngleSharp.Dom.IElement row = null;
+        cut.WaitForAssertion(() => row = cut.FindAll(".tb-scroll > tbody > tr").Single(r =>
+            r.TextContent.Contains(leave.Start.ToString("ddd MMM dd, yyyy") + " - " + leave.End.ToString("ddd MMM dd, yyyy"))), Wait);
+        Assert.Contains("Days: 2 | Hours: 0 | Type: Vacation", row.TextContent);
+        Assert.Contains("REQUESTED", row.TextContent);
+
+        row.QuerySelector("button")!.Click();
+
+        WentInPlaceTo("/leave-detail/" + leave.Id);
+    }
+
+    [Fact]
+    public async Task Viewing_a_request_shows_its_type_days_status_and_actions()
+    {
+        await SignInAsync(_api);
+        var leave = await RequestAsync(40, 3);
+
+        var cut = Show<LeaveDetails>(leave.Id);
+
+        cut.WaitForAssertion(() => Assert.Equal("3", cut.Find("input[placeholder='Days*']").GetAttribute("value")), Wait);
+        Assert.Equal("Vacation", cut.Find("select option:checked").TextContent);
+        Assert.Equal(3, cut.FindAll(DayHours).Count);
+        Assert.Equal("REQUESTED", cut.Find(".leave-data-status-requested").TextContent);
+        Assert.Equal(new[] { "Delete", "Save" }, cut.FindAll("button").Select(b => b.TextContent).Where(t => t is "Delete" or "Save"));
+    }
+
+    [Fact]
+    public async Task A_new_request_gets_its_daily_hours_from_the_schedule()
+    {
+        await SignInAsync(_api);
+        var cut = Show<LeaveDetails>(0);
+        var days = cut.WaitForElement("input[placeholder='Days*']", Wait);
+
+        days.Change("2");
+
+        var start = Details(cut).ViewModel.Start;
+        var expected = new[] { start, start.AddDays(1) }.Select(d => _server.Store.ShiftsOn(101, d).Sum(s => s.Hours)).ToList();
+        cut.WaitForAssertion(() => Assert.Equal(expected, cut.FindAll(DayHours).Select(i => double.Parse(i.GetAttribute("value")))), Wait);
+        Assert.Equal(expected.Sum(), double.Parse(cut.Find("input[placeholder='Hours']").GetAttribute("value")));
+    }
+
+    [Fact]
+    public async Task Submitting_a_new_request_saves_it_and_returns_to_the_list()
+    {
+        await SignInAsync(_api);
+        var cut = Show<LeaveDetails>(0);
+        cut.WaitForElement("select", Wait).Change("0");
+
+        cut.FindAll("button").Single(b => b.TextContent == "Save").Click();
+
+        cut.WaitForAssertion(() => WentInPlaceTo("/leave"), Wait);
+        var start = Details(cut).ViewModel.Start;
+        var saved = _server.Store.LeaveOf(101, start.Year).Single(l => l.Start == start);
+        Assert.Equal(((int)LeaveStatusType.Requested, "Vacation"), (saved.Status.Value, saved.TypeName));
+        Assert.Equal(_server.Store.ShiftsOn(101, start).Sum(s => s.Hours), saved.Hours);
+    }
+
+    [Fact]
+    public async Task Saving_without_a_leave_type_shows_the_pages_messages_and_saves_nothing()
+    {
+        await SignInAsync(_api);
+        var before = _server.Store.Data.Leave.Count;
+        var cut = Show<LeaveDetails>(0);
+
+        cut.WaitForAssertion(() => cut.FindAll("button").Single(b => b.TextContent == "Save").Click(), Wait);
+
+        cut.WaitForAssertion(() => Assert.Contains("Could not save Leave", cut.Markup), Wait);
+        Assert.Contains("The Leave Type field is required.", cut.Markup);
+        Assert.Equal(before, _server.Store.Data.Leave.Count);
+        Assert.EndsWith("/", Nav.Uri);
+    }
+
+    [Fact]
+    public async Task Cancelling_a_request_marks_it_cancelled_and_returns_to_the_list()
+    {
+        await SignInAsync(_api);
+        var leave = await RequestAsync(50, 1);
+        var cut = Show<LeaveDetails>(leave.Id);
+
+        cut.WaitForAssertion(() => cut.FindAll("button").Single(b => b.TextContent == "Delete").Click(), Wait);
+
+        cut.WaitForAssertion(() => WentInPlaceTo("/leave"), Wait);
+        Assert.Equal(("Cancelled", false, false), (leave.StatusText, leave.CanEdit, leave.CanDelete));
+    }
+
+    [Theory]
+    [InlineData(null, null, 8)]
+    [InlineData("23:00", "02:00", 3)]
+    [InlineData("08:00", "12:00", 0)]
+    public void Daily_hours_are_the_scheduled_hours_between_the_times(string from, string to, double hours)
+    {
+        // A night shift from 22:00 to 06:00 of a day of its own, for an employee of its own.
+        var day = DateTime.Today.AddDays(200);
+        var shift = new Shift { Id = 9001, EmployeeId = 9001, Start = day.AddHours(22), End = day.AddHours(30), Hours = 8 };
+        var at = (string time) => time == null ? (DateTime?)null : day + TimeSpan.Parse(time);
+        lock (_server.Store.Lock)
+            _server.Store.Data.Shifts.Add(shift);
+
+        List<BaseValue> daily;
+        try
+        {
+            daily = _server.Store.DailyLeaveHours(9001, new LeaveRequest { Start = day, End = day.AddDays(1), StartTime = at(from), EndTime = at(to) });
+        }
+        finally
+        {
+            lock (_server.Store.Lock)
+                _server.Store.Data.Shifts.Remove(shift);
+        }
+
+        Assert.Equal(new[] { (day, hours), (day.AddDays(1), 0d) }, daily.Select(d => (d.Date, d.Value)));
+    }
+
+    [Fact]
+    public async Task An_auto_approved_type_is_granted_at_once_and_blocks_other_leave_on_its_days()
+    {
+        await SignInAsync(_api);
+        var sick = await RequestAsync(60, 2, typeId: 2);
+
+        Assert.Equal(("Granted", false, true), (sick.StatusText, sick.CanEdit, sick.CanDelete));
+        var start = DateTime.Today.AddDays(61);
+        Assert.False((await _api.LeaveService.PutEmpLeaveRequest(101, new LeaveRequest { Start = start, End = start, Days = 1, TypeId = 1 })).Success);
+        Assert.False((await _api.LeaveService.PutEmpLeaveRequest(101, new LeaveRequest { Id = sick.Id, Start = sick.Start, End = sick.End, Days = 2, TypeId = 1 })).Success);
+        Assert.Equal("Sick", sick.TypeName);
+    }
+
+    [Fact]
+    public async Task Leave_is_refused_without_the_right_to_ask_and_for_another_employee_and_cancels_once()
+    {
+        var (_, cara) = _server.NewDevice();
+        await SignInAsync(cara, "cara", "cara-pass-3", "RSD");
+        var start = DateTime.Today.AddDays(70);
+        var request = new LeaveRequest { Start = start, End = start, Days = 1, TypeId = 1 };
+        Assert.False((await cara.LeaveService.PutEmpLeaveRequest(103, request)).Success);
+
+        await SignInAsync(_api);
+        Assert.False((await _api.LeaveService.PutEmpLeaveRequest(103, request)).Success);
+        Assert.False((await _api.LeaveService.GetEmpLeaveList(103, start)).Success);
+        var leave = await RequestAsync(70, 1);
+        Assert.False((await cara.LeaveService.PutEmpLeaveCancelRequest(leave.Id)).Success);
+        Assert.True((await _api.LeaveService.PutEmpLeaveCancelRequest(leave.Id)).Success);
+        Assert.False((await _api.LeaveService.PutEmpLeaveCancelRequest(leave.Id)).Success);
+    }
+}
