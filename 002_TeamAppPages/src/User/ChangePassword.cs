@@ -49,9 +49,9 @@ namespace TeamApp.Pages.User
             builder.OpenComponent<TelerikButton>(3);
             builder.AddComponentParameter(4, "ButtonType", ButtonType.Button);
             builder.AddComponentParameter(5, "Icon", (object)FontIcon.ChevronLeft);
-            // forceLoad true reloads the profile page fully instead of routing on the client.
+            // Routed on the client: a full reload would start the app anew, signed out.
             builder.AddComponentParameter(6, "OnClick",
-                EventCallback.Factory.Create<MouseEventArgs>(this, () => _navMgr.NavigateTo("/user/profile", true)));
+                EventCallback.Factory.Create<MouseEventArgs>(this, () => _navMgr.NavigateTo("/user/profile")));
             builder.CloseComponent();
             builder.CloseElement();
             builder.AddMarkupContent(7, "\r\n\r\n");
@@ -89,7 +89,7 @@ namespace TeamApp.Pages.User
             builder.AddAttribute(26, "id", "newPassword");
             builder.AddAttribute(27, "value", BindConverter.FormatValue(newPassword));
             builder.AddAttribute(28, "onchange",
-                EventCallback.Factory.CreateBinder(this, (string value) => newPassword = value, newPassword));
+                EventCallback.Factory.CreateBinder(this, (string value) => { newPassword = value; validatePasswords(); }, newPassword));
             builder.SetUpdatesAttributeName("value");
             builder.CloseElement();
             if (!string.IsNullOrEmpty(newPasswordErrorMessage))
@@ -112,7 +112,7 @@ namespace TeamApp.Pages.User
             builder.AddAttribute(39, "id", "confirmPassword");
             builder.AddAttribute(40, "value", BindConverter.FormatValue(confirmPassword));
             builder.AddAttribute(41, "onchange",
-                EventCallback.Factory.CreateBinder(this, (string value) => confirmPassword = value, confirmPassword));
+                EventCallback.Factory.CreateBinder(this, (string value) => { confirmPassword = value; validatePasswords(); }, confirmPassword));
             builder.SetUpdatesAttributeName("value");
             builder.CloseElement();
             if (!string.IsNullOrEmpty(confirmPasswordErrorMessage))
@@ -224,10 +224,10 @@ namespace TeamApp.Pages.User
                     _notify.Success("Password reset successfully!", 5_000);
                     newPasswordErrorMessage = string.Empty;
                     confirmPasswordErrorMessage = string.Empty;
-                    // Waits as long as the 5_000 ms success toast, so it is seen before the forced
-                    // reload ends the page.
+                    // Waits as long as the 5_000 ms success toast, so it is seen before the page is
+                    // left.
                     await Task.Delay(5_000);
-                    _navMgr.NavigateTo("/user/profile", true);
+                    _navMgr.NavigateTo("/user/profile");
                 }
                 else
                 {

@@ -11,6 +11,7 @@ using Telerik.Blazor.Components;
 using TeamApp.Shared;
 using TeamApp.State.View.MainLayout;
 using TeamApp.ComponentLibrary.Components.Notifications;
+using TeamApp.ComponentLibrary.Components.Common;
 using System.Net.Mail;
 using Microsoft.Maui.Storage;
 
@@ -102,6 +103,19 @@ namespace TeamApp.Pages.User
             builder.CloseComponent();
             builder.CloseElement();
             builder.CloseElement();
+            // The menu-icons preference, which the layout reads.
+            builder.OpenRegion(19);
+            builder.OpenElement(0, "tr");
+            builder.AddMarkupContent(1, "<td>Menu Icons</td>");
+            builder.OpenElement(2, "td");
+            builder.AddAttribute(3, "style", "text-align:right");
+            builder.OpenComponent<ToggleButton>(4);
+            builder.AddComponentParameter(5, "Selected", IsSelected);
+            builder.AddComponentParameter(6, "OnSelectedChanged", EventCallback.Factory.Create<bool>(this, OnToggleButtonClick));
+            builder.CloseComponent();
+            builder.CloseElement();
+            builder.CloseElement();
+            builder.CloseRegion();
             builder.CloseElement();
             builder.AddMarkupContent(20, "<hr>");
             builder.CloseElement();
@@ -315,9 +329,9 @@ namespace TeamApp.Pages.User
         #endregion Api
         private void OpenPasswordChange()
         {
-            // forceLoad reloads the app at the new address instead of routing in place, so unsaved
-            // edits on this form are lost.
-            _navMgr.NavigateTo("/user/change-password", true);
+            // Routed in place: a reload would start the app anew, signed out. Unsaved edits on this
+            // form are lost.
+            _navMgr.NavigateTo("/user/change-password");
         }
         #region Utility Methods
 

@@ -1,5 +1,5 @@
 // Stands in for the company server's employee endpoints: the signed-in employee's configuration and
-// preferences, their locations and their coworkers.
+// preferences, their personal settings and password, their locations and their coworkers.
 using TeamApp.Models.Helpers;
 using TeamApp.Models.ViewModels;
 using TeamWork.Core;
@@ -15,6 +15,14 @@ public class EmployeeEndpoints : IEndpoints
             Results.Json(new EmployeeConfiguration(store.Data.Configuration, http.Employee())));
 
         api.MapGet("/employee/preferences", (HttpContext http) => Results.Json(http.Employee().Employee.Preferences));
+
+        api.MapGet("/employee/settings", (HttpContext http, TeamStore store) => Results.Json(store.SettingsOf(http.Employee())));
+
+        api.MapPut("/employee/settings", (EmpSettings settings, HttpContext http, TeamStore store) =>
+            Answer(store.SaveSettings(http.Employee(), settings)));
+
+        api.MapPut("/employee/password", (string newPassword, string currentPassword, HttpContext http, TeamStore store) =>
+            Answer(store.ChangePassword(http.Employee().Employee, currentPassword, newPassword)));
 
         api.MapGet("/employee/alllistlocs", (HttpContext http, TeamStore store) =>
         {
@@ -32,4 +40,10 @@ public class EmployeeEndpoints : IEndpoints
                 .Select(e => new Coworker { Name = e.FullName, Crew = e.Crew, Phone1 = e.Phone1, Phone2 = e.Phone2, Phone3 = e.Phone3, Email = e.Email }));
         });
     }
+
+    /// <summary>
+    /// OK, or the reason a change was refused as the text of a bad request.
+    /// </summary>
+    static IResult Answer(string refusal) =>
+        refusal == null ? Results.Ok() : Results.Text(refusal, statusCode: StatusCodes.Status400BadRequest);
 }

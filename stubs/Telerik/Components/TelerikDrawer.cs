@@ -56,6 +56,7 @@ namespace Telerik.Blazor.Components
                 if (ItemsTemplate != null)
                 {
                     builder.AddContent(10, ItemsTemplate(items));
+                    builder.AddMarkupContent(20, "<style>.k-drawer-items ul{list-style:none;margin:0;padding:0}</style>");
                 }
                 else
                 {
