@@ -89,7 +89,7 @@ namespace TeamApp.Pages.User
             builder.AddAttribute(26, "id", "newPassword");
             builder.AddAttribute(27, "value", BindConverter.FormatValue(newPassword));
             builder.AddAttribute(28, "onchange",
-                EventCallback.Factory.CreateBinder(this, (string value) => newPassword = value, newPassword));
+                EventCallback.Factory.CreateBinder(this, (string value) => { newPassword = value; validatePasswords(); }, newPassword));
             builder.SetUpdatesAttributeName("value");
             builder.CloseElement();
             if (!string.IsNullOrEmpty(newPasswordErrorMessage))
@@ -112,7 +112,7 @@ namespace TeamApp.Pages.User
             builder.AddAttribute(39, "id", "confirmPassword");
             builder.AddAttribute(40, "value", BindConverter.FormatValue(confirmPassword));
             builder.AddAttribute(41, "onchange",
-                EventCallback.Factory.CreateBinder(this, (string value) => confirmPassword = value, confirmPassword));
+                EventCallback.Factory.CreateBinder(this, (string value) => { confirmPassword = value; validatePasswords(); }, confirmPassword));
             builder.SetUpdatesAttributeName("value");
             builder.CloseElement();
             if (!string.IsNullOrEmpty(confirmPasswordErrorMessage))
