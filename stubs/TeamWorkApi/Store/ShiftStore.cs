@@ -12,7 +12,7 @@ public partial class StoreData
 /// <summary>
 /// A shift of the schedule and the employee it is assigned to (none for an open shift).
 /// </summary>
-public class Shift : BaseShift
+public partial class Shift : BaseShift
 {
     public int? EmployeeId { get; set; }
     /// <summary>
