@@ -1,0 +1,258 @@
+using Bunit;
+using Bunit.TestDoubles;
+using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.DependencyInjection;
+using TeamApp.ComponentLibrary.Components.Notifications;
+using TeamApp.Models.ViewModels;
+using TeamApp.Pages.Schedule;
+using TeamApp.Services.Wrappers;
+using TeamApp.Shared;
+using TeamApp.State.User;
+using TeamApp.State.View.MainLayout;
+using TeamWorkApi.Store;
+
+namespace TeamApp.Tests;
+
+/// <summary>
+/// Amy's shifts through the real schedule pages in the real layout, against the stand-in server.
+/// Each test puts shifts of its own (own ids, days or stations) into the shared store.
+/// </summary>
+[Collection("StandIn")]
+public class ShiftTests : BunitContext
+{
+    static readonly TimeSpan Wait = TimeSpan.FromSeconds(15);
+    readonly StandInServer _server;
+    readonly ITeamWorkApiWrapper _api;
+
+    public ShiftTests(StandInServer server)
+    {
+        _server = server;
+        UserState state;
+        (state, _api) = server.NewDevice();
+        JSInterop.Mode = JSRuntimeMode.Loose;
+        Services.AddSingleton(state);
+        Services.AddSingleton(_api);
+        Services.AddSingleton(new MainLayoutViewState());
+        Services.AddSingleton(new NotificationService());
+    }
+
+    TeamStore Store => _server.Store;
+
+    void WentTo(string path) =>
+        Assert.EndsWith(path, Services.GetRequiredService<BunitNavigationManager>().History.First().Uri);
+
+    static async Task SignInAsync(ITeamWorkApiWrapper api, string user = "amy", string password = "amy-pass-1") =>
+        Assert.True((await api.UserService.Login(new UserLoginViewModel { ServerKey = "TW", CompanyLocationCode = "HARBOR", Username = user, Password = password })).Success);
+
+    /// <summary>
+    /// A shift at Downtown Terminal of the employee (101 is amy, 102 ben) on the day, from..to.
+    /// </summary>
+    Shift Add(int id, int? employeeId, DateTime day, int from, int to, string station = "Dock 9", bool needsApproval = false)
+    {
+        var shift = new Shift
+        {
+            Id = id, EmployeeId = employeeId, LocId = 10, LocName = "Downtown Terminal", StnName = station, Title = "Test",
+            Start = day.Date.AddHours(from), End = day.Date.AddHours(to), Hours = to - from, NeedsApproval = needsApproval,
+            EmpName = Store.Data.Employees.FirstOrDefault(e => e.Id == employeeId)?.FullName
+        };
+        lock (Store.Lock)
+            Store.Data.Shifts.Add(shift);
+        return shift;
+    }
+
+    static DateTime Ahead(int days) => DateTime.Today.AddDays(days);
+
+    List<Shift> ShiftsAt(string station)
+    {
+        lock (Store.Lock)
+            return Store.Data.Shifts.Where(s => s.StnName == station).OrderBy(s => s.Start).ToList();
+    }
+
+    IRenderedComponent<MainLayout> Show<TPage>(int? id = null) where TPage : IComponent =>
+        Render<MainLayout>(layout => layout.Add(l => l.Body, body =>
+        {
+            body.OpenComponent<TPage>(0);
+            if (id != null)
+                body.AddComponentParameter(1, "Id", id.Value);
+            body.CloseComponent();
+        }));
+
+    static void Click(IRenderedComponent<MainLayout> cut, string text) =>
+        cut.WaitForAssertion(() => cut.FindAll("button").First(b => b.TextContent.Trim() == text).Click(), Wait);
+
+    [Fact]
+    public async Task My_shifts_list_the_months_shifts_with_their_count_and_hours()
+    {
+        await SignInAsync(_api);
+        var month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+        Add(9101, 101, month, 20, 23, "Bay 9101");
+
+        var cut = Show<Schedule>();
+
+        cut.WaitForAssertion(() => Assert.Contains("Downtown Terminal - Bay 9101", cut.Find(".tb-scroll").TextContent), Wait);
+        var mine = Store.ShiftsBetween(month, month.AddMonths(1).AddDays(-1), 101);
+        Assert.Equal(mine.Count, cut.FindAll(".tb-scroll > tbody > tr").Count);
+        Assert.Contains("Hours: " + mine.Sum(s => s.Hours).ToString("N2"), cut.Markup);
+        Assert.Equal("Shifts", cut.Find(".custom-toolbar b").TextContent);
+    }
+
+    [Fact]
+    public async Task Splitting_a_shift_at_a_chosen_time_makes_two_shifts()
+    {
+        await SignInAsync(_api);
+        Add(9111, 101, Ahead(300), 8, 16, "Bay 9111");
+        var cut = Show<ScheduleDetail>(9111);
+
+        Click(cut, "SPLIT");
+        // The times offered run from 9:00 AM on the half hour; the fourth is 10:30 AM.
+        cut.WaitForElement("select", Wait).Change("3");
+        Assert.Contains("8:00 AM - 10:30 AM (2.5hrs)", cut.Markup);
+        Click(cut, "SPLIT SHIFT");
+
+        cut.WaitForAssertion(() => WentTo("/schedule"), Wait);
+        Assert.Equal(new[] { (8.0, 10.5), (10.5, 16.0) }, ShiftsAt("Bay 9111").Select(s => (s.Start.TimeOfDay.TotalHours, s.End.TimeOfDay.TotalHours)));
+    }
+
+    [Fact]
+    public async Task Merging_a_shift_joins_it_to_the_back_to_back_shift_before_it()
+    {
+        await SignInAsync(_api);
+        Add(9121, 101, Ahead(301), 6, 10, "Bay 9121");
+        Add(9122, 101, Ahead(301), 10, 14, "Bay 9121");
+        var cut = Show<ScheduleDetail>(9122);
+
+        Click(cut, "MERGE");
+        Click(cut, "MERGE SHIFT");
+
+        cut.WaitForAssertion(() => WentTo("/schedule"), Wait);
+        var merged = Assert.Single(ShiftsAt("Bay 9121"));
+        Assert.Equal((9121, 8.0), (merged.Id, merged.Hours));
+    }
+
+    [Fact]
+    public async Task Approving_a_shift_marks_it_approved()
+    {
+        await SignInAsync(_api);
+        var shift = Add(9131, 101, Ahead(302), 8, 16, "Bay 9131", needsApproval: true);
+        var cut = Show<ScheduleDetail>(9131);
+
+        Click(cut, "OK (Approve)");
+
+        cut.WaitForAssertion(() => WentTo("/schedule"), Wait);
+        Assert.True(shift.EmpApproved);
+    }
+
+    [Fact]
+    public async Task Cancelling_a_shift_takes_it_off_the_schedule()
+    {
+        await SignInAsync(_api);
+        Add(9141, 101, Ahead(303), 8, 16, "Bay 9141");
+        var cut = Show<ScheduleDetail>(9141);
+
+        Click(cut, "CANCEL");
+        Click(cut, "Yes");
+
+        cut.WaitForAssertion(() => WentTo("/schedule"), Wait);
+        Assert.Empty(ShiftsAt("Bay 9141"));
+    }
+
+    [Fact]
+    public async Task Removing_herself_leaves_the_shift_open()
+    {
+        await SignInAsync(_api);
+        var shift = Add(9151, 101, Ahead(304), 8, 16, "Bay 9151");
+        var cut = Show<ScheduleDetail>(9151);
+
+        Click(cut, "REMOVE");
+
+        cut.WaitForAssertion(() => WentTo("/schedule"), Wait);
+        Assert.Equal((null, null), (shift.EmployeeId, shift.EmpName));
+        Assert.Single(ShiftsAt("Bay 9151"));
+    }
+
+    [Fact]
+    public async Task All_shifts_list_everyones_shifts_at_the_chosen_location()
+    {
+        await SignInAsync(_api);
+        var month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+        Add(9161, 102, month, 20, 23, "Bay 9161");
+
+        var cut = Show<ScheduleFull>();
+
+        cut.WaitForAssertion(() => Assert.Equal("Downtown Terminal", cut.Find("select option:checked").TextContent), Wait);
+        cut.WaitForAssertion(() => Assert.Contains("Ben Brooks", cut.FindAll(".tb-scroll > tbody > tr").Single(r => r.TextContent.Contains("Bay 9161")).TextContent), Wait);
+        Assert.Equal(Store.ShiftsBetween(month, month.AddMonths(1).AddDays(-1), null, 10).Count, cut.FindAll(".tb-scroll > tbody > tr").Count);
+    }
+
+    [Fact]
+    public async Task A_coworkers_shift_shows_its_detail_and_goes_back_to_its_day()
+    {
+        await SignInAsync(_api);
+        var shift = Add(9171, 102, Ahead(305), 8, 16, "Bay 9171");
+        var cut = Show<ScheduleFullDetail>(9171);
+
+        cut.WaitForAssertion(() => Assert.Equal("Downtown Terminal - Bay 9171", cut.Find("h5").TextContent), Wait);
+        cut.Find("button .k-i-chevronleft").ParentElement!.Click();
+
+        WentTo("/schedule/full/" + shift.Start.ToString("MM-dd-yyyy"));
+    }
+
+    [Fact]
+    public async Task A_refused_action_shows_the_servers_reason_and_stays_on_the_shift()
+    {
+        await SignInAsync(_api);
+        var shift = Add(9181, 101, Ahead(306), 8, 16, "Bay 9181", needsApproval: true);
+        var cut = Show<ScheduleDetail>(9181);
+        cut.WaitForAssertion(() => Assert.Contains("OK (Approve)", cut.Markup), Wait);
+        // Approved meanwhile, on another device.
+        shift.EmpApproved = true;
+
+        Click(cut, "OK (Approve)");
+
+        cut.WaitForAssertion(() => Assert.Contains("This shift has nothing to approve.", cut.Find(".k-notification").TextContent), Wait);
+        Assert.Empty(Services.GetRequiredService<BunitNavigationManager>().History);
+    }
+
+    [Theory]
+    [InlineData(8, 16, "9:00 AM", "3:00 PM", 13)]
+    [InlineData(22, 30, "11:00 PM", "11:30 PM", 2)]
+    [InlineData(6, 7, null, null, 0)]
+    public void A_shift_splits_on_the_half_hours_that_leave_an_hour_each_side_on_its_first_day(int from, int to, string first, string last, int count)
+    {
+        var day = Ahead(400);
+        var times = TeamStore.SplitTimes(new Shift { Start = day.AddHours(from), End = day.AddHours(to) });
+
+        Assert.Equal((count, first, last), (times.Count, times.FirstOrDefault()?.Name, times.LastOrDefault()?.Name));
+        Assert.All(times, t => Assert.Equal(0, t.Value % 30));
+    }
+
+    [Fact]
+    public async Task The_server_refuses_actions_the_shift_does_not_offer_and_others_shifts()
+    {
+        await SignInAsync(_api);
+        var (_, ben) = _server.NewDevice();
+        await SignInAsync(ben, "ben", "ben-pass-2");
+        var day = Ahead(310);
+        var mine = Add(9191, 101, day, 8, 16, "Bay 9191");
+        var past = Add(9192, 101, DateTime.Today.AddDays(-20), 8, 16, "Bay 9192");
+        var shifts = _api.ShiftService;
+
+        Assert.False((await shifts.PutShiftSplit(mine.Id, day.AddHours(8.25))).Success);
+        Assert.False((await shifts.PutSplitShiftMerge(mine.Id)).Success);
+        Assert.False((await shifts.PutShiftApprove(mine.Id)).Success);
+        Assert.False((await shifts.PutShiftCancel(past.Id)).Success);
+        Assert.False((await ben.ShiftService.PutShiftCancel(mine.Id)).Success);
+        Assert.False((await ben.ShiftService.PutShiftSplit(mine.Id, day.AddHours(12))).Success);
+        Assert.Single(ShiftsAt("Bay 9191"));
+        Assert.Equal(101, mine.EmployeeId);
+
+        // Amy sees ben's shift at her location, with no actions for her; cara's location is not
+        // hers; ben may not see others' shifts.
+        var seen = (await shifts.GetEmpShift(Add(9193, 102, day, 8, 16, "Bay 9193", needsApproval: true).Id)).Data;
+        Assert.False(seen.ShowSplitLink || seen.ShowCancelLink || seen.ShowUnassignLink || seen.ShowApproveLink);
+        Assert.False((await ben.ShiftService.GetEmpShift(mine.Id)).Success);
+        Assert.False((await _api.ShiftService.GetEmpShift(5004)).Success);
+        Assert.False((await _api.ShiftService.GetEmpShiftAllList(day, "m", 20, null)).Success);
+        Assert.False((await ben.ShiftService.GetEmpShiftAllList(day, "m", 10, null)).Success);
+    }
+}
