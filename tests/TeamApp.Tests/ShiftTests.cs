@@ -185,6 +185,23 @@ public class ShiftTests : BunitContext
     }
 
     [Fact]
+    public async Task All_shifts_step_from_today_to_the_next_day()
+    {
+        await SignInAsync(_api);
+        var tomorrow = Ahead(1);
+        Add(9201, 102, tomorrow, 20, 23, "Bay 9201");
+        var cut = Show<ScheduleFull>();
+        cut.WaitForAssertion(() => Assert.Equal("Downtown Terminal", cut.Find("select option:checked").TextContent), Wait);
+
+        cut.Find("a.link").Click();
+        // TODAY keeps the arrows' titles of the range chosen before.
+        cut.WaitForAssertion(() => cut.Find(".col-2.text-right button").Click(), Wait);
+
+        cut.WaitForAssertion(() => Assert.Equal(tomorrow.ToString("MMM dd yyyy"), cut.Find(".text-light small").TextContent), Wait);
+        cut.WaitForAssertion(() => Assert.Contains("Bay 9201", cut.Find(".tb-scroll").TextContent), Wait);
+    }
+
+    [Fact]
     public async Task A_coworkers_shift_shows_its_detail_and_goes_back_to_its_day()
     {
         await SignInAsync(_api);

@@ -363,13 +363,12 @@ namespace TeamApp.Pages.Schedule
                 targetdate = DateTime.Today.AddDays((curCount));
                 userSelectionDTO.Range = "d";
 
-                StartDate = TargetDate;
+                StartDate = targetdate;
                 EndDate = StartDate.AddDays(1).AddSeconds(-1);
 
                 DateRange = $"{StartDate.ToString("MMM dd yyyy")}";
             }
 
-            // The new target is stored only after the day branch has read the previous TargetDate.
             TargetDate = targetdate;
 
             userSelectionDTO.CurrentCount = curCount;
@@ -421,7 +420,7 @@ namespace TeamApp.Pages.Schedule
             {
                 targetdate = DateTime.Today.AddDays((curCount));
                 userSelectionDTO.Range = "d";
-                StartDate = TargetDate;
+                StartDate = targetdate;
                 EndDate = StartDate.AddDays(1).AddSeconds(-1);
 
                 DateRange = $"{StartDate.ToString("MMM dd yyyy")}";
