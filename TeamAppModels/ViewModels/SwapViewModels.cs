@@ -41,6 +41,10 @@ namespace TeamApp.Models.ViewModels
         /// </summary>
         public int TradeId { get; set; }
         public int ShiftId { get; set; }
+        /// <summary>
+        /// The employee who put the shift up, whom an offered shift would go to.
+        /// </summary>
+        public int EmpId { get; set; }
     }
 
     /// <summary>
