@@ -316,6 +316,19 @@ public partial class TeamStore
         }
     }
 
+    /// <summary>
+    /// An own shift not started goes up for swap or trade from its detail; once up, a trade is viewed
+    /// (and taken back) there, and a shift up for swap is reclaimed.
+    /// </summary>
+    partial void SwapLinks(EmployeeSession me, Shift shift, EmpShift view)
+    {
+        var post = PostOf(shift.Id);
+        var mine = shift.EmployeeId == me.Employee.Id && shift.Start > me.NowLocal;
+        view.CanSwap = view.ShowSwapLink = mine && post == null && me.HasFeature(Feature.ScheduleLocalViewSwapboard);
+        view.ShowTradeLink = mine && post?.IsTrade == true;
+        view.ShowReclaimLink = mine && post != null && !post.IsTrade;
+    }
+
     IEnumerable<Employee> Coworkers(Employee employee, int? locId) =>
         Data.Employees.Where(e => e.Id != employee.Id && e.LocationIds.Contains(locId ?? 0));
 
