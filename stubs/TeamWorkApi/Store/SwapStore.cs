@@ -74,6 +74,11 @@ public partial class TeamStore
     public const int MinSplitHours = 2;
 
     /// <summary>
+    /// The last post and offer ids handed out, so an id is never given twice.
+    /// </summary>
+    int _lastPostId = 7000, _lastOfferId = 8000;
+
+    /// <summary>
     /// Ties a listed shift to its state: the checksum changes when the shift is moved or reassigned.
     /// </summary>
     public static string CheckSumOf(Shift shift) =>
@@ -371,7 +376,7 @@ public partial class TeamStore
                 return error;
             Data.SwapPosts.Add(new SwapPost
             {
-                Id = Data.SwapPosts.Select(p => p.Id).DefaultIfEmpty(7000).Max() + 1, ShiftId = shiftId, EmployeeId = me.Employee.Id,
+                Id = _lastPostId = Math.Max(_lastPostId, Data.SwapPosts.Select(p => p.Id).DefaultIfEmpty(0).Max()) + 1, ShiftId = shiftId, EmployeeId = me.Employee.Id,
                 Action = action.action == SwapActionType.Claim ? SwapActionType.Swap : action.action, ToLocalEmpId = action.toLocalEmpId,
                 Reason = action.reason, TradeNote = action.tradeNote,
                 Deadline = action.action is SwapActionType.TradeOnly or SwapActionType.SwapOrTrade ? action.tradeDeadline : null
@@ -502,7 +507,7 @@ public partial class TeamStore
             if (checking)
                 return null;
             if (offer == null)
-                Data.TradeOffers.Add(offer = new TradeOffer { Id = Data.TradeOffers.Select(o => o.Id).DefaultIfEmpty(8000).Max() + 1, EmployeeId = me.Employee.Id });
+                Data.TradeOffers.Add(offer = new TradeOffer { Id = _lastOfferId = Math.Max(_lastOfferId, Data.TradeOffers.Select(o => o.Id).DefaultIfEmpty(0).Max()) + 1, EmployeeId = me.Employee.Id });
             offer.TradeId = post.Id;
             offer.ShiftId = offerShiftId;
             offer.Notes = notes;
