@@ -1,0 +1,20 @@
+// Stands in for the company server's totals endpoint: the signed-in employee's weekly shifts and
+// hours in a year.
+using System.Globalization;
+using TeamWorkApi.Store;
+
+namespace TeamWorkApi.Endpoints;
+
+public class TotalsEndpoints : IEndpoints
+{
+    public void Map(WebApplication app, RouteGroupBuilder api)
+    {
+        api.MapGet("/shift/totals", (string date, HttpContext http, TeamStore store) =>
+        {
+            if (!DateTime.TryParse(date, CultureInfo.InvariantCulture, DateTimeStyles.None, out var day))
+                return Results.BadRequest("date is not a date.");
+            var me = http.Employee();
+            return Results.Json(store.WeekTotals(me.Employee.Id, day, me.FirstDayOfWeek));
+        });
+    }
+}
