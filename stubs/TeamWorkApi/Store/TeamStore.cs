@@ -61,9 +61,11 @@ public partial class TeamStore
         foreach (var employee in data.Employees)
             employee.Preferences.Id = employee.Id;
         LoadShifts();
+        LoadTimeEntries();
     }
 
     partial void LoadShifts();
+    partial void LoadTimeEntries();
 
     public static TeamStore Load(string path) =>
         new(JsonSerializer.Deserialize<StoreData>(File.ReadAllText(path), new JsonSerializerOptions
