@@ -13,14 +13,14 @@ public partial class StoreData
 
 /// <summary>
 /// A time entry of an employee: clocked (ClockOn/ClockOff), entered by the employee (EmpOn/EmpOff)
-/// or set by a manager (On/Off); the later kind wins. Status 1 is reported on.
+/// or set by a manager (On/Off); the later kind wins. Status: 0 OK, 1 flagged as an error, 2 void
+/// (the time editor shows OK with the flag button for 0, ERROR for others but 2).
 /// </summary>
 public class TimeEntry : TimeEntryEntity
 {
-    /// <summary>
-    /// Flagged as an error by the employee.
-    /// </summary>
-    public bool IsError { get; set; }
+    public const int Ok = 0, Error = 1, Void = 2;
+
+    public bool IsError => Status == Error;
     /// <summary>
     /// In the seed: the day from today, and the clock times the entry runs from and to (a To at or
     /// before From ends the next day); they become EmpOn and EmpOff.
@@ -85,7 +85,7 @@ public partial class TeamStore
         {
             entry.Id = Data.TimeEntries.Select(e => e.Id ?? 0).DefaultIfEmpty(0).Max() + 1;
             entry.EmployeeId = employee.Id;
-            entry.Status ??= 1;
+            entry.Status ??= TimeEntry.Ok;
             FillTimeEntry(entry);
             Data.TimeEntries.Add(entry);
             return entry;
