@@ -224,7 +224,7 @@ public class Timesheet : ComponentBase
                 content.AddMarkupContent(83, "\r\n                                ");
 
                 content.OpenElement(84, "tr");
-                content.AddAttribute(85, "class", summary.Open == 0 ? "" : "d-none");
+                content.AddAttribute(85, "class", summary.Open == 0 ? "d-none" : "");
                 content.AddMarkupContent(86, "<td>Open</td>\r\n                                    ");
                 content.OpenElement(87, "td");
                 content.AddAttribute(88, "class", "text-right");
@@ -234,7 +234,7 @@ public class Timesheet : ComponentBase
                 content.AddMarkupContent(90, "\r\n                                ");
 
                 content.OpenElement(91, "tr");
-                content.AddAttribute(92, "class", summary.Error == 0 ? "" : "d-none");
+                content.AddAttribute(92, "class", summary.Error == 0 ? "d-none" : "");
                 content.AddMarkupContent(93, "<td>Error</td>\r\n                                    ");
                 content.OpenElement(94, "td");
                 content.AddAttribute(95, "class", "text-right");
@@ -244,7 +244,7 @@ public class Timesheet : ComponentBase
                 content.AddMarkupContent(97, "\r\n                                ");
 
                 content.OpenElement(98, "tr");
-                content.AddAttribute(99, "class", summary.Void == 0 ? "" : "d-none");
+                content.AddAttribute(99, "class", summary.Void == 0 ? "d-none" : "");
                 content.AddMarkupContent(100, "<td>Void</td>\r\n                                    ");
                 content.OpenElement(101, "td");
                 content.AddAttribute(102, "class", "text-right");
