@@ -14,7 +14,7 @@ public class TotalsEndpoints : IEndpoints
             if (!DateTime.TryParse(date, CultureInfo.InvariantCulture, DateTimeStyles.None, out var day))
                 return Results.BadRequest("date is not a date.");
             var me = http.Employee();
-            return Results.Json(store.WeekTotals(me.Employee.Id, day, me.FirstDayOfWeek));
+            return Results.Json(store.WeekTotals(me.Employee.Id, day, me.FirstDayOfWeek, me.NowLocal));
         });
     }
 }
