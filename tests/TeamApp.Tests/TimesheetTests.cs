@@ -1,0 +1,209 @@
+using Bunit;
+using Microsoft.Extensions.DependencyInjection;
+using TeamApp.ComponentLibrary.Components.Notifications;
+using TeamApp.Models.ViewModels;
+using TeamApp.Pages.Time.Attendance;
+using TeamApp.Pages.Totals;
+using TeamApp.Services.Wrappers;
+using TeamApp.Shared;
+using TeamApp.State.Time.Card;
+using TeamApp.State.User;
+using TeamApp.State.View.MainLayout;
+using TeamWork.Core;
+using TeamWorkApi.Store;
+using Timesheet = TeamApp.Pages.Time.Timesheet.Timesheet;
+
+namespace TeamApp.Tests;
+
+/// <summary>
+/// Amy's timesheet, attendance and totals through the real pages in the real layout, against the
+/// stand-in server. Each test puts shifts and time entries of its own on days no other test uses
+/// (years back, or pay periods ahead), as the server's store is shared.
+/// </summary>
+[Collection("StandIn")]
+public class TimesheetTests : BunitContext
+{
+    static readonly TimeSpan Wait = TimeSpan.FromSeconds(15);
+    readonly StandInServer _server;
+    readonly ITeamWorkApiWrapper _api;
+
+    public TimesheetTests(StandInServer server)
+    {
+        _server = server;
+        UserState state;
+        (state, _api) = server.NewDevice();
+        JSInterop.Mode = JSRuntimeMode.Loose;
+        Services.AddSingleton(state);
+        Services.AddSingleton(_api);
+        Services.AddSingleton(new MainLayoutViewState());
+        Services.AddSingleton(new TimeCardState());
+        Services.AddSingleton(new NotificationService());
+    }
+
+    TeamStore Store => _server.Store;
+    Employee Amy => Store.Data.Employees.First(e => e.Id == 101);
+
+    async Task SignInAsync() =>
+        Assert.True((await _api.UserService.Login(new UserLoginViewModel { ServerKey = "TW", CompanyLocationCode = "HARBOR", Username = "amy", Password = "amy-pass-1" })).Success);
+
+    IRenderedComponent<MainLayout> Show<TPage>() where TPage : Microsoft.AspNetCore.Components.IComponent =>
+        Render<MainLayout>(layout => layout.Add(l => l.Body, body =>
+        {
+            body.OpenComponent<TPage>(0);
+            body.CloseComponent();
+        }));
+
+    /// <summary>
+    /// A shift of Amy's on the day, from one hour to another.
+    /// </summary>
+    Shift AddShift(int id, DateTime day, int from, int to, int locId = 10)
+    {
+        var shift = new Shift { Id = id, EmployeeId = 101, LocId = locId, Start = day.AddHours(from), End = day.AddHours(to), Hours = to - from,
+            LocName = Store.Data.Locations.First(l => l.BusinessId == locId).Name };
+        lock (Store.Lock)
+            Store.Data.Shifts.Add(shift);
+        return shift;
+    }
+
+    /// <summary>
+    /// A time entry of Amy's as she enters it on the card, on (and off, unless null) at the hours of the day.
+    /// </summary>
+    TimeEntry AddEntry(DateTime day, double on, double? off, int locId = 10, int status = TimeEntry.Ok) =>
+        Store.AddTimeEntry(Amy, off == null
+            ? new TimeEntry { ClockOn = day.AddHours(on), LocationId = locId, Type = "IN", Status = status }
+            : new TimeEntry { EmpOn = day.AddHours(on), EmpOff = day.AddHours(off.Value), LocationId = locId, Type = "IN", Status = status });
+
+    /// <summary>
+    /// The first day of a pay period ahead of today's, a distinct one per test.
+    /// </summary>
+    DateTime PeriodAhead(int periods) => Store.PayPeriodOf(DateTime.Today).StartDate.Value.AddDays(14 * periods);
+
+    [Fact]
+    public async Task Totals_show_the_weeks_shifts_and_hours_worked_of_the_chosen_year()
+    {
+        await SignInAsync();
+        var year = DateTime.Today.Year - 3;
+        var day = new DateTime(year, DateTime.Today.Month, 1);
+        AddShift(9101, day, 8, 16);
+        AddShift(9102, day, 4, 7);
+        AddEntry(day, 8.5, 16);
+        AddEntry(day, 18, 20, locId: 20);
+
+        var cut = Show<Totals>();
+        cut.WaitForElement("select", Wait).Change("2");
+
+        // The shift worked counts the 7.5 hours worked, the other its 3; the entry on no shift adds its 2.
+        var week = DateTimeUtility.FirstDayOfWeek(day, DayOfWeek.Sunday).ToString("MM/dd/yyyy");
+        cut.WaitForAssertion(() => Assert.Equal(new[] { $"Downtown Terminal|{week}|2|10.50", $"Riverside Depot|{week}|0|2.00" },
+            cut.FindAll("tbody tr").Select(r => string.Join("|", r.QuerySelectorAll("td").Select(c => c.TextContent.Trim())))), Wait);
+        Assert.Equal(new[] { "2", "12.50" }, cut.FindAll("tfoot td").Select(c => c.TextContent.Trim()).Where(t => t != ""));
+    }
+
+    [Fact]
+    public async Task The_timesheet_of_a_picked_day_shows_its_entries_and_approves_and_unapproves()
+    {
+        await SignInAsync();
+        var start = PeriodAhead(20);
+        AddEntry(start.AddDays(1), 7, 15);
+        AddEntry(start.AddDays(2), 7, 11.5);
+        var period = Store.PayPeriodOf(start).PayPeriodId!.Value;
+
+        var cut = Show<Timesheet>();
+        cut.WaitForElement("input[type=date]", Wait).Change(start.AddDays(3).ToString("yyyy-MM-dd"));
+
+        cut.WaitForAssertion(() => Assert.Equal(2, cut.FindAll("li .card").Count), Wait);
+        Assert.Contains(start.AddDays(13).ToString("MM/dd/yyyy"), cut.FindAll("span").Select(s => s.TextContent));
+        Assert.Contains("<td>Valid</td>", cut.Markup);
+        Assert.Equal("12.50", cut.FindAll("tr").Single(r => r.TextContent.Contains("Total")).QuerySelector(".text-right")!.TextContent);
+
+        cut.FindAll("button").Single(b => b.TextContent == "Approve").Click();
+        cut.FindAll(".k-dialog button").Last(b => b.TextContent == "Approve").Click();
+        cut.WaitForAssertion(() => Assert.Contains("Employee Approved", cut.Markup), Wait);
+        Assert.NotNull(Store.TimesheetApproval(101, period));
+
+        cut.FindAll("button").Single(b => b.TextContent == "Unapprove").Click();
+        cut.FindAll(".k-dialog button").Last(b => b.TextContent == "Unapprove").Click();
+        cut.WaitForAssertion(() => Assert.Single(cut.FindAll("button"), b => b.TextContent == "Approve"), Wait);
+        Assert.Null(Store.TimesheetApproval(101, period));
+    }
+
+    [Fact]
+    public async Task Attendance_shows_the_records_of_the_filtered_span()
+    {
+        await SignInAsync();
+        var month = new DateTime(DateTime.Today.Year - 2, DateTime.Today.Month, 1);
+        AddShift(9201, month.AddDays(2), 8, 16);
+        AddShift(9202, month.AddDays(3), 8, 16);
+        AddEntry(month.AddDays(3), 8.5, 14);
+        AddEntry(month.AddDays(4), 9, 10);
+
+        var cut = Show<Attendance>();
+        cut.WaitForElement(".screen--time-attendance button", Wait).Click();
+        cut.WaitForElement("input[type=date]", Wait).Change(month.ToString("yyyy-MM-dd"));
+
+        cut.WaitForAssertion(() => Assert.Equal(4, cut.FindAll(".attendance-details li").Count), Wait);
+        Assert.Equal(new[] { "Absent|1|1", "Early Out|1|0.5", "Late In|1|0.5", "Not Scheduled|1|0" },
+            cut.FindAll(".attendance-summary tr").Skip(1).Select(r => string.Join("|", r.QuerySelectorAll("td").Select(c => c.TextContent))));
+        Assert.Contains($"{month.AddDays(3):ddd MM/dd/yyyy} Late In", cut.Find(".attendance-details").TextContent);
+        Assert.Contains("On at 8:30 AM for the 8:00 AM - 4:00 PM shift at Downtown Terminal, 30 minutes late.", cut.Markup);
+
+        cut.FindAll(".screen--time-attendance button")[1].Click();
+        cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".attendance-details li")), Wait);
+    }
+
+    [Fact]
+    public async Task A_timesheet_with_an_open_or_error_entry_cannot_be_approved_and_one_unapproved_stays_so()
+    {
+        await SignInAsync();
+        var open = PeriodAhead(22);
+        AddEntry(open.AddDays(1), 7, 15);
+        AddEntry(open.AddDays(2), 7, null);
+        var error = PeriodAhead(23);
+        AddEntry(error.AddDays(1), 7, 15, status: TimeEntry.Error);
+        var empty = PeriodAhead(24);
+
+        foreach (var (day, status) in new[] { (open, EmployeeApprovalStatus.HasOpen), (error, EmployeeApprovalStatus.HasErrors), (empty, EmployeeApprovalStatus.CantApprove) })
+        {
+            var sheet = await _api.ClockService.Timesheet(day, day);
+            Assert.Equal((int)status, sheet.Data.EmpApprovalStatus);
+            Assert.False((await _api.ClockService.PutEmpApprove(sheet.Data.PayPeriodId!.Value)).Success);
+            Assert.Null(Store.TimesheetApproval(101, sheet.Data.PayPeriodId.Value));
+        }
+        Assert.False((await _api.ClockService.PutEmpUnapprove(Store.PayPeriodOf(empty).PayPeriodId!.Value)).Success);
+
+        var summary = (await _api.ClockService.Approvals(open, open, Store.PayPeriodOf(open).PayPeriodId!.Value)).Data.Single();
+        Assert.Equal((1, 0, 1, 8f), (summary.Open, summary.Error, summary.Valid, summary.Total));
+    }
+
+    [Fact]
+    public async Task Past_forty_hours_a_week_is_overtime_and_hours_split_into_day_evening_and_night()
+    {
+        await SignInAsync();
+        var start = PeriodAhead(26);
+        for (var i = 0; i < 5; i++)
+            AddEntry(start.AddDays(i), 8, 17);
+        AddEntry(start.AddDays(5), 20, 26);
+        var id = Store.PayPeriodOf(start).PayPeriodId!.Value;
+
+        var entries = (await _api.ClockService.Entries(start, start, id)).Data;
+        Assert.Equal(new float?[] { 9, 9, 9, 9, 4, 0 }, entries.Select(e => e.Regular));
+        Assert.Equal(new float?[] { 0, 0, 0, 0, 5, 6 }, entries.Select(e => e.OverTime));
+
+        var night = (await _api.ClockService.Differentials(start, start, id)).Data.Last();
+        Assert.Equal(("Night", 0f, 2f, 4f), (night.CategoryName, night.Diff0, night.Diff1, night.Diff2));
+    }
+
+    [Fact]
+    public async Task The_pay_period_before_or_after_is_two_weeks_back_or_ahead()
+    {
+        await SignInAsync();
+        var start = PeriodAhead(0);
+
+        var next = (await _api.ClockService.PayPeriod(start, start.AddDays(13), true)).Data;
+        var previous = (await _api.ClockService.PayPeriod(start.AddDays(13), start.AddDays(13), false)).Data;
+
+        Assert.Equal((start.AddDays(14), start.AddDays(27)), (next.StartDate, next.EndDate));
+        Assert.Equal((start.AddDays(-14), start.AddDays(-1)), (previous.StartDate, previous.EndDate));
+        Assert.Equal(next.PayPeriodId - 2, previous.PayPeriodId);
+    }
+}
