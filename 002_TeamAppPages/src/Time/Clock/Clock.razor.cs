@@ -50,9 +50,9 @@ public partial class Clock : ComponentBase, IDisposable
     [Inject]
     private UserState _userState { get; set; }
 
-    public TimeClock timeClock { get; set; }
+    public TimeClock timeClock { get; set; } = new TimeClock();
 
-    private readonly string PageTitle;
+    private readonly string PageTitle = "Clock";
 
     public double MinutesWorkedToday = 0;
 
@@ -353,8 +353,7 @@ public partial class Clock : ComponentBase, IDisposable
     /// </summary>
     private void TimerElapsed(object source, System.Timers.ElapsedEventArgs e)
     {
-        // The timer is started before GetTimeClock assigns timeClock, so a tick can arrive while
-        // timeClock is still null.
+        CurrentDateTime = DateTime.Now;
         if (timeClock.IsOn)
         {
             // Format and display the elapsed time
