@@ -54,6 +54,12 @@ public class TimesheetTests : BunitContext
         }));
 
     /// <summary>
+    /// Waits for the page's first load, so it cannot land after a later one.
+    /// </summary>
+    static void Loaded(IRenderedComponent<MainLayout> cut) =>
+        cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".screen--time-attendance .spinner-border")), Wait);
+
+    /// <summary>
     /// A shift of Amy's on the day, from one hour to another.
     /// </summary>
     Shift AddShift(int id, DateTime day, int from, int to, int locId = 10)
@@ -90,7 +96,9 @@ public class TimesheetTests : BunitContext
         AddEntry(day, 18, 20, locId: 20);
 
         var cut = Show<Totals>();
-        cut.WaitForElement("select", Wait).Change("2");
+        // This year's rows (the seeded shifts) first, so its load cannot land after the chosen year's.
+        cut.WaitForElement("tbody tr", Wait);
+        cut.Find("select").Change("2");
 
         // The shift worked counts the 7.5 hours worked, the other its 3; the entry on no shift adds its 2.
         var week = DateTimeUtility.FirstDayOfWeek(day, DayOfWeek.Sunday).ToString("MM/dd/yyyy");
@@ -109,7 +117,8 @@ public class TimesheetTests : BunitContext
         var period = Store.PayPeriodOf(start).PayPeriodId!.Value;
 
         var cut = Show<Timesheet>();
-        cut.WaitForElement("input[type=date]", Wait).Change(start.AddDays(3).ToString("yyyy-MM-dd"));
+        Loaded(cut);
+        cut.Find("input[type=date]").Change(start.AddDays(3).ToString("yyyy-MM-dd"));
 
         cut.WaitForAssertion(() => Assert.Equal(2, cut.FindAll("li .card").Count), Wait);
         Assert.Contains(start.AddDays(13).ToString("MM/dd/yyyy"), cut.FindAll("span").Select(s => s.TextContent));
@@ -138,7 +147,8 @@ public class TimesheetTests : BunitContext
         AddEntry(month.AddDays(4), 9, 10);
 
         var cut = Show<Attendance>();
-        cut.WaitForElement(".screen--time-attendance button", Wait).Click();
+        Loaded(cut);
+        cut.Find(".screen--time-attendance button").Click();
         cut.WaitForElement("input[type=date]", Wait).Change(month.ToString("yyyy-MM-dd"));
 
         cut.WaitForAssertion(() => Assert.Equal(4, cut.FindAll(".attendance-details li").Count), Wait);
