@@ -140,6 +140,8 @@ public class Card : ComponentBase, IAsyncDisposable
         builder.OpenComponent<CalendarWeeklyRow>(27);
         builder.AddComponentParameter(28, "OnWeekDateChange", EventCallback.Factory.Create<DateTime>(this, HandleWeekDateChange));
         builder.AddComponentParameter(29, "CurrentSelectedWeekDate", CurrentSelectedWeekDate);
+        // Rebuilt with the agenda, as it lists the same cards (a key of its own beside the agenda's).
+        builder.SetKey((componentId, nameof(CalendarWeeklyRow)));
         builder.CloseComponent();
         
         builder.AddMarkupContent(30, "\r\n\r\n    ");
@@ -185,9 +187,14 @@ public class Card : ComponentBase, IAsyncDisposable
     {
         Layout.UpdatePageTitle(PageTitle);
 
+        // The state is the app's, not the page's: a card page of a tab closed a moment ago may not
+        // have cleared it yet.
+        _timeCardState.ClearState();
         await LoadWeeklyTimeCardsByDate(CurrentDate);
         
         await InvokeAsync(StateHasChanged);
+        // The agenda first rendered before the cards came; a new key rebuilds it with them.
+        componentId = Guid.NewGuid();
     }
 
     private IJSObjectReference? JSHelper;
@@ -318,6 +325,10 @@ public class Card : ComponentBase, IAsyncDisposable
     {
         TimeEditorInit = model;
         await TimeEditorModalRef.ToggleAsync();
+        // The editor closes with a blank model, after it has saved into the state: a new key
+        // rebuilds the agenda with the changed cards.
+        if (model.Id == null && model.CardDate == default)
+            componentId = Guid.NewGuid();
     }
     
     private async Task LoadWeeklyTimeCardsByDate(DateTime date)

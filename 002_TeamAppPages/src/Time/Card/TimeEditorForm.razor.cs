@@ -776,8 +776,8 @@ public class TimeEditorForm : ComponentBase
     }
 
     /// <summary>
-    /// Only a saved entry can be flagged. On success the modal closes first, and then the card is
-    /// refreshed.
+    /// Only a saved entry can be flagged. On success the card is refreshed, and then the modal
+    /// closes, as after a save.
     /// </summary>
     private async Task FlagAsError()
     {
@@ -786,8 +786,8 @@ public class TimeEditorForm : ComponentBase
             var result = await _services.CardService.FlagTimeEntryAsError(entry.Id.Value);
             if (result.Success)
             {
-                HandleClose();
                 await UpdateTimeCard(selectedDateTime);
+                HandleClose();
             }
         }
     }

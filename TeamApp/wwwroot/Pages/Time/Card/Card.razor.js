@@ -1,15 +1,17 @@
-// The time card page's scrolling: the weekly agenda lists one card per day (id yyyyMMdd).
+// The time card page's scrolling: the weekly agenda lists one card per day, its id the day's
+// yyyyMMdd (the week row above it uses the same ids).
 const agenda = () => document.querySelector(".weekly-agenda-container");
+const card = id => agenda()?.querySelector(`li[id="${id}"]`);
 
 export function scrollCardToTopOfView(id) {
-    const card = document.getElementById(id);
     const list = agenda();
-    if (card && list)
-        list.scrollTo({ top: card.offsetTop - list.offsetTop, behavior: "smooth" });
+    const item = card(id);
+    if (list && item)
+        list.scrollTo({ top: list.scrollTop + item.getBoundingClientRect().top - list.getBoundingClientRect().top, behavior: "smooth" });
 }
 
 export function scrollCardIntoView(id) {
-    document.getElementById(id)?.scrollIntoView({ behavior: "smooth", block: "nearest" });
+    scrollCardToTopOfView(id);
 }
 
 export function scrollToTop() {
@@ -23,7 +25,7 @@ export function scrollToBottom() {
 
 // Waits (up to five seconds) for the card to be loaded, then scrolls it to the top.
 export async function scrollCardToTopOfViewAsync(id) {
-    for (let tries = 0; tries < 50 && !document.getElementById(id); tries++)
+    for (let tries = 0; tries < 50 && !card(id); tries++)
         await new Promise(resolve => setTimeout(resolve, 100));
     scrollCardToTopOfView(id);
 }
