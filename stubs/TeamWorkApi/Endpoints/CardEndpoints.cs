@@ -5,6 +5,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using TeamApp.Models.ViewModels;
 using TeamWork.Core;
+using TeamWork.Modules;
 using TeamWork.Modules.Time.UI;
 using TeamWorkApi.Store;
 using TimeEntryEntity = TeamWork.Modules.Time.UI.TimeEntryEntity;
@@ -60,6 +61,10 @@ public class CardEndpoints : IEndpoints
             }
             var config = new TimeEditConfig();
             config.Location.Visible = config.Schedule.Visible = true;
+            var editable = entry.Status != TimeEntry.Void && me.HasFeature(Feature.TimeLocalCard);
+            foreach (var item in new UIBase[] { config.OnDate, config.OnTime, config.OffTime, config.BreakHours, config.Location, config.ProjectTask,
+                         config.Activity, config.EmployeeNotes, config.Alert, config.SaveAction, config.StatusErrorAction })
+                item.Enabled = editable;
             config.Location.AvailableList = Locations(me, store).Select(l => JObject.FromObject(new { Id = l.BusinessId, l.Name })).ToList();
             config.Schedule.AvailableList = store.ShiftsOn(me.Employee.Id, entry.Date ?? me.NowLocal.Date)
                 .Select(s => JObject.FromObject(new { s.Start, s.End, Hours = (float)s.Hours })).ToList();
