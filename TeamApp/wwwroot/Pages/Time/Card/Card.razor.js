@@ -1,0 +1,31 @@
+// The time card page's scrolling: the weekly agenda lists one card per day, its id the day's
+// yyyyMMdd (the week row above it uses the same ids).
+const agenda = () => document.querySelector(".weekly-agenda-container");
+const card = id => agenda()?.querySelector(`li[id="${id}"]`);
+
+export function scrollCardToTopOfView(id) {
+    const list = agenda();
+    const item = card(id);
+    if (list && item)
+        list.scrollTo({ top: list.scrollTop + item.getBoundingClientRect().top - list.getBoundingClientRect().top, behavior: "smooth" });
+}
+
+export function scrollCardIntoView(id) {
+    scrollCardToTopOfView(id);
+}
+
+export function scrollToTop() {
+    agenda()?.scrollTo({ top: 0 });
+}
+
+export function scrollToBottom() {
+    const list = agenda();
+    list?.scrollTo({ top: list.scrollHeight });
+}
+
+// Waits (up to five seconds) for the card to be loaded, then scrolls it to the top.
+export async function scrollCardToTopOfViewAsync(id) {
+    for (let tries = 0; tries < 50 && !card(id); tries++)
+        await new Promise(resolve => setTimeout(resolve, 100));
+    scrollCardToTopOfView(id);
+}
