@@ -1,0 +1,216 @@
+using AngleSharp.Dom;
+using Bunit;
+using Microsoft.Extensions.DependencyInjection;
+using TeamApp.ComponentLibrary.Components.Notifications;
+using TeamApp.Models.ViewModels;
+using TeamApp.Pages.Time.Card;
+using TeamApp.Services.Services;
+using TeamApp.Services.Wrappers;
+using TeamApp.Shared;
+using TeamApp.State.Time.Card;
+using TeamApp.State.User;
+using TeamApp.State.View.MainLayout;
+using TeamWorkApi.Store;
+
+namespace TeamApp.Tests;
+
+/// <summary>
+/// Ben's time card through the real card page and its editor in the real layout, against the
+/// stand-in server. The page tests work on last week (loaded with "Earlier"), each on a day of its
+/// own; the rules on days a month or more back.
+/// </summary>
+[Collection("StandIn")]
+public class CardTests : BunitContext
+{
+    static readonly TimeSpan Wait = TimeSpan.FromSeconds(15);
+    readonly StandInServer _server;
+    readonly ITeamWorkApiWrapper _api;
+
+    public CardTests(StandInServer server)
+    {
+        _server = server;
+        UserState state;
+        (state, _api) = server.NewDevice();
+        JSInterop.Mode = JSRuntimeMode.Loose;
+        Services.AddSingleton(state);
+        Services.AddSingleton(_api);
+        Services.AddSingleton(new SessionService());
+        Services.AddSingleton(new UserLoginViewModel());
+        Services.AddSingleton(new MainLayoutViewState());
+        Services.AddSingleton(new NotificationService());
+        Services.AddSingleton(new TimeCardState());
+    }
+
+    static Task SignInAsync(ITeamWorkApiWrapper api, string user = "ben", string password = "ben-pass-2", string code = "HARBOR") =>
+        api.UserService.Login(new UserLoginViewModel { ServerKey = "TW", CompanyLocationCode = code, Username = user, Password = password });
+
+    /// <summary>
+    /// The day of last week (0 its first day, a Sunday).
+    /// </summary>
+    static DateTime LastWeek(int day) => DateTime.Today.AddDays(-(int)DateTime.Today.DayOfWeek - 7 + day);
+
+    static TimeEntryFormModel Entry(DateTime day, int from, int to, float? breakHours = null) =>
+        new() { On = day.AddHours(from), Off = day.AddHours(to), BreakHours = breakHours, LocationId = 10 };
+
+    List<TimeEntry> BensEntries(DateTime day) => _server.Store.TimeEntriesOf(102, day, day);
+
+    /// <summary>
+    /// The card page with last week loaded, and the card of the day.
+    /// </summary>
+    (IRenderedComponent<MainLayout> Cut, Func<IElement> Day) ShowCard(DateTime day)
+    {
+        var cut = Render<MainLayout>(layout => layout.Add(l => l.Body, body =>
+        {
+            body.OpenComponent<Card>(0);
+            body.CloseComponent();
+        }));
+        cut.WaitForElement(".weekly-agenda-container li[id]", Wait);
+        cut.FindAll("button").Single(b => b.TextContent == "Earlier").Click();
+        var selector = $".weekly-agenda-container li[id='{day:yyyyMMdd}']";
+        cut.WaitForElement(selector, Wait);
+        return (cut, () => cut.Find(selector));
+    }
+
+    /// <summary>
+    /// Opens the editor on the day's entry and waits for it.
+    /// </summary>
+    static void Edit(IRenderedComponent<MainLayout> cut, Func<IElement> day)
+    {
+        day().QuerySelector(".template--card--entry")!.Click();
+        cut.WaitForAssertion(() => Assert.Contains("Edit Entry", cut.Find(".k-animation-container").TextContent), Wait);
+        cut.WaitForElement("#breakHours", Wait);
+    }
+
+    [Fact]
+    public async Task An_added_entry_is_saved_with_its_hours_and_shows_on_its_day()
+    {
+        await SignInAsync(_api);
+        var date = LastWeek(1);
+        var (cut, day) = ShowCard(date);
+
+        day().QuerySelectorAll("button").Single(b => b.TextContent.Contains("Add")).Click();
+        cut.WaitForElement("#startTimepicker", Wait).Change("01:00");
+        cut.Find("#endTimepicker").Change("03:30");
+        cut.Find(".k-animation-container form").Submit();
+
+        cut.WaitForAssertion(() => Assert.Contains("1:00 AM - 3:30 AM", day().TextContent), Wait);
+        Assert.Contains("2.50", day().TextContent);
+        var saved = BensEntries(date).Single(e => e.EmpOn == date.AddHours(1));
+        Assert.Equal((date.AddHours(3.5), 2.5f, TimeEntry.Ok), (saved.EmpOff!.Value, saved.Hours!.Value, saved.Status!.Value));
+    }
+
+    [Fact]
+    public async Task An_edited_entry_keeps_the_change_and_shows_its_new_hours()
+    {
+        await SignInAsync(_api);
+        var date = LastWeek(2);
+        Assert.True((await _api.CardService.CreateNewTimeEntry(Entry(date, 4, 8))).Success);
+        var (cut, day) = ShowCard(date);
+        Edit(cut, day);
+
+        cut.Find("#breakHours").Change("0.5");
+        cut.Find(".k-animation-container form").Submit();
+
+        cut.WaitForAssertion(() => Assert.Contains("3.50", day().TextContent), Wait);
+        var saved = BensEntries(date).Single(e => e.EmpOn == date.AddHours(4));
+        Assert.Equal((0.5f, 3.5f), (saved.BreakHours!.Value, saved.Hours!.Value));
+    }
+
+    [Fact]
+    public async Task A_flagged_entry_is_an_error_on_the_server_and_on_its_day()
+    {
+        await SignInAsync(_api);
+        var date = LastWeek(3);
+        Assert.True((await _api.CardService.CreateNewTimeEntry(Entry(date, 9, 10))).Success);
+        var (cut, day) = ShowCard(date);
+        Edit(cut, day);
+
+        cut.FindAll("button").Single(b => b.TextContent == "Flag As Error?").Click();
+
+        cut.WaitForAssertion(() => Assert.Contains("ERROR", day().TextContent), Wait);
+        Assert.Equal(TimeEntry.Error, BensEntries(date).Single(e => e.EmpOn == date.AddHours(9)).Status);
+    }
+
+    [Fact]
+    public async Task The_weeks_card_totals_the_days_and_marks_shifts_worked_and_flagged_entries()
+    {
+        await SignInAsync(_api);
+        var date = LastWeek(4);
+        var shift = new Shift { Id = 9101, EmployeeId = 102, LocId = 10, LocName = "Downtown Terminal", Start = date.AddHours(10), End = date.AddHours(14), Hours = 4 };
+        lock (_server.Store.Lock)
+            _server.Store.Data.Shifts.Add(shift);
+        TeamWork.Core.TimeCard card;
+        try
+        {
+            await _api.CardService.CreateNewTimeEntry(Entry(date, 11, 12));
+            await _api.CardService.CreateNewTimeEntry(Entry(date, 12, 14, 0.5f));
+            var flagged = BensEntries(date).Single(e => e.EmpOn == date.AddHours(11));
+            Assert.True((await _api.CardService.FlagTimeEntryAsError(flagged.Id!.Value)).Success);
+
+            card = (await _api.CardService.GetTimeCards(date)).Data;
+        }
+        finally
+        {
+            lock (_server.Store.Lock)
+                _server.Store.Data.Shifts.Remove(shift);
+        }
+
+        Assert.Equal(Enumerable.Range(0, 7).Select(LastWeek), card.Days.Select(d => d.CardDate));
+        var cardDay = card.Days.Single(d => d.CardDate == date);
+        Assert.Equal(new[] { ("11:00 AM-12:00 PM*", 1d), ("12:00 PM-2:00 PM", 1.5d) }, cardDay.Entries.Select(e => (e.Title, e.Value)));
+        Assert.Equal(("10:00 AM-2:00 PM*", 4d, 2.5f), (cardDay.Shifts.Single().Title, cardDay.PlanTotal, cardDay.ActualTotal));
+        Assert.Equal(card.Days.Sum(d => d.ActualTotal), card.ActualTotal, 3);
+        Assert.Equal(("Downtown Terminal", 4d), (card.Shifts.Single().Key, card.Shifts.Single().Total));
+        Assert.True(cardDay.CanAdd);
+    }
+
+    [Fact]
+    public async Task Entries_need_both_times_a_day_gone_by_a_free_time_and_a_location_of_ones_own()
+    {
+        await SignInAsync(_api);
+        var date = DateTime.Today.AddDays(-30);
+        Assert.True((await _api.CardService.CreateNewTimeEntry(Entry(date, 8, 12))).Success);
+
+        Assert.False((await _api.CardService.CreateNewTimeEntry(new TimeEntryFormModel { On = date.AddHours(13), LocationId = 10 })).Success);
+        Assert.False((await _api.CardService.CreateNewTimeEntry(Entry(DateTime.Today.AddDays(3), 8, 9))).Success);
+        Assert.False((await _api.CardService.CreateNewTimeEntry(Entry(date, 11, 13))).Success);
+        Assert.False((await _api.CardService.CreateNewTimeEntry(Entry(date, 13, 14, 2))).Success);
+        var elsewhere = Entry(date, 13, 14);
+        elsewhere.LocationId = 20;
+        Assert.False((await _api.CardService.CreateNewTimeEntry(elsewhere)).Success);
+        Assert.Single(BensEntries(date));
+    }
+
+    [Fact]
+    public async Task An_end_before_the_start_ends_the_next_day()
+    {
+        await SignInAsync(_api);
+        var date = DateTime.Today.AddDays(-31);
+
+        Assert.True((await _api.CardService.CreateNewTimeEntry(Entry(date, 22, 6, 1))).Success);
+
+        var saved = BensEntries(date).Single();
+        Assert.Equal((date.AddHours(30), 7f), (saved.EmpOff!.Value, saved.Hours!.Value));
+    }
+
+    [Fact]
+    public async Task Only_ones_own_entries_change_and_without_the_card_right_none_are_added()
+    {
+        await SignInAsync(_api);
+        var date = DateTime.Today.AddDays(-32);
+        await _api.CardService.CreateNewTimeEntry(Entry(date, 8, 9));
+        var bens = BensEntries(date).Single();
+        var (_, cara) = _server.NewDevice();
+        await SignInAsync(cara, "cara", "cara-pass-3", "RSD");
+
+        Assert.False((await cara.CardService.FlagTimeEntryAsError(bens.Id!.Value)).Success);
+        Assert.False((await cara.CardService.GetTimeEntryById(bens.Id.Value)).Success);
+        var change = Entry(date, 8, 10);
+        change.Id = bens.Id;
+        Assert.False((await cara.CardService.UpdateTimeEntry(change)).Success);
+        Assert.False((await cara.CardService.CreateNewTimeEntry(Entry(date, 10, 11))).Success);
+        Assert.Equal((date.AddHours(9), TimeEntry.Ok), (bens.EmpOff!.Value, bens.Status!.Value));
+        Assert.True((await _api.CardService.UpdateTimeEntry(change)).Success);
+        Assert.Equal(date.AddHours(10), bens.EmpOff.Value);
+    }
+}
