@@ -1,3 +1,4 @@
+using System.ComponentModel.DataAnnotations;
 using TeamWork.Core;
 using TeamWork.Modules.Time.UI;
 using TimeEntryEntity = TeamWork.Modules.Time.UI.TimeEntryEntity;
@@ -32,10 +33,18 @@ namespace TeamApp.Models.ViewModels
     }
 
     /// <summary>
-    /// A time entry as the time editor form edits and sends it.
+    /// A time entry as the time editor form edits and sends it; the form requires its start and end
+    /// times.
     /// </summary>
-    public class TimeEntryFormModel : TimeEntryEntity
+    public class TimeEntryFormModel : TimeEntryEntity, IValidatableObject
     {
+        public IEnumerable<ValidationResult> Validate(ValidationContext validationContext)
+        {
+            if (On == null)
+                yield return new ValidationResult("The Start Time field is required.", new[] { nameof(On) });
+            if (Off == null)
+                yield return new ValidationResult("The End Time field is required.", new[] { nameof(Off) });
+        }
     }
 
     /// <summary>

@@ -100,6 +100,22 @@ public class CardTests : BunitContext
     }
 
     [Fact]
+    public async Task Adding_without_times_shows_the_forms_messages_and_saves_nothing()
+    {
+        await SignInAsync(_api);
+        var date = LastWeek(5);
+        var (cut, day) = ShowCard(date);
+
+        day().QuerySelectorAll("button").Single(b => b.TextContent.Contains("Add")).Click();
+        cut.WaitForElement("#startTimepicker", Wait);
+        cut.Find(".k-animation-container form").Submit();
+
+        cut.WaitForAssertion(() => Assert.Contains("The Start Time field is required.", cut.Markup), Wait);
+        Assert.Contains("The End Time field is required.", cut.Markup);
+        Assert.Empty(BensEntries(date));
+    }
+
+    [Fact]
     public async Task An_edited_entry_keeps_the_change_and_shows_its_new_hours()
     {
         await SignInAsync(_api);
