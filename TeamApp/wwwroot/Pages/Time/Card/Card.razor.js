@@ -14,13 +14,19 @@ export function scrollCardIntoView(id) {
     scrollCardToTopOfView(id);
 }
 
+// Scrolling to an end of the list loads more cards there: the list loads them with its "Earlier"
+// and "Later" buttons.
+const more = text => [...(agenda()?.querySelectorAll("button") ?? [])].find(b => b.textContent.trim() === text)?.click();
+
 export function scrollToTop() {
     agenda()?.scrollTo({ top: 0 });
+    more("Earlier");
 }
 
 export function scrollToBottom() {
     const list = agenda();
     list?.scrollTo({ top: list.scrollHeight });
+    more("Later");
 }
 
 // Waits (up to five seconds) for the card to be loaded, then scrolls it to the top.
