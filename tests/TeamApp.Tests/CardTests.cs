@@ -152,7 +152,7 @@ public class CardTests : BunitContext
     {
         await SignInAsync(_api);
         var date = LastWeek(4);
-        var shift = new Shift { Id = 9101, EmployeeId = 102, LocId = 10, LocName = "Downtown Terminal", Start = date.AddHours(10), End = date.AddHours(14), Hours = 4 };
+        var shift = new Shift { Id = 9801, EmployeeId = 102, LocId = 10, LocName = "Downtown Terminal", Start = date.AddHours(10), End = date.AddHours(14), Hours = 4 };
         lock (_server.Store.Lock)
             _server.Store.Data.Shifts.Add(shift);
         TeamWork.Core.TimeCard card;

@@ -20,7 +20,7 @@ namespace TeamApp.Tests;
 
 /// <summary>
 /// The swapboard through the real pages in the real layout, against the stand-in server. Each test
-/// puts shifts of its own on days of its own (ids 9100 and up, days 120 and up), as the store is
+/// puts shifts of its own on days of its own (ids 9400 and up, days 120 and up), as the store is
 /// shared.
 /// </summary>
 [Collection("StandIn")]
@@ -100,11 +100,11 @@ public class SwapTests : BunitContext
     public async Task The_swapboard_lists_the_days_board_shifts_and_counts_them_by_day()
     {
         await SignInAsync(_api);
-        var open = AddShift(9100, null, 120);
-        var swap = AddShift(9101, Ben, 120, 15, post: SwapActionType.Swap);
-        var trade = AddShift(9102, Ben, 120, 23, post: SwapActionType.TradeOnly);
-        var mine = AddShift(9103, Amy, 120, 1, 4);
-        var notPosted = AddShift(9104, Ben, 120, 7);
+        var open = AddShift(9400, null, 120);
+        var swap = AddShift(9401, Ben, 120, 15, post: SwapActionType.Swap);
+        var trade = AddShift(9402, Ben, 120, 23, post: SwapActionType.TradeOnly);
+        var mine = AddShift(9403, Amy, 120, 1, 4);
+        var notPosted = AddShift(9404, Ben, 120, 7);
         // The page opens on the day last chosen.
         await SecureStorage.SetAsync("sch_UserSelections", Newtonsoft.Json.JsonConvert.SerializeObject(new Swapboard.UserSelectionDTO
         { StartDate = Day(120), EndDate = Day(121).AddSeconds(-1), Range = "d", DaySelected = true }));
@@ -125,7 +125,7 @@ public class SwapTests : BunitContext
     public async Task Claiming_a_shift_up_for_swap_moves_it_to_the_employee_and_off_the_board()
     {
         await SignInAsync(_api);
-        var shift = AddShift(9110, Ben, 121, post: SwapActionType.Swap);
+        var shift = AddShift(9410, Ben, 121, post: SwapActionType.Swap);
         var cut = Board(121);
 
         Click(cut, "Check", () => Row(cut, shift));
@@ -141,7 +141,7 @@ public class SwapTests : BunitContext
     public async Task An_open_shift_is_requested_for_approval_and_stays_open()
     {
         await SignInAsync(_api);
-        var shift = AddShift(9120, null, 122);
+        var shift = AddShift(9420, null, 122);
         var cut = Board(122);
 
         Click(cut, "Check", () => Row(cut, shift));
@@ -156,14 +156,14 @@ public class SwapTests : BunitContext
     public async Task A_shift_overlapping_ones_own_cannot_be_claimed_and_the_checks_say_why()
     {
         await SignInAsync(_api);
-        AddShift(9130, Amy, 123, 7);
-        var shift = AddShift(9131, null, 123, 9);
+        AddShift(9430, Amy, 123, 7);
+        var shift = AddShift(9431, null, 123, 9);
         var cut = Board(123);
 
         Click(cut, "Check", () => Row(cut, shift));
 
         cut.WaitForAssertion(() => Assert.Contains("Cannot Claim", Row(cut, shift).TextContent), Wait);
-        Assert.Contains("It overlaps your shift at Dock 9130", Window(cut).TextContent);
+        Assert.Contains("It overlaps your shift at Dock 9430", Window(cut).TextContent);
         Assert.DoesNotContain(Row(cut, shift).QuerySelectorAll("button"), b => b.TextContent is "Claim" or "Request");
     }
 
@@ -171,7 +171,7 @@ public class SwapTests : BunitContext
     public async Task Ones_own_shift_goes_up_for_trade_from_its_detail()
     {
         await SignInAsync(_api);
-        var shift = AddShift(9140, Amy, 124);
+        var shift = AddShift(9440, Amy, 124);
         var cut = Show(body => { body.OpenComponent<ScheduleDetail>(0); body.AddComponentParameter(1, nameof(ScheduleDetail.Id), shift.Id); body.CloseComponent(); });
 
         Click(cut, "SWAP");
@@ -188,7 +188,7 @@ public class SwapTests : BunitContext
     public async Task Reclaiming_takes_ones_shift_off_the_board()
     {
         await SignInAsync(_api);
-        var shift = AddShift(9150, Amy, 125, post: SwapActionType.Swap);
+        var shift = AddShift(9450, Amy, 125, post: SwapActionType.Swap);
         var cut = Board(125);
 
         Click(cut, "Reclaim", () => Row(cut, shift));
@@ -202,8 +202,8 @@ public class SwapTests : BunitContext
     public async Task An_offer_of_ones_own_shift_is_checked_and_made_for_a_trade()
     {
         await SignInAsync(_api);
-        var trade = AddShift(9160, Ben, 126, post: SwapActionType.TradeOnly);
-        var mine = AddShift(9161, Amy, 127);
+        var trade = AddShift(9460, Ben, 126, post: SwapActionType.TradeOnly);
+        var mine = AddShift(9461, Amy, 127);
         var cut = Board(126);
 
         Click(cut, "Check Trade", () => Row(cut, trade));
@@ -233,7 +233,7 @@ public class SwapTests : BunitContext
     [Fact]
     public async Task Accepting_an_offer_exchanges_the_two_shifts_and_ends_the_trade()
     {
-        var (trade, offered, offer) = await OfferAsync(9170, 128);
+        var (trade, offered, offer) = await OfferAsync(9470, 128);
         var cut = Board(128);
 
         Click(cut, "My Trade", () => Row(cut, trade));
@@ -249,7 +249,7 @@ public class SwapTests : BunitContext
     [Fact]
     public async Task Declining_an_offer_removes_it_and_keeps_the_shifts()
     {
-        var (trade, offered, offer) = await OfferAsync(9180, 130);
+        var (trade, offered, offer) = await OfferAsync(9480, 130);
         var cut = Board(130);
 
         Click(cut, "My Trade", () => Row(cut, trade));
@@ -264,7 +264,7 @@ public class SwapTests : BunitContext
     [Fact]
     public async Task Withdrawing_ones_offer_removes_it()
     {
-        var (trade, _, offer) = await OfferAsync(9190, 132);
+        var (trade, _, offer) = await OfferAsync(9490, 132);
         await SignInAsync(_api);
         var cut = Board(132);
 
@@ -276,8 +276,8 @@ public class SwapTests : BunitContext
     }
 
     [Theory]
-    [InlineData(9200, 134, SwapActionType.Swap, "Claim")]
-    [InlineData(9210, 136, null, "Request")]
+    [InlineData(9500, 134, SwapActionType.Swap, "Claim")]
+    [InlineData(9510, 136, null, "Request")]
     public async Task The_first_part_of_a_split_shift_is_claimed_or_requested(int id, int day, SwapActionType? post, string action)
     {
         await SignInAsync(_api);
@@ -307,11 +307,11 @@ public class SwapTests : BunitContext
     public async Task A_claim_is_refused_for_a_changed_shift_a_trade_only_shift_an_open_shift_and_twice_asked()
     {
         await SignInAsync(_api);
-        var moved = AddShift(9300, Ben, 140, post: SwapActionType.Swap);
+        var moved = AddShift(9600, Ben, 140, post: SwapActionType.Swap);
         var checkSum = TeamStore.CheckSumOf(moved);
         moved.Start = moved.Start.AddHours(1);
-        var tradeOnly = AddShift(9301, Ben, 141, post: SwapActionType.TradeOnly);
-        var open = AddShift(9302, null, 142);
+        var tradeOnly = AddShift(9601, Ben, 141, post: SwapActionType.TradeOnly);
+        var open = AddShift(9602, null, 142);
         var shifts = _api.ShiftService;
 
         var check = (await shifts.GetEmpSwapShiftClaim(moved.Id, 10, checkSum)).Data;
@@ -329,8 +329,8 @@ public class SwapTests : BunitContext
     public async Task Only_ones_own_future_shift_goes_up_once_a_trade_needs_a_deadline_and_only_its_employee_takes_it_back()
     {
         await SignInAsync(_api);
-        var mine = AddShift(9310, Amy, 143);
-        var bens = AddShift(9311, Ben, 143, 16, post: SwapActionType.Swap);
+        var mine = AddShift(9610, Amy, 143);
+        var bens = AddShift(9611, Ben, 143, 16, post: SwapActionType.Swap);
         var shifts = _api.ShiftService;
 
         Assert.False((await shifts.PutShiftSwap(bens.Id, new SwapAction { action = SwapActionType.Swap })).Success);
@@ -354,18 +354,18 @@ public class SwapTests : BunitContext
     [Fact]
     public async Task Offers_are_refused_for_ones_own_trade_and_after_the_deadline_and_an_accept_rechecks_overlaps()
     {
-        var (trade, offered, offer) = await OfferAsync(9320, 144);
+        var (trade, offered, offer) = await OfferAsync(9620, 144);
         var shifts = _api.ShiftService;
-        var bensOwn = AddShift(9322, Ben, 146);
+        var bensOwn = AddShift(9622, Ben, 146);
 
         // Ben, the trade's employee, offers for his own trade.
         Assert.False((await shifts.PutShiftSwapAdd(bensOwn.Id, null, null, null, trade.Id)).Success);
         Assert.False((await shifts.PutShiftSwapWithdraw(offer.Id, offered.Id)).Success);
         // Amy got a shift overlapping Ben's since she offered.
-        AddShift(9323, Amy, 144, 10);
+        AddShift(9623, Amy, 144, 10);
         var view = (await shifts.GetShiftViewOffer(trade.Id, trade.Id, offer.Id, offered.Id)).Data;
         Assert.False(view.CanTrade);
-        Assert.Contains("It overlaps Amy Adams's shift at Dock 9323", view.TradeStatus);
+        Assert.Contains("It overlaps Amy Adams's shift at Dock 9623", view.TradeStatus);
         Assert.False((await shifts.PutShiftOfferAccept(offer.Id)).Success);
         Assert.Equal((Ben, Amy), (trade.EmployeeId, offered.EmployeeId));
 
@@ -384,7 +384,7 @@ public class SwapTests : BunitContext
     public async Task A_split_part_must_be_an_end_of_the_shift_leaving_both_pieces_two_hours_long(int from, int to)
     {
         await SignInAsync(_api);
-        var shift = AddShift(9330 + from, Ben, 147 + from, 7, 8, SwapActionType.Swap);
+        var shift = AddShift(9630 + from, Ben, 147 + from, 7, 8, SwapActionType.Swap);
 
         var check = (await _api.ShiftService.GetShiftSplitChecks(shift.Id, 10, null, Day(147 + from).AddHours(from), Day(147 + from).AddHours(to), null)).Data;
 

@@ -90,8 +90,8 @@ public class TimesheetTests : BunitContext
         await SignInAsync();
         var year = DateTime.Today.Year - 3;
         var day = new DateTime(year, DateTime.Today.Month, 1);
-        AddShift(9101, day, 8, 16);
-        AddShift(9102, day, 4, 7);
+        AddShift(9701, day, 8, 16);
+        AddShift(9702, day, 4, 7);
         AddEntry(day, 8.5, 16);
         AddEntry(day, 18, 20, locId: 20);
 
@@ -141,8 +141,8 @@ public class TimesheetTests : BunitContext
     {
         await SignInAsync();
         var month = new DateTime(DateTime.Today.Year - 2, DateTime.Today.Month, 1);
-        AddShift(9201, month.AddDays(2), 8, 16);
-        AddShift(9202, month.AddDays(3), 8, 16);
+        AddShift(9711, month.AddDays(2), 8, 16);
+        AddShift(9712, month.AddDays(3), 8, 16);
         AddEntry(month.AddDays(3), 8.5, 14);
         AddEntry(month.AddDays(4), 9, 10);
 
