@@ -163,8 +163,8 @@ public class LoginPageTests : BunitContext
         cut.WaitForAssertion(() => Assert.Equal(today.Select(s => $"{s.LocName}, {s.StnName}"),
             cut.FindAll("a.card .card-body > div:nth-child(2)").Select(d => d.TextContent)), Wait);
         cut.Find(".custom-toolbar button").Click();
-        var menu = cut.FindAll("li.k-drawer-item").Select(li => li.TextContent.Trim()).ToList();
-        Assert.Contains(menu, m => m.EndsWith("Shifts"));
+        List<string> menu = null;
+        cut.WaitForAssertion(() => Assert.Contains(menu = cut.FindAll("li.k-drawer-item").Select(li => li.TextContent.Trim()).ToList(), m => m.EndsWith("Shifts")), Wait);
         Assert.Equal(timeAndSwap, menu.Any(m => m.EndsWith("Time")));
         Assert.Equal(timeAndSwap, menu.Any(m => m.EndsWith("Swapboard")));
         Assert.Contains(menu, m => m.EndsWith("Logout"));

@@ -126,12 +126,12 @@ public class TimesheetTests : BunitContext
         Assert.Equal("12.50", cut.FindAll("tr").Single(r => r.TextContent.Contains("Total")).QuerySelector(".text-right")!.TextContent);
 
         cut.FindAll("button").Single(b => b.TextContent == "Approve").Click();
-        cut.FindAll(".k-dialog button").Last(b => b.TextContent == "Approve").Click();
+        cut.WaitForAssertion(() => cut.FindAll(".k-dialog button").Last(b => b.TextContent == "Approve").Click(), Wait);
         cut.WaitForAssertion(() => Assert.Contains("Employee Approved", cut.Markup), Wait);
         Assert.NotNull(Store.TimesheetApproval(101, period));
 
         cut.FindAll("button").Single(b => b.TextContent == "Unapprove").Click();
-        cut.FindAll(".k-dialog button").Last(b => b.TextContent == "Unapprove").Click();
+        cut.WaitForAssertion(() => cut.FindAll(".k-dialog button").Last(b => b.TextContent == "Unapprove").Click(), Wait);
         cut.WaitForAssertion(() => Assert.Single(cut.FindAll("button"), b => b.TextContent == "Approve"), Wait);
         Assert.Null(Store.TimesheetApproval(101, period));
     }
@@ -151,9 +151,9 @@ public class TimesheetTests : BunitContext
         cut.Find(".screen--time-attendance button").Click();
         cut.WaitForElement("input[type=date]", Wait).Change(month.ToString("yyyy-MM-dd"));
 
+        cut.WaitForAssertion(() => Assert.Equal(new[] { "Absent|1|1", "Early Out|1|0.5", "Late In|1|0.5", "Not Scheduled|1|0" },
+            cut.FindAll(".attendance-summary tr").Skip(1).Select(r => string.Join("|", r.QuerySelectorAll("td").Select(c => c.TextContent)))), Wait);
         cut.WaitForAssertion(() => Assert.Equal(4, cut.FindAll(".attendance-details li").Count), Wait);
-        Assert.Equal(new[] { "Absent|1|1", "Early Out|1|0.5", "Late In|1|0.5", "Not Scheduled|1|0" },
-            cut.FindAll(".attendance-summary tr").Skip(1).Select(r => string.Join("|", r.QuerySelectorAll("td").Select(c => c.TextContent))));
         Assert.Contains($"{month.AddDays(3):ddd MM/dd/yyyy} Late In", cut.Find(".attendance-details").TextContent);
         Assert.Contains("On at 8:30 AM for the 8:00 AM - 4:00 PM shift at Downtown Terminal, 30 minutes late.", cut.Markup);
 
