@@ -21,25 +21,8 @@ namespace TeamApp.Tests;
 /// signed in on a fresh device, against the stand-in server.
 /// </summary>
 [Collection("StandIn")]
-public class AccountTests : BunitContext
+public class AccountTests(StandInServer server) : StandInPageTests(server)
 {
-    static readonly TimeSpan Wait = TimeSpan.FromSeconds(15);
-    readonly StandInServer _server;
-    readonly UserState _state;
-    readonly ITeamWorkApiWrapper _api;
-    readonly MainLayoutViewState _layout = new();
-
-    public AccountTests(StandInServer server)
-    {
-        _server = server;
-        (_state, _api) = server.NewDevice();
-        JSInterop.Mode = JSRuntimeMode.Loose;
-        Services.AddSingleton(_state);
-        Services.AddSingleton(_api);
-        Services.AddSingleton(_layout);
-        Services.AddSingleton(new NotificationService());
-    }
-
     NavigationManager Nav => Services.GetRequiredService<NavigationManager>();
 
     TeamWorkApi.Store.Employee Employee(int id) => _server.Store.Data.Employees.First(e => e.Id == id);

@@ -20,27 +20,8 @@ namespace TeamApp.Tests;
 /// own; the rules on days a month or more back.
 /// </summary>
 [Collection("StandIn")]
-public class CardTests : BunitContext
+public class CardTests(StandInServer server) : StandInPageTests(server)
 {
-    static readonly TimeSpan Wait = TimeSpan.FromSeconds(15);
-    readonly StandInServer _server;
-    readonly ITeamWorkApiWrapper _api;
-
-    public CardTests(StandInServer server)
-    {
-        _server = server;
-        UserState state;
-        (state, _api) = server.NewDevice();
-        JSInterop.Mode = JSRuntimeMode.Loose;
-        Services.AddSingleton(state);
-        Services.AddSingleton(_api);
-        Services.AddSingleton(new SessionService());
-        Services.AddSingleton(new UserLoginViewModel());
-        Services.AddSingleton(new MainLayoutViewState());
-        Services.AddSingleton(new NotificationService());
-        Services.AddSingleton(new TimeCardState());
-    }
-
     static Task SignInAsync(ITeamWorkApiWrapper api, string user = "ben", string password = "ben-pass-2", string code = "HARBOR") =>
         api.UserService.Login(new UserLoginViewModel { ServerKey = "TW", CompanyLocationCode = code, Username = user, Password = password });
 

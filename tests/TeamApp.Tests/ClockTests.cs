@@ -20,28 +20,8 @@ namespace TeamApp.Tests;
 /// device position of the Geolocation stand-in (40.7580,-73.9855). Each test leaves Amy clocked off.
 /// </summary>
 [Collection("StandIn")]
-public class ClockTests : BunitContext
+public class ClockTests(StandInServer server) : StandInPageTests(server)
 {
-    static readonly TimeSpan Wait = TimeSpan.FromSeconds(15);
-    readonly StandInServer _server;
-    readonly ITeamWorkApiWrapper _api;
-
-    public ClockTests(StandInServer server)
-    {
-        _server = server;
-        UserState state;
-        (state, _api) = server.NewDevice();
-        JSInterop.Mode = JSRuntimeMode.Loose;
-        Services.AddSingleton(state);
-        Services.AddSingleton(_api);
-        Services.AddSingleton(new SessionService());
-        Services.AddSingleton(new UserLoginViewModel());
-        Services.AddSingleton(new MainLayoutViewState());
-        Services.AddSingleton(new NotificationService());
-        Services.AddSingleton(new LocationService());
-        Services.AddSingleton(new RefreshService());
-    }
-
     static Task SignInAsync(ITeamWorkApiWrapper api, string user = "amy", string password = "amy-pass-1") =>
         api.UserService.Login(new UserLoginViewModel { ServerKey = "TW", CompanyLocationCode = "HARBOR", Username = user, Password = password });
 

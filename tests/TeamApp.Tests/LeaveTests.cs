@@ -20,26 +20,8 @@ namespace TeamApp.Tests;
 /// test books days of its own, as the server's store is shared and refuses overlapping leave.
 /// </summary>
 [Collection("StandIn")]
-public class LeaveTests : BunitContext
+public class LeaveTests(StandInServer server) : StandInPageTests(server)
 {
-    static readonly TimeSpan Wait = TimeSpan.FromSeconds(15);
-    readonly StandInServer _server;
-    readonly ITeamWorkApiWrapper _api;
-
-    public LeaveTests(StandInServer server)
-    {
-        _server = server;
-        UserState state;
-        (state, _api) = server.NewDevice();
-        JSInterop.Mode = JSRuntimeMode.Loose;
-        Services.AddSingleton(state);
-        Services.AddSingleton(_api);
-        Services.AddSingleton(new SessionService());
-        Services.AddSingleton(new UserLoginViewModel());
-        Services.AddSingleton(new MainLayoutViewState());
-        Services.AddSingleton(new NotificationService());
-    }
-
     NavigationManager Nav => Services.GetRequiredService<NavigationManager>();
 
     /// <summary>

@@ -19,26 +19,8 @@ namespace TeamApp.Tests;
 /// stand-in server.
 /// </summary>
 [Collection("StandIn")]
-public class LoginPageTests : BunitContext
+public class LoginPageTests(StandInServer server) : StandInPageTests(server)
 {
-    static readonly TimeSpan Wait = TimeSpan.FromSeconds(15);
-    readonly StandInServer _server;
-    readonly UserState _state;
-    readonly ITeamWorkApiWrapper _api;
-
-    public LoginPageTests(StandInServer server)
-    {
-        _server = server;
-        (_state, _api) = server.NewDevice();
-        JSInterop.Mode = JSRuntimeMode.Loose;
-        Services.AddSingleton(_state);
-        Services.AddSingleton(_api);
-        Services.AddSingleton(new SessionService());
-        Services.AddSingleton(new UserLoginViewModel());
-        Services.AddSingleton(new MainLayoutViewState());
-        Services.AddSingleton(new NotificationService());
-    }
-
     NavigationManager Nav => Services.GetRequiredService<NavigationManager>();
 
     /// <summary>

@@ -18,24 +18,8 @@ namespace TeamApp.Tests;
 /// Each test puts shifts of its own (own ids, days or stations) into the shared store.
 /// </summary>
 [Collection("StandIn")]
-public class ShiftTests : BunitContext
+public class ShiftTests(StandInServer server) : StandInPageTests(server)
 {
-    static readonly TimeSpan Wait = TimeSpan.FromSeconds(15);
-    readonly StandInServer _server;
-    readonly ITeamWorkApiWrapper _api;
-
-    public ShiftTests(StandInServer server)
-    {
-        _server = server;
-        UserState state;
-        (state, _api) = server.NewDevice();
-        JSInterop.Mode = JSRuntimeMode.Loose;
-        Services.AddSingleton(state);
-        Services.AddSingleton(_api);
-        Services.AddSingleton(new MainLayoutViewState());
-        Services.AddSingleton(new NotificationService());
-    }
-
     TeamStore Store => _server.Store;
 
     void WentTo(string path) =>

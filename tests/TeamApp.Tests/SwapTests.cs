@@ -24,26 +24,9 @@ namespace TeamApp.Tests;
 /// shared.
 /// </summary>
 [Collection("StandIn")]
-public class SwapTests : BunitContext
+public class SwapTests(StandInServer server) : StandInPageTests(server)
 {
-    static readonly TimeSpan Wait = TimeSpan.FromSeconds(15);
     const int Amy = 101, Ben = 102;
-    readonly StandInServer _server;
-    readonly ITeamWorkApiWrapper _api;
-
-    public SwapTests(StandInServer server)
-    {
-        _server = server;
-        UserState state;
-        (state, _api) = server.NewDevice();
-        JSInterop.Mode = JSRuntimeMode.Loose;
-        Services.AddSingleton(state);
-        Services.AddSingleton(_api);
-        Services.AddSingleton(new SessionService());
-        Services.AddSingleton(new UserLoginViewModel());
-        Services.AddSingleton(new MainLayoutViewState());
-        Services.AddSingleton(new NotificationService());
-    }
 
     TeamStore Store => _server.Store;
 

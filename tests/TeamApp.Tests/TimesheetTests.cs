@@ -21,25 +21,8 @@ namespace TeamApp.Tests;
 /// (years back, or pay periods ahead), as the server's store is shared.
 /// </summary>
 [Collection("StandIn")]
-public class TimesheetTests : BunitContext
+public class TimesheetTests(StandInServer server) : StandInPageTests(server)
 {
-    static readonly TimeSpan Wait = TimeSpan.FromSeconds(15);
-    readonly StandInServer _server;
-    readonly ITeamWorkApiWrapper _api;
-
-    public TimesheetTests(StandInServer server)
-    {
-        _server = server;
-        UserState state;
-        (state, _api) = server.NewDevice();
-        JSInterop.Mode = JSRuntimeMode.Loose;
-        Services.AddSingleton(state);
-        Services.AddSingleton(_api);
-        Services.AddSingleton(new MainLayoutViewState());
-        Services.AddSingleton(new TimeCardState());
-        Services.AddSingleton(new NotificationService());
-    }
-
     TeamStore Store => _server.Store;
     Employee Amy => Store.Data.Employees.First(e => e.Id == 101);
 

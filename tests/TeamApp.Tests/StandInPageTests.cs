@@ -1,0 +1,42 @@
+using Bunit;
+using Microsoft.Extensions.DependencyInjection;
+using TeamApp.ComponentLibrary.Components.Notifications;
+using TeamApp.Helpers;
+using TeamApp.Models.ViewModels;
+using TeamApp.Services;
+using TeamApp.Services.Services;
+using TeamApp.Services.Wrappers;
+using TeamApp.State.Time.Card;
+using TeamApp.State.User;
+using TeamApp.State.View.MainLayout;
+
+namespace TeamApp.Tests;
+
+/// <summary>
+/// The pages' tests: a fresh phone against the in-process stand-in server, with the services and
+/// state the host registers. Each test class is in the "StandIn" collection.
+/// </summary>
+public abstract class StandInPageTests : BunitContext
+{
+    protected static readonly TimeSpan Wait = TimeSpan.FromSeconds(15);
+    protected readonly StandInServer _server;
+    protected readonly UserState _state;
+    protected readonly ITeamWorkApiWrapper _api;
+    protected readonly MainLayoutViewState _layout = new();
+
+    protected StandInPageTests(StandInServer server)
+    {
+        _server = server;
+        (_state, _api) = server.NewDevice();
+        JSInterop.Mode = JSRuntimeMode.Loose;
+        Services.AddSingleton(_state);
+        Services.AddSingleton(_api);
+        Services.AddSingleton(_layout);
+        Services.AddSingleton(new TimeCardState());
+        Services.AddSingleton(new UserLoginViewModel());
+        Services.AddSingleton(new SessionService());
+        Services.AddSingleton(new NotificationService());
+        Services.AddSingleton(new LocationService());
+        Services.AddSingleton(new RefreshService());
+    }
+}
