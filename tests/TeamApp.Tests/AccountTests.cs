@@ -27,9 +27,6 @@ public class AccountTests(StandInServer server) : StandInPageTests(server)
 
     TeamWorkApi.Store.Employee Employee(int id) => _server.Store.Data.Employees.First(e => e.Id == id);
 
-    static async Task SignInAsync(ITeamWorkApiWrapper api, string user, string password) =>
-        Assert.True((await api.UserService.Login(new UserLoginViewModel { ServerKey = "TW", CompanyLocationCode = "HARBOR", Username = user, Password = password })).Success);
-
     /// <summary>
     /// The page in the layout, as the router shows it.
     /// </summary>

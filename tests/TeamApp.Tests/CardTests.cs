@@ -22,9 +22,6 @@ namespace TeamApp.Tests;
 [Collection("StandIn")]
 public class CardTests(StandInServer server) : StandInPageTests(server)
 {
-    static Task SignInAsync(ITeamWorkApiWrapper api, string user = "ben", string password = "ben-pass-2", string code = "HARBOR") =>
-        api.UserService.Login(new UserLoginViewModel { ServerKey = "TW", CompanyLocationCode = code, Username = user, Password = password });
-
     /// <summary>
     /// The day of last week (0 its first day, a Sunday).
     /// </summary>
@@ -65,7 +62,7 @@ public class CardTests(StandInServer server) : StandInPageTests(server)
     [Fact]
     public async Task An_added_entry_is_saved_with_its_hours_and_shows_on_its_day()
     {
-        await SignInAsync(_api);
+        await SignInAsync("ben", "ben-pass-2");
         var date = LastWeek(1);
         var (cut, day) = ShowCard(date);
 
@@ -83,7 +80,7 @@ public class CardTests(StandInServer server) : StandInPageTests(server)
     [Fact]
     public async Task Adding_without_times_shows_the_forms_messages_and_saves_nothing()
     {
-        await SignInAsync(_api);
+        await SignInAsync("ben", "ben-pass-2");
         var date = LastWeek(5);
         var (cut, day) = ShowCard(date);
 
@@ -99,7 +96,7 @@ public class CardTests(StandInServer server) : StandInPageTests(server)
     [Fact]
     public async Task An_edited_entry_keeps_the_change_and_shows_its_new_hours()
     {
-        await SignInAsync(_api);
+        await SignInAsync("ben", "ben-pass-2");
         var date = LastWeek(2);
         Assert.True((await _api.CardService.CreateNewTimeEntry(Entry(date, 4, 8))).Success);
         var (cut, day) = ShowCard(date);
@@ -116,7 +113,7 @@ public class CardTests(StandInServer server) : StandInPageTests(server)
     [Fact]
     public async Task A_flagged_entry_is_an_error_on_the_server_and_on_its_day()
     {
-        await SignInAsync(_api);
+        await SignInAsync("ben", "ben-pass-2");
         var date = LastWeek(3);
         Assert.True((await _api.CardService.CreateNewTimeEntry(Entry(date, 9, 10))).Success);
         var (cut, day) = ShowCard(date);
@@ -131,7 +128,7 @@ public class CardTests(StandInServer server) : StandInPageTests(server)
     [Fact]
     public async Task The_weeks_card_totals_the_days_and_marks_shifts_worked_and_flagged_entries()
     {
-        await SignInAsync(_api);
+        await SignInAsync("ben", "ben-pass-2");
         var date = LastWeek(4);
         var shift = new Shift { Id = 9801, EmployeeId = 102, LocId = 10, LocName = "Downtown Terminal", Start = date.AddHours(10), End = date.AddHours(14), Hours = 4 };
         lock (_server.Store.Lock)
@@ -164,7 +161,7 @@ public class CardTests(StandInServer server) : StandInPageTests(server)
     [Fact]
     public async Task Entries_need_both_times_a_day_gone_by_a_free_time_and_a_location_of_ones_own()
     {
-        await SignInAsync(_api);
+        await SignInAsync("ben", "ben-pass-2");
         var date = DateTime.Today.AddDays(-30);
         Assert.True((await _api.CardService.CreateNewTimeEntry(Entry(date, 8, 12))).Success);
 
@@ -181,7 +178,7 @@ public class CardTests(StandInServer server) : StandInPageTests(server)
     [Fact]
     public async Task An_end_before_the_start_ends_the_next_day()
     {
-        await SignInAsync(_api);
+        await SignInAsync("ben", "ben-pass-2");
         var date = DateTime.Today.AddDays(-31);
 
         Assert.True((await _api.CardService.CreateNewTimeEntry(Entry(date, 22, 6, 1))).Success);
@@ -193,7 +190,7 @@ public class CardTests(StandInServer server) : StandInPageTests(server)
     [Fact]
     public async Task Only_ones_own_entries_change_and_without_the_card_right_none_are_added()
     {
-        await SignInAsync(_api);
+        await SignInAsync("ben", "ben-pass-2");
         var date = DateTime.Today.AddDays(-32);
         await _api.CardService.CreateNewTimeEntry(Entry(date, 8, 9));
         var bens = BensEntries(date).Single();

@@ -22,9 +22,6 @@ namespace TeamApp.Tests;
 [Collection("StandIn")]
 public class ClockTests(StandInServer server) : StandInPageTests(server)
 {
-    static Task SignInAsync(ITeamWorkApiWrapper api, string user = "amy", string password = "amy-pass-1") =>
-        api.UserService.Login(new UserLoginViewModel { ServerKey = "TW", CompanyLocationCode = "HARBOR", Username = user, Password = password });
-
     IRenderedComponent<MainLayout> ShowClock() =>
         Render<MainLayout>(layout => layout.Add(l => l.Body, body =>
         {

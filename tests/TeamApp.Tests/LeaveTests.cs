@@ -32,9 +32,6 @@ public class LeaveTests(StandInServer server) : StandInPageTests(server)
         Assert.EndsWith(path, Services.GetRequiredService<BunitNavigationManager>().History.First().Uri);
     }
 
-    static Task SignInAsync(ITeamWorkApiWrapper api, string user = "amy", string password = "amy-pass-1", string code = "HARBOR") =>
-        api.UserService.Login(new UserLoginViewModel { ServerKey = "TW", CompanyLocationCode = code, Username = user, Password = password });
-
     IRenderedComponent<MainLayout> Show<TPage>(int? leaveId = null) where TPage : IComponent =>
         Render<MainLayout>(layout => layout.Add(l => l.Body, body =>
         {

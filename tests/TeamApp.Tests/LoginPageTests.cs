@@ -49,9 +49,6 @@ public class LoginPageTests(StandInServer server) : StandInPageTests(server)
         cut.Find("form").Submit();
     }
 
-    Task SignInAsync(string user, string password, string code = "HARBOR") =>
-        _api.UserService.Login(new UserLoginViewModel { ServerKey = "TW", CompanyLocationCode = code, Username = user, Password = password });
-
     [Fact]
     public async Task Signing_in_goes_home_and_registers_the_device_for_push()
     {

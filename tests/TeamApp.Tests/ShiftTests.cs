@@ -25,9 +25,6 @@ public class ShiftTests(StandInServer server) : StandInPageTests(server)
     void WentTo(string path) =>
         Assert.EndsWith(path, Services.GetRequiredService<BunitNavigationManager>().History.First().Uri);
 
-    static async Task SignInAsync(ITeamWorkApiWrapper api, string user = "amy", string password = "amy-pass-1") =>
-        Assert.True((await api.UserService.Login(new UserLoginViewModel { ServerKey = "TW", CompanyLocationCode = "HARBOR", Username = user, Password = password })).Success);
-
     /// <summary>
     /// A shift at Downtown Terminal of the employee (101 is amy, 102 ben) on the day, from..to.
     /// </summary>

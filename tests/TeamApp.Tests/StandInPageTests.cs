@@ -39,4 +39,15 @@ public abstract class StandInPageTests : BunitContext
         Services.AddSingleton(new LocationService());
         Services.AddSingleton(new RefreshService());
     }
+
+    /// <summary>
+    /// Signs the phone's services in, as the login page does, and checks that they are.
+    /// </summary>
+    protected static async Task SignInAsync(ITeamWorkApiWrapper api, string user = "amy", string password = "amy-pass-1", string code = "HARBOR") =>
+        Assert.True((await api.UserService.Login(new UserLoginViewModel { ServerKey = "TW", CompanyLocationCode = code, Username = user, Password = password })).Success);
+
+    /// <summary>
+    /// Signs this test's phone in.
+    /// </summary>
+    protected Task SignInAsync(string user = "amy", string password = "amy-pass-1", string code = "HARBOR") => SignInAsync(_api, user, password, code);
 }

@@ -30,9 +30,6 @@ public class SwapTests(StandInServer server) : StandInPageTests(server)
 
     TeamStore Store => _server.Store;
 
-    static Task SignInAsync(ITeamWorkApiWrapper api, string user = "amy", string password = "amy-pass-1") =>
-        api.UserService.Login(new UserLoginViewModel { ServerKey = "TW", CompanyLocationCode = "HARBOR", Username = user, Password = password });
-
     static DateTime Day(int day) => DateTime.Today.AddDays(day);
 
     /// <summary>

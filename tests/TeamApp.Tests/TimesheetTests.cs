@@ -26,9 +26,6 @@ public class TimesheetTests(StandInServer server) : StandInPageTests(server)
     TeamStore Store => _server.Store;
     Employee Amy => Store.Data.Employees.First(e => e.Id == 101);
 
-    async Task SignInAsync() =>
-        Assert.True((await _api.UserService.Login(new UserLoginViewModel { ServerKey = "TW", CompanyLocationCode = "HARBOR", Username = "amy", Password = "amy-pass-1" })).Success);
-
     IRenderedComponent<MainLayout> Show<TPage>() where TPage : Microsoft.AspNetCore.Components.IComponent =>
         Render<MainLayout>(layout => layout.Add(l => l.Body, body =>
         {
