@@ -16,12 +16,7 @@ public class CalendarEndpoints : IEndpoints
                 return Results.BadRequest("selectedDate is not a date.");
             var home = new HomeArray();
             if (showSchedule)
-                home.Schedule = store.ShiftsOn(http.Employee().Employee.Id, date).Select(s => new EmpShift
-                {
-                    Id = s.Id, SchId = s.SchId, LocId = s.LocId, LocName = s.LocName, StnName = s.StnName, EmpName = s.EmpName,
-                    Title = s.Title, Notes = s.Notes, Start = s.Start, End = s.End, BreakStart = s.BreakStart, BreakEnd = s.BreakEnd,
-                    Hours = s.Hours, IsEnabled = true
-                }).ToList();
+                home.Schedule = store.ShiftsOn(http.Employee().Employee.Id, date).Select(s => TeamStore.Copy(s, new EmpShift())).ToList();
             return Results.Json(home);
         });
     }

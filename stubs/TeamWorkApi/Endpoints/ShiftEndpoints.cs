@@ -28,12 +28,7 @@ public class ShiftEndpoints : IEndpoints
                 return Results.Text("Not allowed to see this location's schedule.", statusCode: StatusCodes.Status403Forbidden);
             if (!TryDate(date1, out var from))
                 return Results.BadRequest("date1 is not a date.");
-            return Results.Json(store.ShiftsBetween(from, TeamStore.PeriodEnd(from, range).AddDays(-1), null, locId).Select(s => new EmpShiftAll
-            {
-                Id = s.Id, SchId = s.SchId, LocId = s.LocId, LocName = s.LocName, StnName = s.StnName, CliName = s.CliName, EmpName = s.EmpName,
-                Title = s.Title, ShiftGroup = s.ShiftGroup, Notes = s.Notes, Start = s.Start, End = s.End, BreakStart = s.BreakStart,
-                BreakEnd = s.BreakEnd, Hours = s.Hours, IsEnabled = true, EmpApproved = s.EmpApproved, IsMe = s.EmployeeId == me.Employee.Id
-            }));
+            return Results.Json(store.ShiftsBetween(from, TeamStore.PeriodEnd(from, range).AddDays(-1), null, locId).Select(s => TeamStore.Copy(s, new EmpShiftAll { IsMe = s.EmployeeId == me.Employee.Id })));
         });
 
         api.MapGet("/shift/{id:int}", (int id, HttpContext http, TeamStore store) =>

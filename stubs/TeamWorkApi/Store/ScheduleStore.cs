@@ -199,7 +199,10 @@ public partial class TeamStore
         }
     }
 
-    static T Copy<T>(BaseShift from, T to) where T : BaseShift
+    /// <summary>
+    /// The shift's fields, as the app reads them, copied into a shift of another kind.
+    /// </summary>
+    public static T Copy<T>(BaseShift from, T to) where T : BaseShift
     {
         (to.Id, to.SchId, to.LocId, to.LocName, to.StnName, to.CliName, to.EmpName, to.Title, to.ShiftGroup, to.Notes) =
             (from.Id, from.SchId, from.LocId, from.LocName, from.StnName, from.CliName, from.EmpName, from.Title, from.ShiftGroup, from.Notes);

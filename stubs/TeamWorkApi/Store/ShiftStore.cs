@@ -31,8 +31,7 @@ public partial class TeamStore
     /// </summary>
     partial void LoadShifts()
     {
-        var zone = string.IsNullOrEmpty(Data.TimeZoneId) ? TimeZoneInfo.Local : TimeZoneInfo.FindSystemTimeZoneById(Data.TimeZoneId);
-        var today = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, zone).Date;
+        var today = SeedDay0();
         foreach (var shift in Data.Shifts)
         {
             shift.Start = today.AddDays(shift.Day) + shift.From;
@@ -41,6 +40,15 @@ public partial class TeamStore
             shift.LocName = Data.Locations.FirstOrDefault(l => l.BusinessId == shift.LocId)?.Name;
             shift.EmpName = Data.Employees.FirstOrDefault(e => e.Id == shift.EmployeeId)?.FullName;
         }
+    }
+
+    /// <summary>
+    /// Today in the enterprise's time zone: the day the seed's days count from.
+    /// </summary>
+    DateTime SeedDay0()
+    {
+        var zone = string.IsNullOrEmpty(Data.TimeZoneId) ? TimeZoneInfo.Local : TimeZoneInfo.FindSystemTimeZoneById(Data.TimeZoneId);
+        return TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, zone).Date;
     }
 
     /// <summary>

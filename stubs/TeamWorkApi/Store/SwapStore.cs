@@ -139,15 +139,11 @@ public partial class TeamStore
             text += isMe ? ", offered to one coworker" : ", offered to you";
         if (Data.SwapRequests.Any(r => r.ShiftId == shift.Id && r.EmployeeId == me.Employee.Id))
             text += ". You asked for it: awaiting approval";
-        return new SwapShift
+        return Copy(shift, new SwapShift
         {
-            Id = shift.Id, SchId = shift.SchId, LocId = shift.LocId, LocName = shift.LocName, StnName = shift.StnName,
-            CliName = shift.CliName, EmpName = shift.EmpName, Title = shift.Title, ShiftGroup = shift.ShiftGroup,
-            Notes = shift.Notes, Start = shift.Start, End = shift.End, BreakStart = shift.BreakStart, BreakEnd = shift.BreakEnd,
-            Hours = shift.Hours, IsEnabled = true,
             DataType = post?.IsTrade == true ? CalendarType.SwapShift : CalendarType.WorkShift,
             IsMe = isMe, CanSwap = !isMe, SwapText = text, CheckSum = CheckSumOf(shift)
-        };
+        });
     }
 
     /// <summary>
@@ -287,12 +283,7 @@ public partial class TeamStore
     /// </summary>
     public EmpSplitShift SplitOf(EmployeeSession me, Shift shift)
     {
-        var split = new EmpSplitShift
-        {
-            Id = shift.Id, SchId = shift.SchId, LocId = shift.LocId, LocName = shift.LocName, StnName = shift.StnName,
-            EmpName = shift.EmpName, Title = shift.Title, Start = shift.Start, End = shift.End, Hours = shift.Hours, IsEnabled = true,
-            MinShiftLength = MinSplitHours, GlobalSwap = Data.Configuration.Swap.GlobalSwap
-        };
+        var split = Copy(shift, new EmpSplitShift { MinShiftLength = MinSplitHours, GlobalSwap = Data.Configuration.Swap.GlobalSwap });
         for (var at = shift.Start.AddHours(MinSplitHours); at <= shift.End.AddHours(-MinSplitHours); at = at.AddHours(1))
             split.SplitTimes.Add(new Choice { Value = split.SplitTimes.Count + 1, Name = at.ToString("h:mm tt") });
         split.CanSplit = OnBoard(me, shift) && split.SplitTimes.Count > 0;
@@ -308,16 +299,13 @@ public partial class TeamStore
         lock (Lock)
         {
             var canSwap = shift.Start > me.NowLocal && PostOf(shift.Id) == null;
-            return new EmpSwapShift
+            return Copy(shift, new EmpSwapShift
             {
-                Id = shift.Id, SchId = shift.SchId, LocId = shift.LocId, LocName = shift.LocName, StnName = shift.StnName,
-                EmpName = shift.EmpName, Title = shift.Title, Start = shift.Start, End = shift.End, BreakStart = shift.BreakStart,
-                BreakEnd = shift.BreakEnd, Hours = shift.Hours, IsEnabled = true,
                 CanSwap = canSwap, CanTrade = canSwap, ShowDirectedSwap = Data.Configuration.Swap.DirectedSwap,
                 ShowTradeTo = Data.Configuration.Swap.DirectedSwap, ShowTradeNotes = true,
                 SwapEmployees = Coworkers(me.Employee, shift.LocId).Select(e => new SwapEmployee { EmployeeId = e.Id, LocalEmployeeId = e.LocalEmployeeId, FullName = e.FullName }).ToList(),
                 DeadlineMin = me.NowLocal, DeadlineMax = shift.Start, DeadlineSelected = shift.Start.AddHours(-2)
-            };
+            });
         }
     }
 
@@ -418,12 +406,7 @@ public partial class TeamStore
             var offers = Data.TradeOffers.Where(o => o.TradeId == post.Id).Select(o =>
             {
                 var s = FindShift(o.ShiftId);
-                return new TradeOfferVM
-                {
-                    Id = s.Id, SchId = s.SchId, LocId = s.LocId, LocName = s.LocName, StnName = s.StnName, EmpName = s.EmpName,
-                    Title = s.Title, Start = s.Start, End = s.End, Hours = s.Hours, IsEnabled = true,
-                    OfferId = o.Id, IsMe = o.EmployeeId == me.Employee.Id
-                };
+                return Copy(s, new TradeOfferVM { OfferId = o.Id, IsMe = o.EmployeeId == me.Employee.Id });
             }).ToList();
             return new TradeShiftVM
             {
@@ -454,11 +437,7 @@ public partial class TeamStore
         lock (Lock)
             return Data.Shifts.Where(s => s.EmployeeId == me.Employee.Id && s.Start > me.NowLocal && PostOf(s.Id) == null
                                           && OverlapOf(toEmpId, s.Start, s.End) == null)
-                .OrderBy(s => s.Start).Select(s => (BaseShift)new BaseShift
-                {
-                    Id = s.Id, SchId = s.SchId, LocId = s.LocId, LocName = s.LocName, StnName = s.StnName, EmpName = s.EmpName,
-                    Title = s.Title, Start = s.Start, End = s.End, Hours = s.Hours, IsEnabled = true
-                }).ToList();
+                .OrderBy(s => s.Start).Select(s => Copy(s, new BaseShift())).ToList();
     }
 
     /// <summary>

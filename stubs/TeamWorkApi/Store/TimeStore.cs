@@ -41,8 +41,7 @@ public partial class TeamStore
 {
     partial void LoadTimeEntries()
     {
-        var zone = string.IsNullOrEmpty(Data.TimeZoneId) ? TimeZoneInfo.Local : TimeZoneInfo.FindSystemTimeZoneById(Data.TimeZoneId);
-        var today = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, zone).Date;
+        var today = SeedDay0();
         foreach (var entry in Data.TimeEntries.Where(e => e.Day != null && e.From != null && e.To != null))
         {
             entry.EmpOn = today.AddDays(entry.Day.Value) + entry.From.Value;
