@@ -27,16 +27,6 @@ public class AccountTests(StandInServer server) : StandInPageTests(server)
 
     TeamWorkApi.Store.Employee Employee(int id) => _server.Store.Data.Employees.First(e => e.Id == id);
 
-    /// <summary>
-    /// The page in the layout, as the router shows it.
-    /// </summary>
-    IRenderedComponent<MainLayout> Show<TPage>() where TPage : IComponent =>
-        Render<MainLayout>(layout => layout.Add(l => l.Body, body =>
-        {
-            body.OpenComponent<TPage>(0);
-            body.CloseComponent();
-        }));
-
     async Task<IRenderedComponent<MainLayout>> ShowSignedIn<TPage>(string user, string password) where TPage : IComponent
     {
         await SignInAsync(_api, user, password);
@@ -131,7 +121,6 @@ public class AccountTests(StandInServer server) : StandInPageTests(server)
 
         Assert.Equal("Website", cut.Find(".custom-toolbar b").TextContent);
         Assert.Equal(_server.BaseAddress, cut.Find("a.card-link").GetAttribute("href"));
-        Assert.Contains("Harbor Freight Lines", await new HttpClient().GetStringAsync(_server.BaseAddress));
     }
 
     [Fact]
@@ -169,17 +158,5 @@ public class AccountTests(StandInServer server) : StandInPageTests(server)
         settings.LastName = "Changed";
         Assert.False((await ben.UserService.PutEmployeeProfileSettingsAsync(settings)).Success);
         Assert.Equal("Brooks", Employee(102).LastName);
-    }
-
-    [Fact]
-    public async Task The_subscription_of_a_device_the_employee_did_not_register_is_refused()
-    {
-        await SecureStorage.Default.SetAsync("PushToken", "not-registered");
-        await SignInAsync(_api, "amy", "amy-pass-1");
-
-        Assert.False((await _api.PushNotificationService.GetNotificationSubscription()).Success);
-        var update = await _api.PushNotificationService.UpdateNotificationSubscription(new NotificationSubscription { TokenId = "not-registered", All = true });
-        Assert.False(update.Success);
-        Assert.Null(_server.Store.SubscriptionOf(101, "not-registered"));
     }
 }

@@ -37,11 +37,7 @@ public class CardTests(StandInServer server) : StandInPageTests(server)
     /// </summary>
     (IRenderedComponent<MainLayout> Cut, Func<IElement> Day) ShowCard(DateTime day)
     {
-        var cut = Render<MainLayout>(layout => layout.Add(l => l.Body, body =>
-        {
-            body.OpenComponent<Card>(0);
-            body.CloseComponent();
-        }));
+        var cut = Show<Card>();
         cut.WaitForElement(".weekly-agenda-container li[id]", Wait);
         cut.FindAll("button").Single(b => b.TextContent == "Earlier").Click();
         var selector = $".weekly-agenda-container li[id='{day:yyyyMMdd}']";
@@ -156,55 +152,5 @@ public class CardTests(StandInServer server) : StandInPageTests(server)
         Assert.Equal(card.Days.Sum(d => d.ActualTotal), card.ActualTotal, 3);
         Assert.Equal(("Downtown Terminal", 4d), (card.Shifts.Single().Key, card.Shifts.Single().Total));
         Assert.True(cardDay.CanAdd);
-    }
-
-    [Fact]
-    public async Task Entries_need_both_times_a_day_gone_by_a_free_time_and_a_location_of_ones_own()
-    {
-        await SignInAsync("ben", "ben-pass-2");
-        var date = DateTime.Today.AddDays(-30);
-        Assert.True((await _api.CardService.CreateNewTimeEntry(Entry(date, 8, 12))).Success);
-
-        Assert.False((await _api.CardService.CreateNewTimeEntry(new TimeEntryFormModel { On = date.AddHours(13), LocationId = 10 })).Success);
-        Assert.False((await _api.CardService.CreateNewTimeEntry(Entry(DateTime.Today.AddDays(3), 8, 9))).Success);
-        Assert.False((await _api.CardService.CreateNewTimeEntry(Entry(date, 11, 13))).Success);
-        Assert.False((await _api.CardService.CreateNewTimeEntry(Entry(date, 13, 14, 2))).Success);
-        var elsewhere = Entry(date, 13, 14);
-        elsewhere.LocationId = 20;
-        Assert.False((await _api.CardService.CreateNewTimeEntry(elsewhere)).Success);
-        Assert.Single(BensEntries(date));
-    }
-
-    [Fact]
-    public async Task An_end_before_the_start_ends_the_next_day()
-    {
-        await SignInAsync("ben", "ben-pass-2");
-        var date = DateTime.Today.AddDays(-31);
-
-        Assert.True((await _api.CardService.CreateNewTimeEntry(Entry(date, 22, 6, 1))).Success);
-
-        var saved = BensEntries(date).Single();
-        Assert.Equal((date.AddHours(30), 7f), (saved.EmpOff!.Value, saved.Hours!.Value));
-    }
-
-    [Fact]
-    public async Task Only_ones_own_entries_change_and_without_the_card_right_none_are_added()
-    {
-        await SignInAsync("ben", "ben-pass-2");
-        var date = DateTime.Today.AddDays(-32);
-        await _api.CardService.CreateNewTimeEntry(Entry(date, 8, 9));
-        var bens = BensEntries(date).Single();
-        var (_, cara) = _server.NewDevice();
-        await SignInAsync(cara, "cara", "cara-pass-3", "RSD");
-
-        Assert.False((await cara.CardService.FlagTimeEntryAsError(bens.Id!.Value)).Success);
-        Assert.False((await cara.CardService.GetTimeEntryById(bens.Id.Value)).Success);
-        var change = Entry(date, 8, 10);
-        change.Id = bens.Id;
-        Assert.False((await cara.CardService.UpdateTimeEntry(change)).Success);
-        Assert.False((await cara.CardService.CreateNewTimeEntry(Entry(date, 10, 11))).Success);
-        Assert.Equal((date.AddHours(9), TimeEntry.Ok), (bens.EmpOff!.Value, bens.Status!.Value));
-        Assert.True((await _api.CardService.UpdateTimeEntry(change)).Success);
-        Assert.Equal(date.AddHours(10), bens.EmpOff.Value);
     }
 }

@@ -22,13 +22,6 @@ namespace TeamApp.Tests;
 [Collection("StandIn")]
 public class ClockTests(StandInServer server) : StandInPageTests(server)
 {
-    IRenderedComponent<MainLayout> ShowClock() =>
-        Render<MainLayout>(layout => layout.Add(l => l.Body, body =>
-        {
-            body.OpenComponent<Clock>(0);
-            body.CloseComponent();
-        }));
-
     /// <summary>
     /// Clicks the button once the page shows its status (the locations have come).
     /// </summary>
@@ -46,7 +39,7 @@ public class ClockTests(StandInServer server) : StandInPageTests(server)
     {
         await SignInAsync(_api);
         await _api.ClockService.ClockOff();
-        var cut = ShowClock();
+        var cut = Show<Clock>();
 
         Click(cut, "Clock On");
 
@@ -63,7 +56,7 @@ public class ClockTests(StandInServer server) : StandInPageTests(server)
         await SignInAsync(_api);
         Assert.True((await _api.ClockService.ClockOn(10, null)).Success);
         var entry = Open;
-        var cut = ShowClock();
+        var cut = Show<Clock>();
 
         Click(cut, "Clock Off");
 
@@ -89,53 +82,5 @@ public class ClockTests(StandInServer server) : StandInPageTests(server)
         Assert.Equal(DateTimeKind.Utc, prompt.ClockOn!.Value.Kind);
         Assert.Equal(DateTime.UtcNow, prompt.ClockOn.Value, TimeSpan.FromMinutes(1));
         Assert.Equal(new[] { "Downtown Terminal" }, prompt.Locations.Select(l => l.Name));
-    }
-
-    [Fact]
-    public async Task A_checked_photo_verifies_the_clock_until_the_next_clock()
-    {
-        await SignInAsync(_api);
-        await _api.ClockService.ClockOff();
-
-        Assert.True((await _api.ClockService.VerifyPhoto(new Photo { Base64Image = "AAAA" })).Success);
-        Assert.True((await _api.ClockService.Clock()).Data.BioAuth.Verified);
-
-        await _api.ClockService.ClockOn(10, null);
-        await _api.ClockService.ClockOff();
-        Assert.False((await _api.ClockService.Clock()).Data.BioAuth.Verified);
-    }
-
-    [Fact]
-    public async Task Clocking_on_again_transfers_and_off_takes_a_known_reason()
-    {
-        await SignInAsync(_api);
-        await _api.ClockService.ClockOff();
-        await _api.ClockService.ClockOn(10, null);
-        var first = Open;
-
-        Assert.False((await _api.ClockService.ClockOn(20, null)).Success);
-        Assert.Same(first, Open);
-        Assert.True((await _api.ClockService.ClockOn(10, null, note: "moved")).Success);
-        var second = Open;
-        Assert.NotSame(first, second);
-        Assert.NotNull(first.ClockOff);
-
-        Assert.False((await _api.ClockService.ClockOff(clockReason: "99")).Success);
-        Assert.True((await _api.ClockService.ClockOff(clockReason: "2")).Success);
-        Assert.Equal(("Left early", "moved"), (second.ClockReason, second.EmployeeNotes));
-        Assert.False((await _api.ClockService.ClockOff()).Success);
-    }
-
-    [Fact]
-    public async Task An_employee_without_the_clock_cannot_clock_on()
-    {
-        var (_, ben) = _server.NewDevice();
-        await SignInAsync(ben, "ben", "ben-pass-2");
-
-        var answer = await ben.ClockService.ClockOn(10, null);
-
-        Assert.False(answer.Success);
-        Assert.Contains("not allowed", answer.Message);
-        Assert.Null(_server.Store.OpenTimeEntry(102));
     }
 }

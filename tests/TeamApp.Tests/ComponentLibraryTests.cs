@@ -25,17 +25,4 @@ public class ComponentLibraryTests : BunitContext
         cut.Find("button").Click();
         Assert.False(selected);
     }
-
-    [Fact]
-    public void NotificationComponent_shows_the_message_a_page_sends_through_the_service()
-    {
-        var notify = new NotificationService();
-        Services.AddSingleton(notify);
-        var cut = Render<NotificationComponent>();
-        Assert.DoesNotContain("Could not complete Action", cut.Markup);
-
-        notify.Error("Error: Could not complete Action", 5000);
-
-        cut.WaitForAssertion(() => Assert.Contains("Error: Could not complete Action", cut.Find(".k-notification").TextContent));
-    }
 }

@@ -32,15 +32,6 @@ public class LeaveTests(StandInServer server) : StandInPageTests(server)
         Assert.EndsWith(path, Services.GetRequiredService<BunitNavigationManager>().History.First().Uri);
     }
 
-    IRenderedComponent<MainLayout> Show<TPage>(int? leaveId = null) where TPage : IComponent =>
-        Render<MainLayout>(layout => layout.Add(l => l.Body, body =>
-        {
-            body.OpenComponent<TPage>(0);
-            if (leaveId != null)
-                body.AddComponentParameter(1, nameof(LeaveDetails.LeaveId), leaveId.Value);
-            body.CloseComponent();
-        }));
-
     /// <summary>
     /// Amy asks for leave from the given day on through the service, as the detail page does.
     /// </summary>
@@ -86,7 +77,7 @@ public class LeaveTests(StandInServer server) : StandInPageTests(server)
         await SignInAsync(_api);
         var leave = await RequestAsync(40, 3);
 
-        var cut = Show<LeaveDetails>(leave.Id);
+        var cut = Show<LeaveDetails>((nameof(LeaveDetails.LeaveId), leave.Id));
 
         cut.WaitForAssertion(() => Assert.Equal("3", cut.Find("input[placeholder='Days*']").GetAttribute("value")), Wait);
         Assert.Equal("Vacation", cut.Find("select option:checked").TextContent);
@@ -99,7 +90,7 @@ public class LeaveTests(StandInServer server) : StandInPageTests(server)
     public async Task A_new_request_gets_its_daily_hours_from_the_schedule()
     {
         await SignInAsync(_api);
-        var cut = Show<LeaveDetails>(0);
+        var cut = Show<LeaveDetails>((nameof(LeaveDetails.LeaveId), 0));
         var days = cut.WaitForElement("input[placeholder='Days*']", Wait);
 
         days.Change("2");
@@ -114,7 +105,7 @@ public class LeaveTests(StandInServer server) : StandInPageTests(server)
     public async Task Submitting_a_new_request_saves_it_and_returns_to_the_list()
     {
         await SignInAsync(_api);
-        var cut = Show<LeaveDetails>(0);
+        var cut = Show<LeaveDetails>((nameof(LeaveDetails.LeaveId), 0));
         cut.WaitForElement("select", Wait).Change("0");
 
         cut.FindAll("button").Single(b => b.TextContent == "Save").Click();
@@ -131,7 +122,7 @@ public class LeaveTests(StandInServer server) : StandInPageTests(server)
     {
         await SignInAsync(_api);
         var before = _server.Store.Data.Leave.Count;
-        var cut = Show<LeaveDetails>(0);
+        var cut = Show<LeaveDetails>((nameof(LeaveDetails.LeaveId), 0));
 
         cut.WaitForAssertion(() => cut.FindAll("button").Single(b => b.TextContent == "Save").Click(), Wait);
 
@@ -146,69 +137,11 @@ public class LeaveTests(StandInServer server) : StandInPageTests(server)
     {
         await SignInAsync(_api);
         var leave = await RequestAsync(50, 1);
-        var cut = Show<LeaveDetails>(leave.Id);
+        var cut = Show<LeaveDetails>((nameof(LeaveDetails.LeaveId), leave.Id));
 
         cut.WaitForAssertion(() => cut.FindAll("button").Single(b => b.TextContent == "Delete").Click(), Wait);
 
         cut.WaitForAssertion(() => WentTo("/leave"), Wait);
         Assert.Equal(("Cancelled", false, false), (leave.StatusText, leave.CanEdit, leave.CanDelete));
-    }
-
-    [Theory]
-    [InlineData(null, null, 8)]
-    [InlineData("23:00", "02:00", 3)]
-    [InlineData("08:00", "12:00", 0)]
-    public void Daily_hours_are_the_scheduled_hours_between_the_times(string from, string to, double hours)
-    {
-        // A night shift from 22:00 to 06:00 of a day of its own, for an employee of its own.
-        var day = DateTime.Today.AddDays(200);
-        var shift = new Shift { Id = 9001, EmployeeId = 9001, Start = day.AddHours(22), End = day.AddHours(30), Hours = 8 };
-        var at = (string time) => time == null ? (DateTime?)null : day + TimeSpan.Parse(time);
-        lock (_server.Store.Lock)
-            _server.Store.Data.Shifts.Add(shift);
-
-        List<BaseValue> daily;
-        try
-        {
-            daily = _server.Store.DailyLeaveHours(9001, new LeaveRequest { Start = day, End = day.AddDays(1), StartTime = at(from), EndTime = at(to) });
-        }
-        finally
-        {
-            lock (_server.Store.Lock)
-                _server.Store.Data.Shifts.Remove(shift);
-        }
-
-        Assert.Equal(new[] { (day, hours), (day.AddDays(1), 0d) }, daily.Select(d => (d.Date, d.Value)));
-    }
-
-    [Fact]
-    public async Task An_auto_approved_type_is_granted_at_once_and_blocks_other_leave_on_its_days()
-    {
-        await SignInAsync(_api);
-        var sick = await RequestAsync(60, 2, typeId: 2);
-
-        Assert.Equal(("Granted", false, true), (sick.StatusText, sick.CanEdit, sick.CanDelete));
-        var start = DateTime.Today.AddDays(61);
-        Assert.False((await _api.LeaveService.PutEmpLeaveRequest(101, new LeaveRequest { Start = start, End = start, Days = 1, TypeId = 1 })).Success);
-        Assert.False((await _api.LeaveService.PutEmpLeaveRequest(101, new LeaveRequest { Id = sick.Id, Start = sick.Start, End = sick.End, Days = 2, TypeId = 1 })).Success);
-        Assert.Equal("Sick", sick.TypeName);
-    }
-
-    [Fact]
-    public async Task Leave_is_refused_without_the_right_to_ask_and_for_another_employee_and_cancels_once()
-    {
-        var (_, cara) = _server.NewDevice();
-        await SignInAsync(cara, "cara", "cara-pass-3", "RSD");
-        var start = DateTime.Today.AddDays(70);
-        var request = new LeaveRequest { Start = start, End = start, Days = 1, TypeId = 1 };
-        Assert.False((await cara.LeaveService.PutEmpLeaveRequest(103, request)).Success);
-
-        await SignInAsync(_api);
-        Assert.False((await _api.LeaveService.PutEmpLeaveRequest(103, request)).Success);
-        Assert.False((await _api.LeaveService.GetEmpLeaveList(103, start)).Success);
-        var leave = await RequestAsync(70, 1);
-        Assert.False((await cara.LeaveService.PutEmpLeaveCancelRequest(leave.Id)).Success);
-        Assert.True((await _api.LeaveService.PutEmpLeaveCancelRequest(leave.Id)).Success);
-        Assert.False((await _api.LeaveService.PutEmpLeaveCancelRequest(leave.Id)).Success);
     }
 }

@@ -24,18 +24,6 @@ public class LoginPageTests(StandInServer server) : StandInPageTests(server)
     NavigationManager Nav => Services.GetRequiredService<NavigationManager>();
 
     /// <summary>
-    /// The page in the layout, as the router shows it.
-    /// </summary>
-    IRenderedComponent<MainLayout> Show<TPage>(params (string Name, object Value)[] parameters) where TPage : IComponent =>
-        Render<MainLayout>(layout => layout.Add(l => l.Body, body =>
-        {
-            body.OpenComponent<TPage>(0);
-            foreach (var (name, value) in parameters)
-                body.AddComponentParameter(1, name, value);
-            body.CloseComponent();
-        }));
-
-    /// <summary>
     /// Types the server key and the fields it shows; a null leaves the field empty.
     /// </summary>
     static void FillIn(IRenderedComponent<MainLayout> cut, string key, string code, string user, string password)

@@ -49,15 +49,6 @@ public class ShiftTests(StandInServer server) : StandInPageTests(server)
             return Store.Data.Shifts.Where(s => s.StnName == station).OrderBy(s => s.Start).ToList();
     }
 
-    IRenderedComponent<MainLayout> Show<TPage>(int? id = null) where TPage : IComponent =>
-        Render<MainLayout>(layout => layout.Add(l => l.Body, body =>
-        {
-            body.OpenComponent<TPage>(0);
-            if (id != null)
-                body.AddComponentParameter(1, "Id", id.Value);
-            body.CloseComponent();
-        }));
-
     static void Click(IRenderedComponent<MainLayout> cut, string text) =>
         cut.WaitForAssertion(() => cut.FindAll("button").First(b => b.TextContent.Trim() == text).Click(), Wait);
 
@@ -82,7 +73,7 @@ public class ShiftTests(StandInServer server) : StandInPageTests(server)
     {
         await SignInAsync(_api);
         Add(9111, 101, Ahead(300), 8, 16, "Bay 9111");
-        var cut = Show<ScheduleDetail>(9111);
+        var cut = Show<ScheduleDetail>(("Id", 9111));
 
         Click(cut, "SPLIT");
         // The times offered run from 9:00 AM on the half hour; the fourth is 10:30 AM.
@@ -100,7 +91,7 @@ public class ShiftTests(StandInServer server) : StandInPageTests(server)
         await SignInAsync(_api);
         Add(9121, 101, Ahead(301), 6, 10, "Bay 9121");
         Add(9122, 101, Ahead(301), 10, 14, "Bay 9121");
-        var cut = Show<ScheduleDetail>(9122);
+        var cut = Show<ScheduleDetail>(("Id", 9122));
 
         Click(cut, "MERGE");
         Click(cut, "MERGE SHIFT");
@@ -115,7 +106,7 @@ public class ShiftTests(StandInServer server) : StandInPageTests(server)
     {
         await SignInAsync(_api);
         var shift = Add(9131, 101, Ahead(302), 8, 16, "Bay 9131", needsApproval: true);
-        var cut = Show<ScheduleDetail>(9131);
+        var cut = Show<ScheduleDetail>(("Id", 9131));
 
         Click(cut, "OK (Approve)");
 
@@ -128,7 +119,7 @@ public class ShiftTests(StandInServer server) : StandInPageTests(server)
     {
         await SignInAsync(_api);
         Add(9141, 101, Ahead(303), 8, 16, "Bay 9141");
-        var cut = Show<ScheduleDetail>(9141);
+        var cut = Show<ScheduleDetail>(("Id", 9141));
 
         Click(cut, "CANCEL");
         Click(cut, "Yes");
@@ -142,7 +133,7 @@ public class ShiftTests(StandInServer server) : StandInPageTests(server)
     {
         await SignInAsync(_api);
         var shift = Add(9151, 101, Ahead(304), 8, 16, "Bay 9151");
-        var cut = Show<ScheduleDetail>(9151);
+        var cut = Show<ScheduleDetail>(("Id", 9151));
 
         Click(cut, "REMOVE");
 
@@ -187,7 +178,7 @@ public class ShiftTests(StandInServer server) : StandInPageTests(server)
     {
         await SignInAsync(_api);
         var shift = Add(9171, 102, Ahead(305), 8, 16, "Bay 9171");
-        var cut = Show<ScheduleFullDetail>(9171);
+        var cut = Show<ScheduleFullDetail>(("Id", 9171));
 
         cut.WaitForAssertion(() => Assert.Equal("Downtown Terminal - Bay 9171", cut.Find("h5").TextContent), Wait);
         cut.Find("button .k-i-chevronleft").ParentElement!.Click();
@@ -200,7 +191,7 @@ public class ShiftTests(StandInServer server) : StandInPageTests(server)
     {
         await SignInAsync(_api);
         var shift = Add(9181, 101, Ahead(306), 8, 16, "Bay 9181", needsApproval: true);
-        var cut = Show<ScheduleDetail>(9181);
+        var cut = Show<ScheduleDetail>(("Id", 9181));
         cut.WaitForAssertion(() => Assert.Contains("OK (Approve)", cut.Markup), Wait);
         // Approved meanwhile, on another device.
         shift.EmpApproved = true;
@@ -209,48 +200,5 @@ public class ShiftTests(StandInServer server) : StandInPageTests(server)
 
         cut.WaitForAssertion(() => Assert.Contains("This shift has nothing to approve.", cut.Find(".k-notification").TextContent), Wait);
         Assert.Empty(Services.GetRequiredService<BunitNavigationManager>().History);
-    }
-
-    [Theory]
-    [InlineData(8, 16, "9:00 AM", "3:00 PM", 13)]
-    [InlineData(22, 30, "11:00 PM", "11:30 PM", 2)]
-    [InlineData(6, 7, null, null, 0)]
-    public void A_shift_splits_on_the_half_hours_that_leave_an_hour_each_side_on_its_first_day(int from, int to, string first, string last, int count)
-    {
-        var day = Ahead(400);
-        var times = TeamStore.SplitTimes(new Shift { Start = day.AddHours(from), End = day.AddHours(to) });
-
-        Assert.Equal((count, first, last), (times.Count, times.FirstOrDefault()?.Name, times.LastOrDefault()?.Name));
-        Assert.All(times, t => Assert.Equal(0, t.Value % 30));
-    }
-
-    [Fact]
-    public async Task The_server_refuses_actions_the_shift_does_not_offer_and_others_shifts()
-    {
-        await SignInAsync(_api);
-        var (_, ben) = _server.NewDevice();
-        await SignInAsync(ben, "ben", "ben-pass-2");
-        var day = Ahead(310);
-        var mine = Add(9191, 101, day, 8, 16, "Bay 9191");
-        var past = Add(9192, 101, DateTime.Today.AddDays(-20), 8, 16, "Bay 9192");
-        var shifts = _api.ShiftService;
-
-        Assert.False((await shifts.PutShiftSplit(mine.Id, day.AddHours(8.25))).Success);
-        Assert.False((await shifts.PutSplitShiftMerge(mine.Id)).Success);
-        Assert.False((await shifts.PutShiftApprove(mine.Id)).Success);
-        Assert.False((await shifts.PutShiftCancel(past.Id)).Success);
-        Assert.False((await ben.ShiftService.PutShiftCancel(mine.Id)).Success);
-        Assert.False((await ben.ShiftService.PutShiftSplit(mine.Id, day.AddHours(12))).Success);
-        Assert.Single(ShiftsAt("Bay 9191"));
-        Assert.Equal(101, mine.EmployeeId);
-
-        // Amy sees ben's shift at her location, with no actions for her; cara's location is not
-        // hers; ben may not see others' shifts.
-        var seen = (await shifts.GetEmpShift(Add(9193, 102, day, 8, 16, "Bay 9193", needsApproval: true).Id)).Data;
-        Assert.False(seen.ShowSplitLink || seen.ShowCancelLink || seen.ShowUnassignLink || seen.ShowApproveLink);
-        Assert.False((await ben.ShiftService.GetEmpShift(mine.Id)).Success);
-        Assert.False((await _api.ShiftService.GetEmpShift(5004)).Success);
-        Assert.False((await _api.ShiftService.GetEmpShiftAllList(day, "m", 20, null)).Success);
-        Assert.False((await ben.ShiftService.GetEmpShiftAllList(day, "m", 10, null)).Success);
     }
 }

@@ -1,4 +1,5 @@
 using Bunit;
+using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
 using TeamApp.ComponentLibrary.Components.Notifications;
 using TeamApp.Helpers;
@@ -6,6 +7,7 @@ using TeamApp.Models.ViewModels;
 using TeamApp.Services;
 using TeamApp.Services.Services;
 using TeamApp.Services.Wrappers;
+using TeamApp.Shared;
 using TeamApp.State.Time.Card;
 using TeamApp.State.User;
 using TeamApp.State.View.MainLayout;
@@ -39,6 +41,18 @@ public abstract class StandInPageTests : BunitContext
         Services.AddSingleton(new LocationService());
         Services.AddSingleton(new RefreshService());
     }
+
+    /// <summary>
+    /// The page in the layout, as the router shows it, with the given parameters.
+    /// </summary>
+    protected IRenderedComponent<MainLayout> Show<TPage>(params (string Name, object Value)[] parameters) where TPage : IComponent =>
+        Render<MainLayout>(layout => layout.Add(l => l.Body, body =>
+        {
+            body.OpenComponent<TPage>(0);
+            foreach (var (name, value) in parameters)
+                body.AddComponentParameter(1, name, value);
+            body.CloseComponent();
+        }));
 
     /// <summary>
     /// Signs the phone's services in, as the login page does, and checks that they are.

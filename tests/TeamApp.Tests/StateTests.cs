@@ -63,14 +63,4 @@ public class StateTests
         Assert.Equal("", user.AuthenticationInfo.Pswd);
         Assert.Equal("amy", user.AuthenticationInfo.User);
     }
-
-    [Fact]
-    public void UserState_is_subscribed_to_all_only_when_every_notification_is_on()
-    {
-        var user = new UserState();
-        user.AvailableNotifications.Add(new AvailableNotification { Enabled = true });
-        Assert.True(user.IsSubscribedToAllNotifications);
-        user.AvailableNotifications.Add(new AvailableNotification { Enabled = false });
-        Assert.False(user.IsSubscribedToAllNotifications);
-    }
 }

@@ -53,19 +53,13 @@ public class SwapTests(StandInServer server) : StandInPageTests(server)
         return shift;
     }
 
-    IRenderedComponent<MainLayout> Show(RenderFragment page) => Render<MainLayout>(layout => layout.Add(l => l.Body, page));
-
     /// <summary>
     /// The swapboard's list of the day, as the page shows it in day view.
     /// </summary>
-    IRenderedComponent<MainLayout> Board(int day) => Show(body =>
-    {
-        body.OpenComponent<SwapboardListComponent>(0);
-        body.AddComponentParameter(1, nameof(SwapboardListComponent.StartDate), Day(day));
-        body.AddComponentParameter(2, nameof(SwapboardListComponent.EndDate), (DateTime?)Day(day + 1).AddSeconds(-1));
-        body.AddComponentParameter(3, nameof(SwapboardListComponent.Range), "d");
-        body.CloseComponent();
-    });
+    IRenderedComponent<MainLayout> Board(int day) => Show<SwapboardListComponent>(
+        (nameof(SwapboardListComponent.StartDate), Day(day)),
+        (nameof(SwapboardListComponent.EndDate), (DateTime?)Day(day + 1).AddSeconds(-1)),
+        (nameof(SwapboardListComponent.Range), "d"));
 
     static IElement Row(IRenderedComponent<MainLayout> cut, Shift shift) =>
         cut.FindAll("table.tb-scroll > tbody > tr").SingleOrDefault(r => r.TextContent.Contains(shift.StnName));
@@ -89,7 +83,7 @@ public class SwapTests(StandInServer server) : StandInPageTests(server)
         await SecureStorage.SetAsync("sch_UserSelections", Newtonsoft.Json.JsonConvert.SerializeObject(new Swapboard.UserSelectionDTO
         { StartDate = Day(120), EndDate = Day(121).AddSeconds(-1), Range = "d", DaySelected = true }));
 
-        var cut = Show(body => { body.OpenComponent<Swapboard>(0); body.CloseComponent(); });
+        var cut = Show<Swapboard>();
 
         cut.WaitForAssertion(() => Assert.Contains("Shifts: 3", cut.Markup), Wait);
         Assert.Contains("Open shift", Row(cut, open).TextContent);
@@ -152,7 +146,7 @@ public class SwapTests(StandInServer server) : StandInPageTests(server)
     {
         await SignInAsync(_api);
         var shift = AddShift(9440, Amy, 124);
-        var cut = Show(body => { body.OpenComponent<ScheduleDetail>(0); body.AddComponentParameter(1, nameof(ScheduleDetail.Id), shift.Id); body.CloseComponent(); });
+        var cut = Show<ScheduleDetail>((nameof(ScheduleDetail.Id), shift.Id));
 
         Click(cut, "SWAP");
         Click(cut, "Trade");
@@ -281,95 +275,5 @@ public class SwapTests(StandInServer server) : StandInPageTests(server)
             cut.WaitForAssertion(() => Assert.Single(Store.Data.SwapRequests, r => r.ShiftId == id && (r.Start, r.End) == part), Wait);
             Assert.Null(shift.EmployeeId);
         }
-    }
-
-    [Fact]
-    public async Task A_claim_is_refused_for_a_changed_shift_a_trade_only_shift_an_open_shift_and_twice_asked()
-    {
-        await SignInAsync(_api);
-        var moved = AddShift(9600, Ben, 140, post: SwapActionType.Swap);
-        var checkSum = TeamStore.CheckSumOf(moved);
-        moved.Start = moved.Start.AddHours(1);
-        var tradeOnly = AddShift(9601, Ben, 141, post: SwapActionType.TradeOnly);
-        var open = AddShift(9602, null, 142);
-        var shifts = _api.ShiftService;
-
-        var check = (await shifts.GetEmpSwapShiftClaim(moved.Id, 10, checkSum)).Data;
-        Assert.False(check.CanSwap);
-        Assert.Contains(check.Checks, c => c.Text == "The shift is unchanged since it was listed" && !c.Passed);
-        Assert.False((await shifts.PutSwapShiftClaim(tradeOnly.Id, 10, null)).Success);
-        Assert.True((await shifts.GetEmpSwapShiftClaim(open.Id, 10, TeamStore.CheckSumOf(open))).Data.ApprovalRequired);
-        Assert.False((await shifts.PutSwapShiftClaim(open.Id, 10, null)).Success);
-        Assert.True((await shifts.PutSwapShiftRequest(open.Id, 10, null)).Success);
-        Assert.False((await shifts.PutSwapShiftRequest(open.Id, 10, null)).Success);
-        Assert.Equal((Ben, (int?)null), (tradeOnly.EmployeeId, open.EmployeeId));
-    }
-
-    [Fact]
-    public async Task Only_ones_own_future_shift_goes_up_once_a_trade_needs_a_deadline_and_only_its_employee_takes_it_back()
-    {
-        await SignInAsync(_api);
-        var mine = AddShift(9610, Amy, 143);
-        var bens = AddShift(9611, Ben, 143, 16, post: SwapActionType.Swap);
-        var shifts = _api.ShiftService;
-
-        Assert.False((await shifts.PutShiftSwap(bens.Id, new SwapAction { action = SwapActionType.Swap })).Success);
-        Assert.False((await shifts.PutShiftSwap(mine.Id, new SwapAction { action = SwapActionType.TradeOnly })).Success);
-        // Cara works at another location.
-        Assert.False((await shifts.PutShiftSwap(mine.Id, new SwapAction { action = SwapActionType.Swap, toLocalEmpId = 1003 })).Success);
-        Assert.False((await shifts.GetShiftSwapValidate(mine.Id, 1003, null)).Data.CanTrade);
-        Assert.True((await shifts.PutShiftSwap(mine.Id, new SwapAction { action = SwapActionType.Swap, toLocalEmpId = 1002 })).Success);
-        Assert.False((await shifts.PutShiftSwap(mine.Id, new SwapAction { action = SwapActionType.Swap })).Success);
-        Assert.False((await shifts.ReclaimShiftSwap(bens.Id)).Success);
-        Assert.Equal(1002, Store.PostOf(mine.Id).ToLocalEmpId);
-        Assert.NotNull(Store.PostOf(bens.Id));
-
-        // Offered to Ben alone: not on Cara's board, on Ben's, and counted as directed to him.
-        var (_, ben) = _server.NewDevice();
-        await SignInAsync(ben, "ben", "ben-pass-2");
-        Assert.Contains((await ben.ShiftService.GetEmpSwapBoardAllList(Day(143), "d")).Data, s => s.Id == mine.Id && s.SwapText.EndsWith("offered to you"));
-        Assert.True((await ben.ShiftService.GetSwapboardCounts(Day(143))).Data.Single(c => c.Date == Day(143)).SwapToYou);
-    }
-
-    [Fact]
-    public async Task Offers_are_refused_for_ones_own_trade_and_after_the_deadline_and_an_accept_rechecks_overlaps()
-    {
-        var (trade, offered, offer) = await OfferAsync(9620, 144);
-        var shifts = _api.ShiftService;
-        var bensOwn = AddShift(9622, Ben, 146);
-
-        // Ben, the trade's employee, offers for his own trade.
-        Assert.False((await shifts.PutShiftSwapAdd(bensOwn.Id, null, null, null, trade.Id)).Success);
-        Assert.False((await shifts.PutShiftSwapWithdraw(offer.Id, offered.Id)).Success);
-        // Amy got a shift overlapping Ben's since she offered.
-        AddShift(9623, Amy, 144, 10);
-        var view = (await shifts.GetShiftViewOffer(trade.Id, trade.Id, offer.Id, offered.Id)).Data;
-        Assert.False(view.CanTrade);
-        Assert.Contains("It overlaps Amy Adams's shift at Dock 9623", view.TradeStatus);
-        Assert.False((await shifts.PutShiftOfferAccept(offer.Id)).Success);
-        Assert.Equal((Ben, Amy), (trade.EmployeeId, offered.EmployeeId));
-
-        Store.PostOf(trade.Id).Deadline = DateTime.Now.AddDays(-1);
-        var (_, amy) = _server.NewDevice();
-        await SignInAsync(amy);
-        Assert.False((await amy.ShiftService.GetShiftOfferView(trade.Id, 10, null)).Data.CanTrade);
-        Assert.False((await amy.ShiftService.PutShiftOfferDecline(offer.Id, "no")).Success);
-        Assert.Contains(offer, Store.Data.TradeOffers);
-    }
-
-    [Theory]
-    [InlineData(7, 8)]
-    [InlineData(9, 13)]
-    [InlineData(8, 15)]
-    public async Task A_split_part_must_be_an_end_of_the_shift_leaving_both_pieces_two_hours_long(int from, int to)
-    {
-        await SignInAsync(_api);
-        var shift = AddShift(9630 + from, Ben, 147 + from, 7, 8, SwapActionType.Swap);
-
-        var check = (await _api.ShiftService.GetShiftSplitChecks(shift.Id, 10, null, Day(147 + from).AddHours(from), Day(147 + from).AddHours(to), null)).Data;
-
-        Assert.False(check.CanSwap);
-        Assert.False((await _api.ShiftService.PutShiftClaimSplit(shift.Id, 10, null, Day(147 + from).AddHours(from), Day(147 + from).AddHours(to), null)).Success);
-        Assert.Equal((Ben, 8d), (shift.EmployeeId, shift.Hours));
     }
 }

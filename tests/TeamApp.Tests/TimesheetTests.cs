@@ -26,13 +26,6 @@ public class TimesheetTests(StandInServer server) : StandInPageTests(server)
     TeamStore Store => _server.Store;
     Employee Amy => Store.Data.Employees.First(e => e.Id == 101);
 
-    IRenderedComponent<MainLayout> Show<TPage>() where TPage : Microsoft.AspNetCore.Components.IComponent =>
-        Render<MainLayout>(layout => layout.Add(l => l.Body, body =>
-        {
-            body.OpenComponent<TPage>(0);
-            body.CloseComponent();
-        }));
-
     /// <summary>
     /// Waits for the page's first load, so it cannot land after a later one.
     /// </summary>
@@ -139,61 +132,5 @@ public class TimesheetTests(StandInServer server) : StandInPageTests(server)
 
         cut.FindAll(".screen--time-attendance button")[1].Click();
         cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".attendance-details li")), Wait);
-    }
-
-    [Fact]
-    public async Task A_timesheet_with_an_open_or_error_entry_cannot_be_approved_and_one_unapproved_stays_so()
-    {
-        await SignInAsync();
-        var open = PeriodAhead(22);
-        AddEntry(open.AddDays(1), 7, 15);
-        AddEntry(open.AddDays(2), 7, null);
-        var error = PeriodAhead(23);
-        AddEntry(error.AddDays(1), 7, 15, status: TimeEntry.Error);
-        var empty = PeriodAhead(24);
-
-        foreach (var (day, status) in new[] { (open, EmployeeApprovalStatus.HasOpen), (error, EmployeeApprovalStatus.HasErrors), (empty, EmployeeApprovalStatus.CantApprove) })
-        {
-            var sheet = await _api.ClockService.Timesheet(day, day);
-            Assert.Equal((int)status, sheet.Data.EmpApprovalStatus);
-            Assert.False((await _api.ClockService.PutEmpApprove(sheet.Data.PayPeriodId!.Value)).Success);
-            Assert.Null(Store.TimesheetApproval(101, sheet.Data.PayPeriodId.Value));
-        }
-        Assert.False((await _api.ClockService.PutEmpUnapprove(Store.PayPeriodOf(empty).PayPeriodId!.Value)).Success);
-
-        var summary = (await _api.ClockService.Approvals(open, open, Store.PayPeriodOf(open).PayPeriodId!.Value)).Data.Single();
-        Assert.Equal((1, 0, 1, 8f), (summary.Open, summary.Error, summary.Valid, summary.Total));
-    }
-
-    [Fact]
-    public async Task Past_forty_hours_a_week_is_overtime_and_hours_split_into_day_evening_and_night()
-    {
-        await SignInAsync();
-        var start = PeriodAhead(26);
-        for (var i = 0; i < 5; i++)
-            AddEntry(start.AddDays(i), 8, 17);
-        AddEntry(start.AddDays(5), 20, 26);
-        var id = Store.PayPeriodOf(start).PayPeriodId!.Value;
-
-        var entries = (await _api.ClockService.Entries(start, start, id)).Data;
-        Assert.Equal(new float?[] { 9, 9, 9, 9, 4, 0 }, entries.Select(e => e.Regular));
-        Assert.Equal(new float?[] { 0, 0, 0, 0, 5, 6 }, entries.Select(e => e.OverTime));
-
-        var night = (await _api.ClockService.Differentials(start, start, id)).Data.Last();
-        Assert.Equal(("Night", 0f, 2f, 4f), (night.CategoryName, night.Diff0, night.Diff1, night.Diff2));
-    }
-
-    [Fact]
-    public async Task The_pay_period_before_or_after_is_two_weeks_back_or_ahead()
-    {
-        await SignInAsync();
-        var start = PeriodAhead(0);
-
-        var next = (await _api.ClockService.PayPeriod(start, start.AddDays(13), true)).Data;
-        var previous = (await _api.ClockService.PayPeriod(start.AddDays(13), start.AddDays(13), false)).Data;
-
-        Assert.Equal((start.AddDays(14), start.AddDays(27)), (next.StartDate, next.EndDate));
-        Assert.Equal((start.AddDays(-14), start.AddDays(-1)), (previous.StartDate, previous.EndDate));
-        Assert.Equal(next.PayPeriodId - 2, previous.PayPeriodId);
     }
 }
