@@ -154,6 +154,9 @@ public class ShiftTests(StandInServer server) : StandInPageTests(server)
         cut.WaitForAssertion(() => Assert.Equal("Downtown Terminal", cut.Find("select option:checked").TextContent), Wait);
         cut.WaitForAssertion(() => Assert.Contains("Ben Brooks", cut.FindAll(".tb-scroll > tbody > tr").Single(r => r.TextContent.Contains("Bay 9161")).TextContent), Wait);
         Assert.Equal(Store.ShiftsBetween(month, month.AddMonths(1).AddDays(-1), null, 10).Count, cut.FindAll(".tb-scroll > tbody > tr").Count);
+
+        cut.FindAll(".tb-scroll > tbody > tr").Single(r => r.TextContent.Contains("Bay 9161")).QuerySelector("button")!.Click();
+        WentTo("/schedule/full/detail/9161");
     }
 
     [Fact]
@@ -184,6 +187,34 @@ public class ShiftTests(StandInServer server) : StandInPageTests(server)
         cut.Find("button .k-i-chevronleft").ParentElement!.Click();
 
         WentTo("/schedule/full/" + shift.Start.ToString("MM-dd-yyyy"));
+        var month = new DateTime(shift.Start.Year, shift.Start.Month, 1);
+        var back = Show<ScheduleFull>(("SetDate", shift.Start.ToString("MM-dd-yyyy")));
+        back.WaitForAssertion(() => Assert.Equal($"{month:MMM dd yyyy} - {month.AddMonths(1).AddDays(-1):MMM dd yyyy}", back.Find(".text-light small").TextContent), Wait);
+        back.WaitForAssertion(() => Assert.Contains("Bay 9171", back.Find(".tb-scroll").TextContent), Wait);
+    }
+
+    [Fact]
+    public async Task All_shifts_step_from_the_period_shown_after_a_change_of_view()
+    {
+        await SignInAsync(_api);
+        var cut = Show<ScheduleFull>();
+        cut.WaitForAssertion(() => Assert.Equal("Downtown Terminal", cut.Find("select option:checked").TextContent), Wait);
+
+        // Day view, back to the last day of the month before, then the month view and one step on.
+        var range = () => cut.Find(".text-light small").TextContent;
+        cut.Find("a.link").Click();
+        for (var day = DateTime.Today; day.Month == DateTime.Today.Month; day = day.AddDays(-1))
+        {
+            cut.WaitForAssertion(() => Assert.Equal(day.ToString("MMM dd yyyy"), range()), Wait);
+            cut.Find(".col-2.text-left button").Click();
+        }
+        var month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+        cut.WaitForAssertion(() => Assert.Equal(month.AddDays(-1).ToString("MMM dd yyyy"), range()), Wait);
+        cut.FindAll("button").Single(b => b.TextContent == "M").Click();
+        cut.WaitForAssertion(() => Assert.StartsWith(month.AddMonths(-1).ToString("MMM dd yyyy"), range()), Wait);
+        cut.Find(".col-2.text-right button").Click();
+
+        cut.WaitForAssertion(() => Assert.Equal($"{month:MMM dd yyyy} - {month.AddMonths(1).AddDays(-1):MMM dd yyyy}", range()), Wait);
     }
 
     [Fact]

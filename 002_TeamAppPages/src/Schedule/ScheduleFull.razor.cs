@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq.Expressions;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -48,8 +49,7 @@ namespace TeamApp.Pages.Schedule
 
         public ButtonGroupSelectionMode SelectionMode { get; set; }
         /// <summary>
-        /// The number of periods away from today's period in the current range unit, negative for
-        /// the past.
+        /// The number of steps taken since the range was last chosen, negative for the past.
         /// </summary>
         public int curCount { get; set; } = 0;
         public DateTime StartDate { get; set; }
@@ -283,6 +283,13 @@ namespace TeamApp.Pages.Schedule
                 await SecureStorage.SetAsync("sch_full_UserSelections", JsonConvert.SerializeObject(userSelectionDTO));
             }
 
+            // The back link of a shift's detail names its day: the chosen range opens on that day.
+            if (DateTime.TryParseExact(SetDate, "MM-dd-yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out var setDate))
+            {
+                TargetDate = setDate;
+                await RefreshRange(DaySelected ? 2 : WeekSelected ? 1 : 0);
+            }
+
             // Locations load after the dates are set, so the list component already has a range
             // when a location is chosen.
             await GetLocations();
@@ -325,9 +332,7 @@ namespace TeamApp.Pages.Schedule
         #region NavPicker Functions
 
         /// <summary>
-        /// Steps one month, week or day back from the current period. Each step is counted from
-        /// today's period through curCount, not from StartDate, so the result depends on curCount
-        /// staying in step with the visible range.
+        /// Steps one month, week or day back from the period shown. curCount counts the steps.
         /// </summary>
         private async Task GoToPrevious()
         {
@@ -336,9 +341,8 @@ namespace TeamApp.Pages.Schedule
             var targetdate = DateTime.Today;
             if (MonthSelected == true)
             {
-                // curCount is in months here. Example: curCount -2 in March gives Jan 1 through
-                // Jan 31 23:59:59.
-                targetdate = MyDateTime.ThisMonthStart.AddMonths(curCount);
+                // Example: from Mar 1 the step gives Feb 1 through Feb 28 23:59:59.
+                targetdate = StartDate.AddMonths(-1);
                 userSelectionDTO.Range = "m";
 
                 StartDate = targetdate;
@@ -349,8 +353,8 @@ namespace TeamApp.Pages.Schedule
 
             if (WeekSelected == true)
             {
-                // curCount is in weeks here, so each step moves the start by 7 days.
-                targetdate = MyDateTime.ThisWeekStart.AddDays((7) * curCount);
+                // Each step moves the start by 7 days.
+                targetdate = StartDate.AddDays(-7);
                 userSelectionDTO.Range = "w";
                 StartDate = targetdate;
                 EndDate = StartDate.AddDays(7).AddSeconds(-1);
@@ -360,7 +364,7 @@ namespace TeamApp.Pages.Schedule
 
             if (DaySelected == true)
             {
-                targetdate = DateTime.Today.AddDays((curCount));
+                targetdate = StartDate.AddDays(-1);
                 userSelectionDTO.Range = "d";
 
                 StartDate = targetdate;
@@ -388,8 +392,8 @@ namespace TeamApp.Pages.Schedule
         }
 
         /// <summary>
-        /// Mirrors GoToPrevious, but increments curCount. Any change to the range arithmetic must
-        /// be made in both methods.
+        /// Mirrors GoToPrevious, but steps forward. Any change to the range arithmetic must be
+        /// made in both methods.
         /// </summary>
         private async Task GoToNext()
         {
@@ -397,7 +401,7 @@ namespace TeamApp.Pages.Schedule
             var targetdate = DateTime.Today;
             if (MonthSelected == true)
             {
-                targetdate = MyDateTime.ThisMonthStart.AddMonths(curCount);
+                targetdate = StartDate.AddMonths(1);
                 userSelectionDTO.Range = "m";
                 StartDate = targetdate;
                 EndDate = StartDate.AddMonths(1).AddSeconds(-1);
@@ -407,7 +411,7 @@ namespace TeamApp.Pages.Schedule
 
             if (WeekSelected == true)
             {
-                targetdate = MyDateTime.ThisWeekStart.AddDays((7) * curCount);
+                targetdate = StartDate.AddDays(7);
                 userSelectionDTO.Range = "w";
 
                 StartDate = targetdate;
@@ -418,7 +422,7 @@ namespace TeamApp.Pages.Schedule
 
             if (DaySelected == true)
             {
-                targetdate = DateTime.Today.AddDays((curCount));
+                targetdate = StartDate.AddDays(1);
                 userSelectionDTO.Range = "d";
                 StartDate = targetdate;
                 EndDate = StartDate.AddDays(1).AddSeconds(-1);
@@ -441,8 +445,7 @@ namespace TeamApp.Pages.Schedule
             await InvokeAsync(StateHasChanged);
         }
         /// <summary>
-        /// Always switches to day view on today and resets curCount to 0, so the next or previous
-        /// step is counted from today. The button captions are saved unchanged from the last range
+        /// Always switches to day view on today and resets curCount to 0. The button captions are saved unchanged from the last range
         /// choice.
         /// </summary>
         private async Task GoToToday()
@@ -474,8 +477,7 @@ namespace TeamApp.Pages.Schedule
 
         /// <summary>
         /// value selects the range: 0 is month, 1 is week, 2 is day. Any other value leaves the
-        /// range unchanged but still resets curCount and saves the state. curCount is reset because
-        /// the new range is anchored to TargetDate rather than to today.
+        /// range unchanged but still resets curCount and saves the state.
         /// </summary>
         private async Task RefreshRange(int value)
         {

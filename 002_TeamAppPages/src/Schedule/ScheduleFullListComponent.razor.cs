@@ -1,5 +1,6 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
+using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;
 using Newtonsoft.Json;
 using System;
@@ -8,6 +9,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Telerik.Blazor;
 using Telerik.Blazor.Components;
+using Telerik.FontIcons;
 using TeamApp.ComponentLibrary.Components.Notifications;
 using TeamApp.Models;
 using TeamApp.Models.Enums;
@@ -156,6 +158,16 @@ namespace TeamApp.Pages.Schedule
 
                 builder.CloseElement();
                 builder.CloseElement();
+
+                // view column
+                builder.OpenElement(44, "td");
+                builder.OpenComponent<TelerikButton>(45);
+                builder.AddComponentParameter(46, "ButtonType", ButtonType.Button);
+                builder.AddComponentParameter(47, "Icon", (FontIcon)20);
+                builder.AddComponentParameter(48, "Class", "h-100");
+                builder.AddComponentParameter(49, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, () => PreviewItem(item)));
+                builder.CloseComponent();
+                builder.CloseElement();
                 builder.CloseElement();
             }
             builder.CloseElement();
@@ -241,8 +253,7 @@ namespace TeamApp.Pages.Schedule
         void PreviewItem(ShiftVM item)
         {
             var x = item.shift.Id;
-            // This toggles only the wrapper flag. The underlying shift is unchanged.
-            item.ShowDetails = !item.ShowDetails;
+            _navMgr.NavigateTo($"/schedule/full/detail/{x}");
         }
 
         /// <summary>
