@@ -110,6 +110,26 @@ public class TimesheetTests(StandInServer server) : StandInPageTests(server)
     }
 
     [Fact]
+    public async Task A_step_back_shows_the_periods_entries_and_a_picked_day_of_a_period_without_entries_none()
+    {
+        await SignInAsync();
+        var before = PeriodAhead(29);
+        AddEntry(before.AddDays(1), 7, 15);
+        var cut = Show<Timesheet>();
+        Loaded(cut);
+        cut.Find("input[type=date]").Change(PeriodAhead(30).ToString("yyyy-MM-dd"));
+        cut.WaitForAssertion(() => Assert.Contains(PeriodAhead(30).AddDays(13).ToString("MM/dd/yyyy"), cut.FindAll("span").Select(s => s.TextContent)), Wait);
+
+        cut.Find("button .k-i-chevronleft").ParentElement!.Click();
+        cut.WaitForAssertion(() => Assert.Single(cut.FindAll("li .card")), Wait);
+
+        cut.Find("input[type=date]").Change(PeriodAhead(31).AddDays(2).ToString("yyyy-MM-dd"));
+        cut.WaitForAssertion(() => Assert.Contains(PeriodAhead(31).AddDays(13).ToString("MM/dd/yyyy"), cut.FindAll("span").Select(s => s.TextContent)), Wait);
+        cut.WaitForAssertion(() => Assert.Empty(cut.FindAll("li .card")), Wait);
+        Assert.DoesNotContain("<td>Valid</td>", cut.Markup);
+    }
+
+    [Fact]
     public async Task Attendance_shows_the_records_of_the_filtered_span()
     {
         await SignInAsync();

@@ -413,11 +413,12 @@ public class Timesheet : ComponentBase
                 // calls.
                 await _services.ClockService.Differentials(res.Data.StartDate.Value, res.Data.EndDate.Value, res.Data.PayPeriodId != null ? res.Data.PayPeriodId.Value : 0);
                 entries = await _services.ClockService.Entries(res.Data.StartDate.Value, res.Data.EndDate.Value, res.Data.PayPeriodId != null ? res.Data.PayPeriodId.Value : 0);
-                // In this path a failed call leaves the previous Entries in place.
+                // A failed call empties the list, as the step path does.
                 if (entries.Success)
                 {
                     Entries = entries.Data;
                 }
+                else Entries = new List<TimesheetEntry>();
 
                 approve = await _services.ClockService.Approvals(
                 res.Data.StartDate.Value,
@@ -429,6 +430,7 @@ public class Timesheet : ComponentBase
                 {
                     Approvals = approve.Data;
                 }
+                else Approvals = new List<TimesheetSummary>();
                 if (res.Success)
                 {
                     timeSheet = res.Data;
