@@ -1,5 +1,9 @@
 using AngleSharp.Dom;
 using Bunit;
+using Microsoft.JSInterop;
+using TeamApp.Pages.Components.Helpers;
+using TeamApp.State.Models;
+using Telerik.Blazor.Components;
 using Microsoft.Extensions.DependencyInjection;
 using TeamApp.ComponentLibrary.Components.Notifications;
 using TeamApp.Models.ViewModels;
@@ -53,6 +57,29 @@ public class CardTests(StandInServer server) : StandInPageTests(server)
         day().QuerySelector(".template--card--entry")!.Click();
         cut.WaitForAssertion(() => Assert.Contains("Edit Entry", cut.Find(".k-animation-container").TextContent), Wait);
         cut.WaitForElement("#breakHours", Wait);
+    }
+
+    [Fact]
+    public async Task The_week_title_follows_the_card_at_the_top_the_arrows_step_from_it_and_a_picked_day_shows_its_week()
+    {
+        await SignInAsync("ben", "ben-pass-2");
+        var scroll = JSInterop.SetupModule("./Pages/Time/Card/Card.razor.js");
+        var cut = Show<Card>();
+        cut.WaitForElement(".weekly-agenda-container li[id]", Wait);
+        var title = () => cut.Find("span.mx-3").TextContent;
+
+        // The page's scroll module tells the list, built again once the cards came, which card
+        // scrolled to the top.
+        cut.WaitForAssertion(() => scroll.VerifyInvoke("watchTopCard", 2), Wait);
+        var list = (DotNetObjectReference<InfiniteScrolling<TimeCardViewModel>>)scroll.Invocations["watchTopCard"].Last().Arguments[1]!;
+        await cut.InvokeAsync(() => list.Value.TopCardChanged(LastWeek(3).ToString("yyyyMMdd")));
+        Assert.Equal($"{LastWeek(0):MMM} {LastWeek(0).Day} - {LastWeek(6):MMM} {LastWeek(6).Day}", title());
+        cut.Find("button .k-i-chevronleft").ParentElement!.Click();
+        Assert.Equal(LastWeek(-4).ToString("yyyyMMdd"), scroll.Invocations.Last().Arguments[0]);
+
+        await cut.InvokeAsync(() => cut.FindComponent<TelerikCalendar>().Instance.ValueChanged.InvokeAsync(LastWeek(-7)));
+        cut.WaitForAssertion(() => Assert.Equal(LastWeek(-7).ToString("yyyyMMdd"), cut.Find(".weekly-agenda-container li[id]").Id), Wait);
+        Assert.Equal(7, cut.FindAll(".week-grid li").Count);
     }
 
     [Fact]

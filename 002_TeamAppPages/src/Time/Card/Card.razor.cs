@@ -307,6 +307,7 @@ public class Card : ComponentBase, IAsyncDisposable
         await LoadWeeklyTimeCardsByDate(date);
         
         await InvokeAsync(StateHasChanged);
+        componentId = Guid.NewGuid();
     }
 
     private async Task HandleWeekDateChange(DateTime date)

@@ -35,3 +35,18 @@ export async function scrollCardToTopOfViewAsync(id) {
         await new Promise(resolve => setTimeout(resolve, 100));
     scrollCardToTopOfView(id);
 }
+
+// Tells the list's component the id of the card at the top of the list each time another card
+// scrolls there.
+export function watchTopCard(ul, dotNet) {
+    const list = ul.parentElement;
+    let top = null;
+    list.addEventListener("scroll", () => {
+        const edge = list.getBoundingClientRect().top + 1;
+        const item = [...ul.querySelectorAll(":scope > li[id]")].find(li => li.getBoundingClientRect().bottom > edge);
+        if (item && item.id !== top) {
+            top = item.id;
+            dotNet.invokeMethodAsync("TopCardChanged", top);
+        }
+    });
+}
