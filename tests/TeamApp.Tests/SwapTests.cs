@@ -190,6 +190,27 @@ public class SwapTests(StandInServer server) : StandInPageTests(server)
         cut.WaitForAssertion(() => Assert.EndsWith("/swapboard", Services.GetRequiredService<NavigationManager>().Uri), Wait);
     }
 
+    [Fact]
+    public async Task The_offer_form_shows_again_after_ones_own_trade_was_opened()
+    {
+        await SignInAsync(_api, "ben", "ben-pass-2");
+        var amys = AddShift(9520, Amy, 140, post: SwapActionType.TradeOnly);
+        var bens = AddShift(9521, Ben, 140, 16, post: SwapActionType.TradeOnly);
+        AddShift(9522, Ben, 141);
+        var cut = Board(140);
+        var offerForm = () => Assert.NotNull(Window(cut).QuerySelector("select"));
+
+        Click(cut, "Check Trade", () => Row(cut, amys));
+        cut.WaitForAssertion(offerForm, Wait);
+        cut.Find(".k-overlay").Click();
+        Click(cut, "My Trade", () => Row(cut, bens));
+        cut.WaitForAssertion(() => Assert.Null(Window(cut).QuerySelector("select")), Wait);
+        cut.Find(".k-overlay").Click();
+        Click(cut, "Check Trade", () => Row(cut, amys));
+
+        cut.WaitForAssertion(offerForm, Wait);
+    }
+
     /// <summary>
     /// Amy offers her shift on the second day for Ben's trade on the first; this device signs in as Ben.
     /// </summary>

@@ -105,7 +105,7 @@ namespace TeamApp.Pages.Swapboard
         /// </summary>
         public string CheckSum { get; set; }
         /// <summary>
-        /// Set to true in ShowPopup when IsMe is true; nothing in this class sets it back to false.
+        /// Set in ShowPopup from IsMe on every open.
         /// </summary>
         public bool isMyTrade { get; set; }
 
@@ -724,10 +724,7 @@ namespace TeamApp.Pages.Swapboard
             fbSwapShift = await _services.ShiftService.GetEmpSwapShiftClaim(Shift.Id, Shift.LocId!.Value, Shift.CheckSum);
             CheckSum = Shift.CheckSum;
 
-            if (IsMe == true)
-            {
-                isMyTrade = true;
-            }
+            isMyTrade = IsMe == true;
 
             if (fbShift.Success && fbShift.Data is not null)
             {
