@@ -101,6 +101,23 @@ public class CardTests(StandInServer server) : StandInPageTests(server)
     }
 
     [Fact]
+    public async Task An_entry_the_server_refuses_shows_its_reason_and_saves_nothing()
+    {
+        await SignInAsync("ben", "ben-pass-2");
+        var date = LastWeek(6);
+        Assert.True((await _api.CardService.CreateNewTimeEntry(Entry(date, 4, 8))).Success);
+        var (cut, day) = ShowCard(date);
+
+        day().QuerySelectorAll("button").Single(b => b.TextContent.Contains("Add")).Click();
+        cut.WaitForElement("#startTimepicker", Wait).Change("05:00");
+        cut.Find("#endTimepicker").Change("06:00");
+        cut.Find(".k-animation-container form").Submit();
+
+        cut.WaitForAssertion(() => Assert.Contains("Error: The times overlap another entry.", cut.Find(".k-notification").TextContent), Wait);
+        Assert.Single(BensEntries(date));
+    }
+
+    [Fact]
     public async Task Adding_without_times_shows_the_forms_messages_and_saves_nothing()
     {
         await SignInAsync("ben", "ben-pass-2");

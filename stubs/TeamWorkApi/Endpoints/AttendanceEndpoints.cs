@@ -53,5 +53,5 @@ public class AttendanceEndpoints : IEndpoints
         };
     }
 
-    static IResult NotAFilter() => Results.BadRequest("DateFilter is not a date filter.");
+    static IResult NotAFilter() => Results.Text("DateFilter is not a date filter.", statusCode: StatusCodes.Status400BadRequest);
 }

@@ -13,7 +13,7 @@ public class CalendarEndpoints : IEndpoints
         api.MapGet("/employee/calendar/GetArrays", (string selectedDate, bool showSchedule, HttpContext http, TeamStore store) =>
         {
             if (!DateTime.TryParse(selectedDate, CultureInfo.InvariantCulture, DateTimeStyles.None, out var date))
-                return Results.BadRequest("selectedDate is not a date.");
+                return Results.Text("selectedDate is not a date.", statusCode: StatusCodes.Status400BadRequest);
             var home = new HomeArray();
             if (showSchedule)
                 home.Schedule = store.ShiftsOn(http.Employee().Employee.Id, date).Select(s => TeamStore.Copy(s, new EmpShift())).ToList();

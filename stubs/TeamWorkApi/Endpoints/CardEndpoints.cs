@@ -42,7 +42,7 @@ public class CardEndpoints : IEndpoints
         });
 
         api.MapPut("/timeentry/put", (TimeEntryEntity entry, HttpContext http, TeamStore store) =>
-            entry.Id == null ? Results.BadRequest("No entry to change.") : Saved(store.SaveCardEntry(http.Employee(), entry)));
+            entry.Id == null ? Results.Text("No entry to change.", statusCode: StatusCodes.Status400BadRequest) : Saved(store.SaveCardEntry(http.Employee(), entry)));
 
         // The entry with its in and out times as On and Off, and what its editor offers; written
         // with Newtonsoft, as the editor's lists are JSON objects.
@@ -51,7 +51,7 @@ public class CardEndpoints : IEndpoints
             var me = http.Employee();
             var entry = store.FindTimeEntry(me.Employee.Id, id);
             if (entry == null)
-                return Results.NotFound("No such entry.");
+                return Results.Text("No such entry.", statusCode: StatusCodes.Status404NotFound);
             TimeEntryEntity copy;
             lock (store.Lock)
             {
@@ -72,15 +72,15 @@ public class CardEndpoints : IEndpoints
         });
 
         api.MapPut("/timeentry/empError", (int entryId, bool? isError, HttpContext http, TeamStore store) =>
-            store.FlagTimeEntry(http.Employee().Employee.Id, entryId, isError ?? true) ? Results.Ok() : Results.NotFound("No such entry to flag."));
+            store.FlagTimeEntry(http.Employee().Employee.Id, entryId, isError ?? true) ? Results.Ok() : Results.Text("No such entry to flag.", statusCode: StatusCodes.Status404NotFound));
     }
 
     static DateTime? Day(string date) =>
         DateTime.TryParseExact(date, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var day) ? day : null;
 
-    static IResult NotADate() => Results.BadRequest("The date is not a yyyy-MM-dd date.");
+    static IResult NotADate() => Results.Text("The date is not a yyyy-MM-dd date.", statusCode: StatusCodes.Status400BadRequest);
 
-    static IResult Saved(string error) => error == null ? Results.Ok() : Results.BadRequest(error);
+    static IResult Saved(string error) => error == null ? Results.Ok() : Results.Text(error, statusCode: StatusCodes.Status400BadRequest);
 
     static IEnumerable<TeamWork.Core.Entities.Business> Locations(EmployeeSession me, TeamStore store) =>
         store.Data.Locations.Where(l => me.Employee.LocationIds.Contains(l.BusinessId ?? 0));

@@ -26,7 +26,7 @@ public class ClockEndpoints : IEndpoints
                 return NotAllowed();
             var error = store.ClockOn(me.Employee, Now(me), Int(q["locationId"]) ?? me.BusinessId, Int(q["projectTaskId"]), q["activity"],
                 q["clockReason"], q["note"], Float(q["latitude"]), Float(q["longitude"]));
-            return error == null ? Results.Ok() : Results.BadRequest(error);
+            return error == null ? Results.Ok() : Results.Text(error, statusCode: StatusCodes.Status400BadRequest);
         });
 
         api.MapPut("/time/clockoff", (HttpContext http, TeamStore store) =>
@@ -36,13 +36,13 @@ public class ClockEndpoints : IEndpoints
             if (!me.HasFeature(Feature.TimeLocalClockIn))
                 return NotAllowed();
             var error = store.ClockOff(me.Employee, Now(me), q["clockReason"], q["note"], Float(q["latitude"]), Float(q["longitude"]));
-            return error == null ? Results.Ok() : Results.BadRequest(error);
+            return error == null ? Results.Ok() : Results.Text(error, statusCode: StatusCodes.Status400BadRequest);
         });
 
         api.MapPut("/time/verifyphoto", (HttpContext http, TeamStore store) =>
         {
             if (string.IsNullOrWhiteSpace(http.Request.Query["photo"]))
-                return Results.BadRequest("No photo to verify.");
+                return Results.Text("No photo to verify.", statusCode: StatusCodes.Status400BadRequest);
             store.VerifyPhoto(http.Employee().Employee.Id);
             return Results.Ok();
         });

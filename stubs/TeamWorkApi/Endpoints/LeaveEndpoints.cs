@@ -16,7 +16,7 @@ public class LeaveEndpoints : IEndpoints
             if (empId != http.Employee().Employee.Id)
                 return NotYours();
             if (!DateTime.TryParseExact(date, "MM-dd-yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out var day))
-                return Results.BadRequest("date is not a MM-dd-yyyy date.");
+                return Results.Text("date is not a MM-dd-yyyy date.", statusCode: StatusCodes.Status400BadRequest);
             return Results.Json(store.LeaveOf(empId, day.Year));
         });
 
@@ -35,7 +35,7 @@ public class LeaveEndpoints : IEndpoints
             if (empId != me.Employee.Id)
                 return NotYours();
             var leave = store.FindLeave(empId, leaveId);
-            return leave == null ? Results.NotFound("No such leave request.") : Results.Json(ForForm(leave, store, me.NowLocal.Date));
+            return leave == null ? Results.Text("No such leave request.", statusCode: StatusCodes.Status404NotFound) : Results.Json(ForForm(leave, store, me.NowLocal.Date));
         });
 
         api.MapPut("/leave/calcdailyhours", (LeaveRequest request, HttpContext http, TeamStore store) =>
@@ -48,11 +48,11 @@ public class LeaveEndpoints : IEndpoints
             if (empId != me.Employee.Id || !me.HasFeature(Feature.EmployeesLocalEditDaysOff))
                 return NotYours();
             var error = store.SaveLeave(me.Employee, request);
-            return error == null ? Results.Ok() : Results.BadRequest(error);
+            return error == null ? Results.Ok() : Results.Text(error, statusCode: StatusCodes.Status400BadRequest);
         });
 
         api.MapPut("/leave/delete/{id:int}", (int id, HttpContext http, TeamStore store) =>
-            store.CancelLeave(http.Employee().Employee.Id, id) ? Results.Ok() : Results.NotFound("No such leave request to cancel."));
+            store.CancelLeave(http.Employee().Employee.Id, id) ? Results.Ok() : Results.Text("No such leave request to cancel.", statusCode: StatusCodes.Status404NotFound));
     }
 
     static IResult NotYours() => Results.Text("Not allowed for this employee.", statusCode: StatusCodes.Status403Forbidden);

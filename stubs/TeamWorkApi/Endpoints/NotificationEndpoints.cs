@@ -11,7 +11,7 @@ public class NotificationEndpoints : IEndpoints
     {
         api.MapPut("/notification", (SubscriptionRequest device, HttpContext http, TeamStore store) =>
             string.IsNullOrEmpty(device?.Token)
-                ? Results.BadRequest("The device has no push token.")
+                ? Results.Text("The device has no push token.", statusCode: StatusCodes.Status400BadRequest)
                 : Results.Json(new SubscriptionResponse { ARN = store.RegisterDevice(http.Employee().Employee.Id, device) }));
 
         api.MapGet("/notification/list", (TeamStore store) => Results.Json(store.Data.Notifications));

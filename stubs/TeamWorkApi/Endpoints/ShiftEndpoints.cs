@@ -15,7 +15,7 @@ public class ShiftEndpoints : IEndpoints
         api.MapGet("/shift/emplist", (string date1, string range, string date2, HttpContext http, TeamStore store) =>
         {
             if (!TryDate(date1, out var from))
-                return Results.BadRequest("date1 is not a date.");
+                return Results.Text("date1 is not a date.", statusCode: StatusCodes.Status400BadRequest);
             var to = TryDate(date2, out var last) ? last : TeamStore.PeriodEnd(from, range).AddDays(-1);
             var me = http.Employee();
             return Results.Json(store.ShiftsBetween(from, to, me.Employee.Id).Select(s => store.ViewOf(me, s)));
@@ -27,7 +27,7 @@ public class ShiftEndpoints : IEndpoints
             if (!me.HasFeature(Feature.ScheduleELocalView) || !me.Employee.LocationIds.Contains(locId))
                 return Results.Text("Not allowed to see this location's schedule.", statusCode: StatusCodes.Status403Forbidden);
             if (!TryDate(date1, out var from))
-                return Results.BadRequest("date1 is not a date.");
+                return Results.Text("date1 is not a date.", statusCode: StatusCodes.Status400BadRequest);
             return Results.Json(store.ShiftsBetween(from, TeamStore.PeriodEnd(from, range).AddDays(-1), null, locId).Select(s => TeamStore.Copy(s, new EmpShiftAll { IsMe = s.EmployeeId == me.Employee.Id })));
         });
 
@@ -49,7 +49,7 @@ public class ShiftEndpoints : IEndpoints
         api.MapPut("/shift/split", (int id, string startDate, HttpContext http, TeamStore store) =>
             TryDate(startDate, out var at)
                 ? Answer(store.SplitShift(http.Employee(), id, at), "Shift split.")
-                : Results.BadRequest("startDate is not a date and time."));
+                : Results.Text("startDate is not a date and time.", statusCode: StatusCodes.Status400BadRequest));
 
         api.MapPut("/shift/merge/{id:int}", (int id, HttpContext http, TeamStore store) =>
             Answer(store.MergeShift(http.Employee(), id), "Shift merged."));
@@ -68,7 +68,7 @@ public class ShiftEndpoints : IEndpoints
         DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.None, out date)
         || DateTime.TryParse(text, CultureInfo.CurrentCulture, DateTimeStyles.None, out date);
 
-    static IResult NoShift() => Results.NotFound("No such shift.");
+    static IResult NoShift() => Results.Text("No such shift.", statusCode: StatusCodes.Status404NotFound);
 
     /// <summary>
     /// The done text, or the reason an action was refused as the text of a bad request.

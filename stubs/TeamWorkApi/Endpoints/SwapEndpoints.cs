@@ -17,7 +17,7 @@ public class SwapEndpoints : IEndpoints
         api.MapGet("/shift/swapboard", (string date, string range, HttpContext http, TeamStore store) =>
             DateTime.TryParse(date, CultureInfo.InvariantCulture, DateTimeStyles.None, out var day)
                 ? Results.Json(store.Swapboard(http.Employee(), day, range))
-                : Results.BadRequest("date is not a date."));
+                : Results.Text("date is not a date.", statusCode: StatusCodes.Status400BadRequest));
 
         // The checks of a claim of a shift on the board.
         api.MapGet("/shift/swap/claim", (int id, string checkSum, HttpContext http, TeamStore store) =>
@@ -33,7 +33,7 @@ public class SwapEndpoints : IEndpoints
         api.MapGet("/shift/swap/{id:int}", (int id, HttpContext http, TeamStore store) =>
             Shift(store, id, shift => shift.EmployeeId == http.Employee().Employee.Id
                 ? Results.Json(store.SwapFormOf(http.Employee(), shift))
-                : Results.NotFound("This is not your shift.")));
+                : Results.Text("This is not your shift.", statusCode: StatusCodes.Status404NotFound)));
 
         api.MapGet("/shift/swap/validate", (int id, int? toLocalEmpId, HttpContext http, TeamStore store) =>
             Results.Json(store.ValidateTrade(http.Employee(), id, toLocalEmpId)));
@@ -66,7 +66,7 @@ public class SwapEndpoints : IEndpoints
             var offer = store.OfferFor(me, offerId);
             var trade = store.TradeOf(me, shiftId);
             if (offer == null || trade == null || offer.TradeId != tradeId || offer.ShiftId != offerShiftId)
-                return Results.NotFound("No such offer for your trade.");
+                return Results.Text("No such offer for your trade.", statusCode: StatusCodes.Status404NotFound);
             var failed = store.TradeChecks(me, shiftId, offerShiftId, offer.EmployeeId).Where(c => !c.Passed).ToList();
             trade.CanTrade = failed.Count == 0;
             trade.TradeStatus = trade.CanTrade ? "The trade can be made." : string.Join(" ", failed.Select(c => "Not passed: " + c.Text + "."));
@@ -77,10 +77,10 @@ public class SwapEndpoints : IEndpoints
             Done(store.AcceptOffer(http.Employee(), offerId)));
 
         api.MapPut("/shift/trade/declineOffer", (int offerId, HttpContext http, TeamStore store) =>
-            store.RemoveOffer(http.Employee(), offerId, declined: true) ? Results.Ok() : Results.NotFound("No such offer for your trade."));
+            store.RemoveOffer(http.Employee(), offerId, declined: true) ? Results.Ok() : Results.Text("No such offer for your trade.", statusCode: StatusCodes.Status404NotFound));
 
         api.MapPut("/shift/trade/withdraw", (int offerId, int shiftId, HttpContext http, TeamStore store) =>
-            store.RemoveOffer(http.Employee(), offerId, declined: false, shiftId) ? Results.Ok() : Results.NotFound("No such offer of yours."));
+            store.RemoveOffer(http.Employee(), offerId, declined: false, shiftId) ? Results.Ok() : Results.Text("No such offer of yours.", statusCode: StatusCodes.Status404NotFound));
 
         api.MapGet("/shift/split/getswap", (int id, HttpContext http, TeamStore store) =>
             Shift(store, id, shift => Results.Json(store.SplitOf(http.Employee(), shift))));
@@ -108,10 +108,10 @@ public class SwapEndpoints : IEndpoints
     }
 
     static IResult Shift(TeamStore store, int id, Func<Shift, IResult> then) =>
-        store.FindShift(id) is { } shift ? then(shift) : Results.NotFound("No such shift.");
+        store.FindShift(id) is { } shift ? then(shift) : Results.Text("No such shift.", statusCode: StatusCodes.Status404NotFound);
 
     static IResult Trade(TeamStore store, EmployeeSession me, int shiftId) =>
-        store.TradeOf(me, shiftId) is { } trade ? Results.Json(trade) : Results.NotFound("This shift is not up for trade.");
+        store.TradeOf(me, shiftId) is { } trade ? Results.Json(trade) : Results.Text("This shift is not up for trade.", statusCode: StatusCodes.Status404NotFound);
 
-    static IResult Done(string error) => error == null ? Results.Ok() : Results.BadRequest(error);
+    static IResult Done(string error) => error == null ? Results.Ok() : Results.Text(error, statusCode: StatusCodes.Status400BadRequest);
 }

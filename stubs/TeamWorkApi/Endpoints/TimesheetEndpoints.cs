@@ -29,11 +29,11 @@ public class TimesheetEndpoints : IEndpoints
             Period(store, startDate, payPeriodId) is { } period ? Results.Json(store.TimesheetDifferentials(http.Employee().Employee.Id, period, http.Employee().FirstDayOfWeek)) : NotADate());
 
         api.MapPut("/time/timesheet/empApprove/{payPeriodId:int}", (int payPeriodId, HttpContext http, TeamStore store) =>
-            payPeriodId < 1 ? Results.NotFound("No such pay period.")
-                : store.ApproveTimesheet(http.Employee().Employee, payPeriodId) is { } error ? Results.BadRequest(error) : Results.Ok());
+            payPeriodId < 1 ? Results.Text("No such pay period.", statusCode: StatusCodes.Status404NotFound)
+                : store.ApproveTimesheet(http.Employee().Employee, payPeriodId) is { } error ? Results.Text(error, statusCode: StatusCodes.Status400BadRequest) : Results.Ok());
 
         api.MapPut("/time/timesheet/empUnapprove/{payPeriodId:int}", (int payPeriodId, HttpContext http, TeamStore store) =>
-            store.UnapproveTimesheet(http.Employee().Employee.Id, payPeriodId) ? Results.Ok() : Results.BadRequest("The timesheet is not approved."));
+            store.UnapproveTimesheet(http.Employee().Employee.Id, payPeriodId) ? Results.Ok() : Results.Text("The timesheet is not approved.", statusCode: StatusCodes.Status400BadRequest));
     }
 
     /// <summary>
@@ -48,5 +48,5 @@ public class TimesheetEndpoints : IEndpoints
             || DateTime.TryParse(startDate, CultureInfo.CurrentCulture, DateTimeStyles.None, out date) ? store.PayPeriodOf(date) : null;
     }
 
-    static IResult NotADate() => Results.BadRequest("startDate is not a date.");
+    static IResult NotADate() => Results.Text("startDate is not a date.", statusCode: StatusCodes.Status400BadRequest);
 }

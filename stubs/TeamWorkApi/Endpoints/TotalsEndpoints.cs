@@ -12,7 +12,7 @@ public class TotalsEndpoints : IEndpoints
         api.MapGet("/shift/totals", (string date, HttpContext http, TeamStore store) =>
         {
             if (!DateTime.TryParse(date, CultureInfo.InvariantCulture, DateTimeStyles.None, out var day))
-                return Results.BadRequest("date is not a date.");
+                return Results.Text("date is not a date.", statusCode: StatusCodes.Status400BadRequest);
             var me = http.Employee();
             return Results.Json(store.WeekTotals(me.Employee.Id, day, me.FirstDayOfWeek, me.NowLocal));
         });
