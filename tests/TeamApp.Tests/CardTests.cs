@@ -50,6 +50,17 @@ public class CardTests(StandInServer server) : StandInPageTests(server)
     }
 
     /// <summary>
+    /// Adds an entry on the day through the editor, from..to as the time pickers take them.
+    /// </summary>
+    static void Add(IRenderedComponent<MainLayout> cut, Func<IElement> day, string from, string to)
+    {
+        day().QuerySelectorAll("button").Single(b => b.TextContent.Contains("Add")).Click();
+        cut.WaitForElement("#startTimepicker", Wait).Change(from);
+        cut.Find("#endTimepicker").Change(to);
+        cut.Find(".k-animation-container form").Submit();
+    }
+
+    /// <summary>
     /// Opens the editor on the day's entry and waits for it.
     /// </summary>
     static void Edit(IRenderedComponent<MainLayout> cut, Func<IElement> day)
@@ -89,10 +100,7 @@ public class CardTests(StandInServer server) : StandInPageTests(server)
         var date = LastWeek(1);
         var (cut, day) = ShowCard(date);
 
-        day().QuerySelectorAll("button").Single(b => b.TextContent.Contains("Add")).Click();
-        cut.WaitForElement("#startTimepicker", Wait).Change("01:00");
-        cut.Find("#endTimepicker").Change("03:30");
-        cut.Find(".k-animation-container form").Submit();
+        Add(cut, day, "01:00", "03:30");
 
         cut.WaitForAssertion(() => Assert.Contains("1:00 AM - 3:30 AM", day().TextContent), Wait);
         Assert.Contains("2.50", day().TextContent);
@@ -108,10 +116,7 @@ public class CardTests(StandInServer server) : StandInPageTests(server)
         Assert.True((await _api.CardService.CreateNewTimeEntry(Entry(date, 4, 8))).Success);
         var (cut, day) = ShowCard(date);
 
-        day().QuerySelectorAll("button").Single(b => b.TextContent.Contains("Add")).Click();
-        cut.WaitForElement("#startTimepicker", Wait).Change("05:00");
-        cut.Find("#endTimepicker").Change("06:00");
-        cut.Find(".k-animation-container form").Submit();
+        Add(cut, day, "05:00", "06:00");
 
         cut.WaitForAssertion(() => Assert.Contains("Error: The times overlap another entry.", cut.Find(".k-notification").TextContent), Wait);
         Assert.Single(BensEntries(date));

@@ -49,6 +49,11 @@ public class ShiftTests(StandInServer server) : StandInPageTests(server)
             return Store.Data.Shifts.Where(s => s.StnName == station).OrderBy(s => s.Start).ToList();
     }
 
+    /// <summary>
+    /// The range All Shifts shows for the month view.
+    /// </summary>
+    static string MonthRange(DateTime month) => $"{month:MMM dd yyyy} - {month.AddMonths(1).AddDays(-1):MMM dd yyyy}";
+
     static void Click(IRenderedComponent<MainLayout> cut, string text) =>
         cut.WaitForAssertion(() => cut.FindAll("button").First(b => b.TextContent.Trim() == text).Click(), Wait);
 
@@ -189,7 +194,7 @@ public class ShiftTests(StandInServer server) : StandInPageTests(server)
         WentTo("/schedule/full/" + shift.Start.ToString("MM-dd-yyyy"));
         var month = new DateTime(shift.Start.Year, shift.Start.Month, 1);
         var back = Show<ScheduleFull>(("SetDate", shift.Start.ToString("MM-dd-yyyy")));
-        back.WaitForAssertion(() => Assert.Equal($"{month:MMM dd yyyy} - {month.AddMonths(1).AddDays(-1):MMM dd yyyy}", back.Find(".text-light small").TextContent), Wait);
+        back.WaitForAssertion(() => Assert.Equal(MonthRange(month), back.Find(".text-light small").TextContent), Wait);
         back.WaitForAssertion(() => Assert.Contains("Bay 9171", back.Find(".tb-scroll").TextContent), Wait);
     }
 
@@ -214,7 +219,7 @@ public class ShiftTests(StandInServer server) : StandInPageTests(server)
         cut.WaitForAssertion(() => Assert.StartsWith(month.AddMonths(-1).ToString("MMM dd yyyy"), range()), Wait);
         cut.Find(".col-2.text-right button").Click();
 
-        cut.WaitForAssertion(() => Assert.Equal($"{month:MMM dd yyyy} - {month.AddMonths(1).AddDays(-1):MMM dd yyyy}", range()), Wait);
+        cut.WaitForAssertion(() => Assert.Equal(MonthRange(month), range()), Wait);
     }
 
     [Fact]

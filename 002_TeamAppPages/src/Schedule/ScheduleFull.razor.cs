@@ -445,8 +445,8 @@ namespace TeamApp.Pages.Schedule
             await InvokeAsync(StateHasChanged);
         }
         /// <summary>
-        /// Always switches to day view on today and resets curCount to 0. The button captions are saved unchanged from the last range
-        /// choice.
+        /// Always switches to day view on today and resets curCount to 0. The button captions are
+        /// saved unchanged from the last range choice.
         /// </summary>
         private async Task GoToToday()
         {
