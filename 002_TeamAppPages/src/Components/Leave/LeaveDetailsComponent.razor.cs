@@ -142,9 +142,9 @@ public class LeaveDetailsComponent : ComponentBase
         builder.OpenElement(65, "div");
         builder.AddAttribute(66, "class", "col");
         builder.OpenComponent<TelerikTimePicker<DateTime>>(67);
-        builder.AddComponentParameter(68, "Min", DateTime.Now);
+        builder.AddComponentParameter(68, "Min", ViewModel.Start.Date > DateTime.Today ? DateTime.Today : DateTime.Now);
         // One tick before End keeps the start time strictly earlier than the end time. The minimum
-        // is the current moment, so a past time cannot be picked.
+        // is the current moment when the start is today, so a past time cannot be picked.
         builder.AddComponentParameter(69, "Max", ViewModel.End.AddTicks(-1L));
         builder.AddComponentParameter(70, "Format", "hh:mm tt");
         builder.AddComponentParameter(71, "Size", "sm");
@@ -338,10 +338,12 @@ public class LeaveDetailsComponent : ComponentBase
     {
         LeaveRequest? _ = ViewModel;
 
-        // Both dates start at today on every initialisation, so this component opens as a one-day
+        // Dates the request does not have yet start at today, so a new request opens as a one-day
         // request from today.
-        ViewModel.End = DateTime.Today;
-        ViewModel.Start = DateTime.Today;
+        if (ViewModel.End == default)
+            ViewModel.End = DateTime.Today;
+        if (ViewModel.Start == default)
+            ViewModel.Start = DateTime.Today;
         // MaxDays caps the day count box. It falls back to 365 when ViewModel is null.
         this.MaxDays = this.ViewModel is null ? 365 : Convert.ToInt32(this.ViewModel.MaxDays);
         // This seeds the visible day count from the request's own Days value.
@@ -372,6 +374,7 @@ public class LeaveDetailsComponent : ComponentBase
         // The new count is stored before the await so the box keeps showing it while the server
         // responds.
         DaysPlaceholder = value;
+        ViewModel.Days = value;
         // The day count includes both the start and end days. For example, 3 days from a Monday
         // start gives End = Start + 2, which is Wednesday. A value of 1 makes End equal to Start.
         ViewModel.End = ViewModel.Start.AddDays(value - 1);
