@@ -77,7 +77,7 @@ public class ApproveShiftComponent : ComponentBase
             // Builds three lines joined by <br>: location and station, then day and times with an
             // optional break in parentheses, then hours. For example, 8 hours shows as "8.00
             // hours".
-            this.ShiftInfo += $"{this.ViewModel.LocName}, {this.ViewModel.StnName}<br>" +
+            this.ShiftInfo += $"{System.Net.WebUtility.HtmlEncode(this.ViewModel.LocName)}, {System.Net.WebUtility.HtmlEncode(this.ViewModel.StnName)}<br>" +
                               $"{this.ViewModel.Start.ToString("dddd, M/d/yyyy")}, {this.ViewModel.Start.ToString("h:mm tt")} - {this.ViewModel.End.ToString("h:mm tt")}"+
                               $"{(ViewModel.BreakStart.HasValue && ViewModel.BreakEnd.HasValue ? " (" + this.ViewModel.BreakStart.Value.ToString("h:mm tt") + "-" + this.ViewModel.BreakEnd.Value.ToString("h:mm tt") + ")" : "")}<br>" +
                               $"{this.ViewModel.Hours.ToString("N2")} hours";
