@@ -12,6 +12,7 @@ using static TeamApp.ComponentLibrary.Components.Grid.ColumnBase;
 using System;
 using System.Linq;
 using System.Linq.Expressions;
+using System.Net;
 using System.Threading.Tasks;
 using Telerik.DataSource.Extensions;
 using TeamApp.Models.Configuration.Validator;
@@ -112,7 +113,7 @@ namespace TeamApp.Pages.Components.Split
             builder.OpenElement(6, "div");
             builder.AddAttribute(7, "class", "alert alert-info p-1");
             // Rendered as raw markup because ShiftInfo carries <br> tags. Location and station
-            // names go in unescaped, so keep anything user-entered out of them or encode it first.
+            // names are HTML-encoded before they go in.
             builder.AddContent(8, (MarkupString)ShiftInfo);
             builder.CloseElement();
             builder.CloseElement();
@@ -229,7 +230,7 @@ namespace TeamApp.Pages.Components.Split
                 // For example: "Main, Front<br>Mon, 3/4/2024, 8:00 AM - 4:00 PM (12:00 PM-12:30
                 // PM)<br>7.50 hours". The break part appears only when both break ends have
                 // values.
-                ShiftInfo = $"{ViewModel.LocName}, {ViewModel.StnName}<br>{ViewModel.Start.ToString("ddd, M/d/yyyy")}, {ViewModel.Start.ToString("h:mm tt")} - {ViewModel.End.ToString("h:mm tt")}{((ViewModel.BreakStart.HasValue && ViewModel.BreakEnd.HasValue) ? (" (" + ViewModel.BreakStart.Value.ToString("h:mm tt") + "-" + ViewModel.BreakEnd.Value.ToString("h:mm tt") + ")") : "")}" +
+                ShiftInfo = $"{WebUtility.HtmlEncode(ViewModel.LocName)}, {WebUtility.HtmlEncode(ViewModel.StnName)}<br>{ViewModel.Start.ToString("ddd, M/d/yyyy")}, {ViewModel.Start.ToString("h:mm tt")} - {ViewModel.End.ToString("h:mm tt")}{((ViewModel.BreakStart.HasValue && ViewModel.BreakEnd.HasValue) ? (" (" + ViewModel.BreakStart.Value.ToString("h:mm tt") + "-" + ViewModel.BreakEnd.Value.ToString("h:mm tt") + ")") : "")}" +
                 $"<br>{ViewModel.Hours.ToString("N2")} hours";
             }
             else
@@ -262,6 +263,10 @@ namespace TeamApp.Pages.Components.Split
 
                 //Shift Split Time
                 ShiftSplitTime = DateTime.Parse(ViewModel.Start.ToString("MM/dd/yyyy") + " " + ViewModel.SplitTimes.ElementAt(middle).Name + "");
+                if (ShiftSplitTime < ViewModel.Start)
+                {
+                    ShiftSplitTime = ShiftSplitTime.AddDays(1);
+                }
             }
 
         }
@@ -326,10 +331,10 @@ namespace TeamApp.Pages.Components.Split
         /// </summary>
         private void OnChange()
         {
-            if (ViewModel.SplitTimes.Any())
+            if (ViewModel.SplitTimes.Any(w => w.Value == SelectedSplitShiftTimeId))
             {
-                // FirstOrDefault returns null when no choice has the selected id, such as before
-                // any real selection, and .Name then throws.
+                // The block runs only when a choice has the selected id, so FirstOrDefault below
+                // always finds one.
                 Shift1String = $"{ViewModel.Start.ToString("h:mm tt")} - {ViewModel.SplitTimes.Where(w => w.Value == SelectedSplitShiftTimeId).FirstOrDefault().Name}";
                 Shift1Length = Models.Helpers.MyDateTime.DifferenceInHours(ViewModel.Start.ToString("h:mm tt"), ViewModel.SplitTimes.Where(w => w.Value == SelectedSplitShiftTimeId).FirstOrDefault().Name);
                 if (Shift1Length > 0)
@@ -346,6 +351,10 @@ namespace TeamApp.Pages.Components.Split
 
                 //Shift Split Time
                 ShiftSplitTime = DateTime.Parse(ViewModel.Start.ToString("MM/dd/yyyy") + " " + ViewModel.SplitTimes.Where(w => w.Value == SelectedSplitShiftTimeId).FirstOrDefault().Name + "");
+                if (ShiftSplitTime < ViewModel.Start)
+                {
+                    ShiftSplitTime = ShiftSplitTime.AddDays(1);
+                }
             }
             StateHasChanged();
         }
