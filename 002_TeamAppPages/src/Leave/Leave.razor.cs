@@ -117,7 +117,7 @@ namespace TeamApp.Pages.Leave
             // with year 2023, DaysInMonth gives 28 and the date becomes 28 Feb 2023. Without the
             // clamp the DateTime constructor throws.
             var strtDt = new DateTime(year, strtDate.Month, Math.Min(strtDate.Day, DateTime.DaysInMonth(year, strtDate.Month)));
-            feedback = await _services.LeaveService.GetEmpLeaveList(_userState.Preferences.Id, strtDt);
+            feedback = await _services.LeaveService.GetEmpLeaveList(_userState.Configuration.Id, strtDt);
 
             if (feedback.Success)
             {
