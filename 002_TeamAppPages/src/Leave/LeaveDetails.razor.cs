@@ -244,7 +244,7 @@ namespace TeamApp.Pages.Leave
             // required only when the request is flagged CommentRequired. The range must be at
             // least one day, with End not before Start.
             if ( (ViewModel.CommentRequired && string.IsNullOrEmpty(ViewModel.Notes)) ||
-                ((ViewModel.TypeId == null && ViewModel.LeaveTypes.Count > 0) || ViewModel.Days < 1 || ViewModel.End < ViewModel.Start || ViewModel.Start > ViewModel.End)
+                ((ViewModel.TypeId == null && ViewModel.LeaveTypes != null && ViewModel.LeaveTypes.Count > 0) || ViewModel.Days < 1 || ViewModel.End < ViewModel.Start || ViewModel.Start > ViewModel.End)
                 )
             {
                 hasErrors = true;
@@ -285,7 +285,7 @@ namespace TeamApp.Pages.Leave
             hasErrors = false;
 
             if ((ViewModel.CommentRequired && string.IsNullOrEmpty(ViewModel.Notes)) ||
-                (ViewModel.TypeId == null || ViewModel.Days < 1 || ViewModel.End < ViewModel.Start || ViewModel.Start > ViewModel.End)
+                ((ViewModel.TypeId == null && ViewModel.LeaveTypes != null && ViewModel.LeaveTypes.Count > 0) || ViewModel.Days < 1 || ViewModel.End < ViewModel.Start || ViewModel.Start > ViewModel.End)
                 )
             {
                 hasErrors = true;
