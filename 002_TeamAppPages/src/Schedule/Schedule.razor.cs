@@ -281,8 +281,8 @@ public class Schedule : ComponentBase
         {
             TargetDate = TargetDate.AddDays(-7);
             userSelectionDTO.Range = "w";
-            // Week steps align to _userState.Configuration.FirstDayOfWeek, while choosing W
-            // through RefreshRange aligns through GetStartDateTime.
+            // Week steps align to _userState.Configuration.FirstDayOfWeek, and choosing W
+            // through RefreshRange aligns the same way.
             StartDate = DateTimeUtility.FirstDayOfWeek(TargetDate, _userState.Configuration.FirstDayOfWeek);
             EndDate = StartDate.AddDays(7).AddSeconds(-1);
             DateRange = $"{StartDate:MMM dd yyyy}" + " - " + $"{EndDate:MMM dd yyyy}";
@@ -416,7 +416,7 @@ public class Schedule : ComponentBase
             DaySelected = false;
             WeekSelected = true;
 
-            StartDate = GetStartDateTime(TargetDate, "w");
+            StartDate = DateTimeUtility.FirstDayOfWeek(TargetDate, _userState.Configuration.FirstDayOfWeek);
             EndDate = StartDate.AddDays(7).AddSeconds(-1);
             SelectedValuePrevious = "Go to Previous Week";
             SelectedValueNext = "Go to Next Week";
