@@ -178,7 +178,7 @@ namespace TeamApp.Pages.Schedule
         {
             // The date goes into the path as month-day-year with dashes, so it never contains a
             // slash. Passing true forces a full reload, so the list fetches its data again.
-            _navMgr.NavigateTo($"/schedule/full/{schedule.Start.ToString("MM-dd-yyyy")}", true);
+            _navMgr.NavigateTo($"/schedule/full/{(schedule?.Start ?? DateTime.Today).ToString("MM-dd-yyyy")}", true);
         }
     }
 }
