@@ -443,13 +443,14 @@ namespace TeamApp.Pages.Schedule
 		private async Task ShowReclaim(ScheduleEditType Type, int ShiftId)
 		{
 			schedule = new();
+			swapShift = null!;
 			// schedule is reset first so a failed fetch never shows the previously opened shift.
 			fbShift = await _services.ShiftService.GetEmpShift(ShiftId);
 			if (fbShift.Success && fbShift.Data is not null)
 			{
 				schedule = fbShift.Data;
 				// Swap data is loaded only when the fetched shift offers a swap, reclaim or trade
-				// link. Otherwise swapShift keeps whatever it held before.
+				// link. Otherwise swapShift stays cleared.
 				if (schedule.ShowSwapLink || schedule.ShowReclaimLink || schedule.ShowTradeLink)
 				{
 					fbSwap = await _services.ShiftService.GetEmpSwapShift(schedule.Id);
