@@ -107,13 +107,13 @@ public class SwapboardClaimComponent : ComponentBase
     }
     private void OnStateInitHandler(GridStateEventArgs<SwapCheckVM> args)
     {
-        // The collapsed indices below assume the grid orders groups the same way GroupBy does
-        // here, by first appearance. If the grid sorts group values differently, the wrong groups
-        // would start collapsed.
+        // The collapsed indices below assume the grid orders groups by ascending group value, so
+        // the groups are sorted by key here as well. If the grid sorts group values differently,
+        // the wrong groups would start collapsed.
         List<SwapCheckVM> items = Items.Any() ? Items.ToList() : new List<SwapCheckVM>();
 
         List<int> groupIndices = new List<int>();
-        var groups = items.GroupBy(g => g.Group);
+        var groups = items.GroupBy(g => g.Group).OrderBy(g => g.Key);
 
         var index = 0;
 

@@ -91,9 +91,9 @@ namespace Telerik.Blazor.Components
             }
             else
             {
-                // Groups are shown in the order their values first appear in Data.
+                // Groups are shown in ascending order of their values.
                 int index = 0;
-                foreach (var group in rows.GroupBy(row => row.GetFieldValue(groupField)))
+                foreach (var group in rows.GroupBy(row => row.GetFieldValue(groupField)).OrderBy(group => group.Key))
                 {
                     int groupIndex = index++;
                     bool collapsed = state.CollapsedGroups.Contains(groupIndex);
