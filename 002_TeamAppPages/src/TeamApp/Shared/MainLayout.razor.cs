@@ -342,7 +342,7 @@ namespace TeamApp.Shared
             // For example, 1.5 × 1.6 = 2.4, which becomes 2.0.
             currentScale *= scale;
             currentScale = Math.Clamp(currentScale, 0.5, 2.0);
-            bodyContentStyle = $"transform: scale({currentScale}); transform-origin: {midPointX}px {midPointY}px; transition: transform 0.5s ease;";
+            bodyContentStyle = FormattableString.Invariant($"transform: scale({currentScale}); transform-origin: {midPointX}px {midPointY}px; transition: transform 0.5s ease;");
             StateHasChanged();
         }
         [JSInvokable]
@@ -351,7 +351,7 @@ namespace TeamApp.Shared
             // Releasing a pinch always springs back to 1.0, so pinch zoom lasts only while fingers
             // are down.
             currentScale = 1.0;
-            bodyContentStyle = $"transform: scale({currentScale}); transform-origin: center center; transition: transform 0.5s ease;";
+            bodyContentStyle = FormattableString.Invariant($"transform: scale({currentScale}); transform-origin: center center; transition: transform 0.5s ease;");
             StateHasChanged();
         }
 
@@ -363,7 +363,7 @@ namespace TeamApp.Shared
             currentScale = currentScale == 1.0 ? 2.0 : 1.0; //toggle zoom on and off
             currentWidth = initialWidth * currentScale;
             currentHeight = initialHeight * currentScale;
-            bodyContentStyle = $"transform: scale({currentScale}); transform-origin: {tapX}px {tapY}px; transition: transform 0.5s ease;";
+            bodyContentStyle = FormattableString.Invariant($"transform: scale({currentScale}); transform-origin: {tapX}px {tapY}px; transition: transform 0.5s ease;");
             StateHasChanged();
         }
 
