@@ -227,8 +227,8 @@ public class Card : ComponentBase, IAsyncDisposable
         }
         else
         {
-            // This takes CurrentDate minus 7 without snapping to Sunday. The id matches a card
-            // only when CurrentDate is already the first day of a week.
+            // Cards are kept one a day, so CurrentDate minus 7 matches the card of the same
+            // weekday a week earlier.
             var prevDate = CurrentDate.AddDays(-7).ToString("yyyyMMdd");
             
             if (_timeCardState.Cards.Any(c => c.Id == prevDate))
@@ -283,6 +283,8 @@ public class Card : ComponentBase, IAsyncDisposable
         
         // The old cards are cleared before the reload, so only weeks around today remain.
         _timeCardState.ClearState();
+        hasMoreItems = true;
+        hasMoreTopItems = true;
         
         await LoadWeeklyTimeCardsByDate(today);
         
@@ -303,6 +305,8 @@ public class Card : ComponentBase, IAsyncDisposable
         
         // Closes the calendar after a pick, since the calendar was open when the pick was made.
         ToggleFullCalendar();
+        hasMoreItems = true;
+        hasMoreTopItems = true;
         
         await LoadWeeklyTimeCardsByDate(date);
         
@@ -358,8 +362,8 @@ public class Card : ComponentBase, IAsyncDisposable
     }
 
     /// <summary>
-    /// Both flags start true and only ever become false, until a rebuild under a new key creates a
-    /// fresh agenda.
+    /// Both flags start true and become false at an end of the range, until a reload around a new
+    /// date sets them true again.
     /// </summary>
     private bool hasMoreItems = true;
     private bool hasMoreTopItems = true;
