@@ -629,7 +629,8 @@ public class TimeEditorForm : ComponentBase
 
     /// <summary>
     /// fieldName selects what to sync. "On" and "Off" copy the picker time onto the card date, or
-    /// clear it when the picker is empty, and every case recalculates the hours.
+    /// clear it when the picker is empty, and every case recalculates the hours. An end time
+    /// earlier than the start time is placed on the following day.
     /// </summary>
     private void UpdateForm(string fieldName, TimeEntryFormModel model)
     {
@@ -643,6 +644,8 @@ public class TimeEditorForm : ComponentBase
                     // value of 03/04/2024 08:30.
                     DateOnly date = DateOnly.FromDateTime(selectedDateTime);
                     model.On = date.ToDateTime(StartTime.Value);
+                    if (EndTime.HasValue)
+                        model.Off = date.AddDays(EndTime.Value < StartTime.Value ? 1 : 0).ToDateTime(EndTime.Value);
                 }
                 else
                     model.On = null;
@@ -652,6 +655,8 @@ public class TimeEditorForm : ComponentBase
                 if (EndTime.HasValue)
                 {
                     DateOnly date = DateOnly.FromDateTime(selectedDateTime);
+                    if (StartTime.HasValue && EndTime.Value < StartTime.Value)
+                        date = date.AddDays(1);
                     model.Off = date.ToDateTime(EndTime.Value);
                 }
                 else
