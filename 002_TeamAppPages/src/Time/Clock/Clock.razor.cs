@@ -284,6 +284,9 @@ public partial class Clock : ComponentBase, IDisposable
         {
             timeClock = resp.Data;
 
+            shiftPeriods.Clear();
+            workPeriods.Clear();
+
             if (timeClock.IsOn)
             {
                 // If the server gives no clock-on time, the elapsed counter starts from
@@ -341,6 +344,10 @@ public partial class Clock : ComponentBase, IDisposable
             }
         }
 
+        InitializeOrUpdateWorkMinutes(workPeriods);
+
+        InitializeOrUpdateShiftMinutes(shiftPeriods);
+
         await InvokeAsync(StateHasChanged);
     }
 
@@ -354,7 +361,7 @@ public partial class Clock : ComponentBase, IDisposable
     private void TimerElapsed(object source, System.Timers.ElapsedEventArgs e)
     {
         CurrentDateTime = DateTime.Now;
-        if (timeClock.IsOn)
+        if (timeClock != null && timeClock.IsOn)
         {
             // Format and display the elapsed time
             SetElapsedTime(LastStartTime, DateTime.UtcNow);
