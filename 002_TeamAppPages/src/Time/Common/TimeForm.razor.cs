@@ -236,7 +236,12 @@ namespace TeamApp.Pages.Time.Common
             builder.AddComponentParameter(3, "Max", MaxDate);
             builder.AddComponentParameter(4, "Enabled", config?.OnDate.Enabled ?? true);
             builder.AddComponentParameter(5, "Value", selectedDateTime);
-            builder.AddComponentParameter(6, "ValueChanged", EventCallback.Factory.Create<DateTime>(this, value => selectedDateTime = value));
+            builder.AddComponentParameter(6, "ValueChanged", EventCallback.Factory.Create<DateTime>(this, value =>
+            {
+                selectedDateTime = value;
+                UpdateForm("On", entry);
+                UpdateForm("Off", entry);
+            }));
             builder.AddComponentParameter(7, "ValueExpression", (Expression<Func<DateTime>>)(() => selectedDateTime));
             builder.CloseComponent();
         }
@@ -490,8 +495,8 @@ namespace TeamApp.Pages.Time.Common
         #region Page Events
 
         /// <summary>
-        /// Starts from an empty model. Only edit mode fetches data, so in add mode the lists and
-        /// config stay at their defaults.
+        /// Starts from an empty model. Edit mode fetches the entry by Id, and add mode fetches the
+        /// new-entry data for the card date.
         /// </summary>
         protected override async Task OnInitializedAsync()
         {
@@ -506,6 +511,10 @@ namespace TeamApp.Pages.Time.Common
             {
                 // Load entry
                 await LoadTimeEntryByIdAsync(TimeEditorInit.Id.Value);
+            }
+            else
+            {
+                await LoadNewTimeEntryAsync(TimeEditorInit.CardDate);
             }
 
             isFetching = false;
@@ -595,9 +604,8 @@ namespace TeamApp.Pages.Time.Common
                     if (StartTime != null)
                     {
                         // The stored On value takes the calendar day from the date picker and the
-                        // time of day from the start picker. Changing only the date does not
-                        // rebuild On or Off; that waits for the next time change or shift
-                        // selection.
+                        // time of day from the start picker. Changing the date rebuilds On and
+                        // Off as well.
                         var localDate = DateOnly.FromDateTime(selectedDateTime);
                         model.On = localDate.ToDateTime(StartTime.Value);
                     }
