@@ -554,9 +554,10 @@ public class Timesheet : ComponentBase
             }
             _notify.Error("Error " + output.Message);
         }
-        catch 
+        catch (Exception ex)
         {
-            await GetTimesheetAsync(false);
+            _notify.Error("Error " + ex.Message);
+            await GetTimesheetAsync(true);
         }
     }
 
