@@ -311,14 +311,16 @@ public class Login : ComponentBase
 
     protected override async Task OnAfterRenderAsync(bool firstRender)
     {
-        // On platforms other than Android, later renders retry the login once, and again while an
-        // SSO browser round trip is still pending. This picks up a session that appears after the
-        // user comes back from the external browser. First renders are skipped because
-        // OnInitializedAsync has already tried.
+        // On platforms other than Android, later renders retry the login once, and once more when
+        // a session arrives while an SSO browser round trip is pending. This picks up a session
+        // that appears after the user comes back from the external browser. First renders are
+        // skipped because OnInitializedAsync has already tried.
         if (!IsAndroid() && !firstRender)
         {
-            if (!AttemptedLogin || isAwaitingSSO)
+            if (!AttemptedLogin || (isAwaitingSSO && _session?.CurrentSession?.SessionId != null))
             {
+                if (_session?.CurrentSession?.SessionId != null)
+                    isAwaitingSSO = false;
                 // Load Secure Storage
                 string? _serverKey = await SecureStorage.Default.GetAsync("_ServerKey");
 
