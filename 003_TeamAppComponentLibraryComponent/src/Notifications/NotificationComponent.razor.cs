@@ -1,9 +1,10 @@
+using System;
 using Microsoft.AspNetCore.Components;
 using Telerik.Blazor.Components;
 
 namespace TeamApp.ComponentLibrary.Components.Notifications
 {
-    public partial class NotificationComponent : ComponentBase
+    public partial class NotificationComponent : ComponentBase, IDisposable
     {
         public string Message { get; set; }
         private MarkupString RawText(string text)
@@ -15,15 +16,20 @@ namespace TeamApp.ComponentLibrary.Components.Notifications
         public NotificationService NotificationService { get; set; }
         protected override void OnInitialized()
         {
-            NotificationService.OnShowNotification += delegate (NotificationModel notificationModel)
-            {
-                InvokeAsync(() =>
-                {
-                    Message = notificationModel.Text;
-                    _notification.Show(notificationModel);
-                });
-            };
+            NotificationService.OnShowNotification += ShowNotification;
 
+        }
+        private void ShowNotification(NotificationModel notificationModel)
+        {
+            InvokeAsync(() =>
+            {
+                Message = notificationModel.Text;
+                _notification.Show(notificationModel);
+            });
+        }
+        public void Dispose()
+        {
+            NotificationService.OnShowNotification -= ShowNotification;
         }
         public TelerikNotification _notification { get; set; } = new TelerikNotification();
     }
