@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using System.Globalization;
 using TeamApp.Models.Helpers;
 using TeamApp.Services.Interfaces;
 using TeamApp.Services.Wrappers;
@@ -75,16 +76,15 @@ namespace TeamApp.Services.Services
             DateTime? clientTime = null
         )
         {
-            // Values are concatenated without URL encoding, so an activity, reason or note
-            // containing '&', '=' or spaces changes the query. Null strings and nullables become
-            // empty values.
+            // Text values are URL encoded and coordinates use the invariant culture. Null strings
+            // and nullables become empty values.
             var endpointName = "time/clockon?locationId=" + locationId +
                     "&projectTaskId=" + projectTaskId +
-                    "&activity=" + activity +
-                    "&clockReason=" + clockReason +
-                    "&note=" + note +
-                    "&latitude=" + latitude +
-                    "&longitude=" + longitude +
+                    "&activity=" + Uri.EscapeDataString(activity ?? string.Empty) +
+                    "&clockReason=" + Uri.EscapeDataString(clockReason ?? string.Empty) +
+                    "&note=" + Uri.EscapeDataString(note ?? string.Empty) +
+                    "&latitude=" + latitude.ToString(CultureInfo.InvariantCulture) +
+                    "&longitude=" + longitude.ToString(CultureInfo.InvariantCulture) +
                     "&clientId=" + clientId +
                     "&autoClockId=" + autoClockId +
                     "&clientTime=" + clientTime;
@@ -101,12 +101,12 @@ namespace TeamApp.Services.Services
                                             int? autoClockId = null,
                                             DateTime? clientTime = null)
         {
-            // Same rules as ClockOn: no encoding, null gives an empty value, and numbers and dates
-            // are formatted for the device culture.
-            var endpointName = $"time/clockoff?clockReason={clockReason}" +
-                    $"&note={note}" +
-                    $"&latitude={latitude}" +
-                    $"&longitude={longitude}" +
+            // Text values are URL encoded and null gives an empty value; coordinates use the
+            // invariant culture, and the other numbers and the date the device culture.
+            var endpointName = $"time/clockoff?clockReason={Uri.EscapeDataString(clockReason ?? string.Empty)}" +
+                    $"&note={Uri.EscapeDataString(note ?? string.Empty)}" +
+                    $"&latitude={latitude.ToString(CultureInfo.InvariantCulture)}" +
+                    $"&longitude={longitude.ToString(CultureInfo.InvariantCulture)}" +
                     $"&autoClockId={autoClockId}" +
                     $"&clientTime={clientTime}";
 
@@ -118,9 +118,9 @@ namespace TeamApp.Services.Services
 
         public async Task<Feedback<PayPeriodInfo>> PayPeriod(DateTime StartDate, DateTime EndDate, bool Dir = false)
         {
-            // DateTime values are formatted with the default culture, including the time part,
+            // DateTime values are formatted with the invariant culture, including the time part,
             // unlike the fixed yyyy-MM-dd used by CardService.
-            var endpointName = "time/timesheet/payperiod?startDate=" + StartDate + "&endDate=" + EndDate + "&dir=" + Dir;
+            var endpointName = "time/timesheet/payperiod?startDate=" + StartDate.ToString(CultureInfo.InvariantCulture) + "&endDate=" + EndDate.ToString(CultureInfo.InvariantCulture) + "&dir=" + Dir;
             var url = GetApiUrl(endpointName);
             var restService = new RestService(UserState);
             return await restService.GetAsync<PayPeriodInfo>(url);
@@ -128,7 +128,7 @@ namespace TeamApp.Services.Services
 
         public async Task<Feedback<Timesheet>> Timesheet(DateTime StartDate, DateTime EndDate, int? PayPeriodId = null)
         {
-            var endpointName = "time/timesheet?startDate=" + StartDate + "&endDate=" + EndDate;
+            var endpointName = "time/timesheet?startDate=" + StartDate.ToString(CultureInfo.InvariantCulture) + "&endDate=" + EndDate.ToString(CultureInfo.InvariantCulture);
             // payPeriodId is left out entirely when it is null, instead of being sent empty.
             if (PayPeriodId.HasValue)
             {
@@ -141,7 +141,7 @@ namespace TeamApp.Services.Services
 
         public async Task<Feedback<List<TimesheetSummary>>> Approvals(DateTime StartDate, DateTime EndDate, int PayPeriodId)
         {
-            var endpointName = "time/timesheet/approvals?startDate=" + StartDate + "&endDate=" + EndDate + "&payPeriodId=" + PayPeriodId;
+            var endpointName = "time/timesheet/approvals?startDate=" + StartDate.ToString(CultureInfo.InvariantCulture) + "&endDate=" + EndDate.ToString(CultureInfo.InvariantCulture) + "&payPeriodId=" + PayPeriodId;
             var url = GetApiUrl(endpointName);
             var restService = new RestService(UserState);
             return await restService.GetAsync<List<TimesheetSummary>>(url);
@@ -150,7 +150,7 @@ namespace TeamApp.Services.Services
 
         public async Task<Feedback<List<TimesheetEntry>>> Entries(DateTime StartDate, DateTime EndDate, int PayPeriodId)
         {
-            var endpointName = "time/timesheet/entries?startDate=" + StartDate + "&endDate=" + EndDate + "&payPeriodId=" + PayPeriodId;
+            var endpointName = "time/timesheet/entries?startDate=" + StartDate.ToString(CultureInfo.InvariantCulture) + "&endDate=" + EndDate.ToString(CultureInfo.InvariantCulture) + "&payPeriodId=" + PayPeriodId;
             var url = GetApiUrl(endpointName);
             var restService = new RestService(UserState);
             return await restService.GetAsync<List<TimesheetEntry>>(url);
@@ -158,7 +158,7 @@ namespace TeamApp.Services.Services
 
         public async Task<Feedback<List<TimesheetDifferential>>> Differentials(DateTime StartDate, DateTime EndDate, int PayPeriodId)
         {
-            var endpointName = "time/timesheet/differentials?startDate=" + StartDate + "&endDate=" + EndDate + "&payPeriodId=" + PayPeriodId;
+            var endpointName = "time/timesheet/differentials?startDate=" + StartDate.ToString(CultureInfo.InvariantCulture) + "&endDate=" + EndDate.ToString(CultureInfo.InvariantCulture) + "&payPeriodId=" + PayPeriodId;
             var url = GetApiUrl(endpointName);
             var restService = new RestService(UserState);
             return await restService.GetAsync<List<TimesheetDifferential>>(url);
