@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Threading.Tasks;
 using TeamApp.Models;
 using TeamApp.Models.DataTransferObjects;
@@ -59,9 +60,9 @@ namespace TeamApp.Services.Services
         {
             string urlEnd = "shift/emplist?";
             // The "MM/dd/yyyy" pattern yields 03/05/2024 for 5 March. The '/' in a custom format
-            // is the culture's date separator, so on a culture whose separator is '.' or '-' this
-            // text changes.
-            urlEnd = urlEnd + "date1=" + Date1.ToString("MM/dd/yyyy");
+            // is the culture's date separator, so the dates are formatted with the invariant
+            // culture to keep the '/'.
+            urlEnd = urlEnd + "date1=" + Date1.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
             // Range is appended only when it has a value, so an empty or null range leaves the key
             // out instead of sending "&range=".
             if (!string.IsNullOrEmpty(Range))
@@ -72,7 +73,7 @@ namespace TeamApp.Services.Services
             // and Range alone.
             if (Date2.HasValue)
             {
-                urlEnd = urlEnd + "&date2=" + Date2.Value.ToString("MM/dd/yyyy");
+                urlEnd = urlEnd + "&date2=" + Date2.Value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
             }
             string url = GetApiUrl(urlEnd);
             return await new RestService(UserState)
@@ -85,7 +86,7 @@ namespace TeamApp.Services.Services
         public async Task<Feedback<ICollection<TotalsGridItemDto>>> GetTotals(DateTime Date)
         {
             string urlEnd = "shift/totals?";
-            urlEnd = urlEnd + "date=" + Date.ToString("MM/dd/yyyy");
+            urlEnd = urlEnd + "date=" + Date.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
             string url = GetApiUrl(urlEnd);
             return await new RestService(UserState)
                 .GetAllAsync<ICollection<TotalsGridItemDto>>(url);
@@ -97,7 +98,7 @@ namespace TeamApp.Services.Services
         public async Task<Feedback<ICollection<EmpShiftAll>>> GetEmpShiftAllList(DateTime Date1, string Range, int LocId, DateTime? Date2)
         {
             string urlEnd = "shift/alllist?";
-            urlEnd = urlEnd + "date1=" + Date1.ToString("MM/dd/yyyy");
+            urlEnd = urlEnd + "date1=" + Date1.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
             // Unlike GetEmpShiftList, Range is always appended here, so null gives "&range=" with
             // no value. Date2 is accepted but never added to the URL.
             urlEnd = urlEnd + "&range=" + Range;
@@ -127,7 +128,7 @@ namespace TeamApp.Services.Services
         public async Task<Feedback<ICollection<SwapShift>>> GetEmpSwapBoardAllList(DateTime Date, string Range)
         {
             string urlEnd = "shift/swapboard?";
-            urlEnd = urlEnd + "date=" + Date.ToString("MM/dd/yyyy");
+            urlEnd = urlEnd + "date=" + Date.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
             urlEnd = urlEnd + "&range=" + Range;
             string url = GetApiUrl(urlEnd);
             return await new RestService(UserState)
@@ -178,7 +179,7 @@ namespace TeamApp.Services.Services
             // Both dates go as "yyyy-MM-ddTHH:mm", so seconds are dropped: 2024-03-05 14:30:45 is
             // sent as "2024-03-05T14:30". When schId is null the key is still sent with an empty
             // value, as "&schId=".
-            string urlEnd = "shift/split/getchecks?id=" + ShiftId + "&locId=" + LocId + "&checkSum=" + checkSum + "&startDate=" + startDate.ToString("yyyy-MM-ddTHH:mm") + "&endDate=" + endDate.ToString("yyyy-MM-ddTHH:mm") + "&schId=" + schId;
+            string urlEnd = "shift/split/getchecks?id=" + ShiftId + "&locId=" + LocId + "&checkSum=" + checkSum + "&startDate=" + startDate.ToString("yyyy-MM-ddTHH:mm", CultureInfo.InvariantCulture) + "&endDate=" + endDate.ToString("yyyy-MM-ddTHH:mm", CultureInfo.InvariantCulture) + "&schId=" + schId;
             string url = GetApiUrl(urlEnd);
             return await new RestService(UserState)
                 .GetAsync<SwapShiftVM>(url);
@@ -434,10 +435,10 @@ namespace TeamApp.Services.Services
         /// <returns></returns>
         public async Task<Feedback> PutShiftSplit(int ShiftId, DateTime SplitDateTime)
         {
-            // SplitDateTime is concatenated with the current culture's default DateTime format,
-            // unlike the explicit "yyyy-MM-ddTHH:mm" used by the other split calls, so the text
-            // sent depends on the device culture and is not escaped.
-            string urlEnd = "shift/split?id=" + ShiftId + "&startDate=" + SplitDateTime;
+            // SplitDateTime is sent as "yyyy-MM-ddTHH:mm:ss" with the invariant culture, like the
+            // other split calls but keeping seconds, so the text does not depend on the device
+            // culture and needs no escaping.
+            string urlEnd = "shift/split?id=" + ShiftId + "&startDate=" + SplitDateTime.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture);
             string url = GetApiUrl(urlEnd);
             // An empty string is passed as the body, unlike PutShiftClaimSplit, which sends no
             // body.
@@ -449,7 +450,7 @@ namespace TeamApp.Services.Services
             // Uses the same query shape and date format as GetShiftSplitChecks, so a split that
             // was checked there is claimed with the same minute-precision times. A null schId is
             // sent as an empty "&schId=".
-            string urlEnd = "shift/split/claimSplit?id=" + ShiftId + "&locId=" + LocId + "&checkSum=" + checkSum + "&startDate=" + startDate.ToString("yyyy-MM-ddTHH:mm") + "&endDate=" + endDate.ToString("yyyy-MM-ddTHH:mm") + "&schId=" + schId;
+            string urlEnd = "shift/split/claimSplit?id=" + ShiftId + "&locId=" + LocId + "&checkSum=" + checkSum + "&startDate=" + startDate.ToString("yyyy-MM-ddTHH:mm", CultureInfo.InvariantCulture) + "&endDate=" + endDate.ToString("yyyy-MM-ddTHH:mm", CultureInfo.InvariantCulture) + "&schId=" + schId;
             string url = GetApiUrl(urlEnd);
             return await new RestService(UserState)
                 .PutAsync(url);
@@ -458,7 +459,7 @@ namespace TeamApp.Services.Services
         {
             // Uses the same parameters as the claim, against requestSplit. Keep the two URLs in
             // step if one changes.
-            string urlEnd = "shift/split/requestSplit?id=" + ShiftId + "&locId=" + LocId + "&checkSum=" + checkSum + "&startDate=" + startDate.ToString("yyyy-MM-ddTHH:mm") + "&endDate=" + endDate.ToString("yyyy-MM-ddTHH:mm") + "&schId=" + schId;
+            string urlEnd = "shift/split/requestSplit?id=" + ShiftId + "&locId=" + LocId + "&checkSum=" + checkSum + "&startDate=" + startDate.ToString("yyyy-MM-ddTHH:mm", CultureInfo.InvariantCulture) + "&endDate=" + endDate.ToString("yyyy-MM-ddTHH:mm", CultureInfo.InvariantCulture) + "&schId=" + schId;
             string url = GetApiUrl(urlEnd);
             return await new RestService(UserState)
                 .PutAsync(url);
