@@ -35,8 +35,8 @@ namespace TeamApp.Services
         /// <param name="userState"></param>
         public TeamWorkApiService(UserState userState)
         {
-            // Clears headers left on the shared client by any earlier instance; SetHeaders adds
-            // the session headers again before each call.
+            // Clears headers left on the shared client by any earlier instance; the session
+            // headers are added to each request message instead.
             client.DefaultRequestHeaders.Clear();
             _userState = userState;
         }
@@ -122,10 +122,10 @@ namespace TeamApp.Services
             // The body carries the stored code, user name and password on every call made through
             // this method.
             var auth = GetAuth(portal);
-            SetHeaders();
-            // Blocks on .Result inside an async method, so the calling thread waits until the
-            // reply arrives.
-            var response = client.PostAsJsonAsync(apiUrl, auth).Result;
+            using var request = CreateRequest(HttpMethod.Post, apiUrl);
+            request.Content = JsonContent.Create(auth);
+            // Awaits the reply without blocking the calling thread.
+            var response = await client.SendAsync(request);
 
             if (response.IsSuccessStatusCode)
             {
@@ -154,9 +154,8 @@ namespace TeamApp.Services
         /// <returns></returns>
         public async Task<ServiceResult<GenericResponse>> GetFromJsonAsync<T>(string apiUrl, Dictionary<string, string> parameters)
         {
-            // Headers are set on the shared client before the call, so a concurrent call can
-            // change them before this request goes out.
-            SetHeaders();
+            // Headers are set on the request message itself, so concurrent calls do not share
+            // them.
 
             if(parameters != null)
             {
@@ -165,13 +164,14 @@ namespace TeamApp.Services
                 apiUrl = apiUrl += "?";
                 foreach (var p in parameters)
                 {
-                    // Keys and values are added without URL encoding. Example: {a=1, b=2} gives
+                    // Keys and values are URL encoded. Example: {a=1, b=2} gives
                     // "url?a=1&b=2".
-                    apiUrl = apiUrl + (apiUrl.LastOrDefault() != '?' ? "&" : "") + $"{p.Key}={p.Value}";
+                    apiUrl = apiUrl + (apiUrl.LastOrDefault() != '?' ? "&" : "") + $"{Uri.EscapeDataString(p.Key)}={Uri.EscapeDataString(p.Value ?? string.Empty)}";
 				}
             }
 
-			var response = await client.GetAsync(apiUrl);
+			using var request = CreateRequest(HttpMethod.Get, apiUrl);
+			var response = await client.SendAsync(request);
 
             if (response.IsSuccessStatusCode)
             {
@@ -224,6 +224,14 @@ namespace TeamApp.Services
         {
             string url = _userState.AuthenticationInfo.BaseUrl + endpointName;
             return url;
+        }
+
+        private HttpRequestMessage CreateRequest(HttpMethod method, string apiUrl)
+        {
+            var request = new HttpRequestMessage(method, apiUrl);
+            request.Headers.Add("x-session-id", _userState.SessionInfo.SessionId);
+            request.Headers.Add("x-api-token", _userState.SessionInfo.APIToken);
+            return request;
         }
 
         private void SetHeaders()
