@@ -68,20 +68,23 @@ public class UserService
 	{
 		var instances = await _teamWorkApiService.GetAppSettingsAsync();
 
-		// It returns early only when the settings call failed with a non-null model; a failed call
-		// then keeps the previous BaseUrl.
-		if(instances.Success == false && instances.Model != null)
+		// A failed settings call stops the sign-in before any credentials are sent.
+		if(instances?.Success != true || instances.Model == null)
 		{
-			return;
+			_userState.UserLoggedOut();
+			throw new InvalidOperationException("The instance settings could not be loaded.");
 		}
 
 		// The server key is compared with case ignored, and the first match wins.
 		var instance = instances?.Model?.Instances.Where(p => p.Key.Equals(viewModel.ServerKey, StringComparison.CurrentCultureIgnoreCase)).FirstOrDefault();
 
-		if (instance != null)
+		if (instance == null)
 		{
-			_userState.AuthenticationInfo.BaseUrl = instance.Endpoint;
-			_userState.AuthenticationInfo.Key = instance.Key;
+			_userState.UserLoggedOut();
+			throw new InvalidOperationException("No configured instance matches the server key.");
 		}
+
+		_userState.AuthenticationInfo.BaseUrl = instance.Endpoint;
+		_userState.AuthenticationInfo.Key = instance.Key;
     }
 }
