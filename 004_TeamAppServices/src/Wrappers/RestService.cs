@@ -75,7 +75,7 @@ public class RestService
                 MaxDepth = 50
             };
 
-            var apiResponse = await client.GetAsync(getRequestUrl);
+            var apiResponse = await SendWithHeadersAsync(HttpMethod.Get, getRequestUrl, null);
 
             if (apiResponse.IsSuccessStatusCode)
             {
@@ -154,7 +154,7 @@ public class RestService
         {
             SetHeaders();
 
-            var apiResponse = await client.GetAsync(getRequestUrl);
+            var apiResponse = await SendWithHeadersAsync(HttpMethod.Get, getRequestUrl, null);
 
             if (apiResponse.IsSuccessStatusCode)
             {
@@ -225,7 +225,7 @@ public class RestService
             SetHeaders();
 
             // Blocks on .Result inside an async method; an exception here reaches the outer catch.
-            var response = client.PostAsJsonAsync(postUrl, postItem).Result;
+            var response = SendWithHeadersAsync(HttpMethod.Post, postUrl, JsonContent.Create(postItem)).Result;
 
             // A non-success status throws here, so the else branch below is never reached, and
             // such failures end in the outer catch with the exception message.
@@ -328,7 +328,7 @@ public class RestService
 
             // Blocks on .Result; a non-success status does not throw here and is handled by the
             // else branch.
-            var response = client.PutAsJsonAsync(postUrl, putItem).Result;
+            var response = SendWithHeadersAsync(HttpMethod.Put, postUrl, JsonContent.Create(putItem)).Result;
 
             if (response.IsSuccessStatusCode)
             {
@@ -391,11 +391,11 @@ public class RestService
             // A null payload sends a PUT with no body instead of a JSON "null".
             if(putItem != null)
             {
-                response = await client.PutAsJsonAsync(postUrl, putItem);
+                response = await SendWithHeadersAsync(HttpMethod.Put, postUrl, JsonContent.Create(putItem));
 			}
             else
             {
-                response = await client.PutAsync(postUrl, null);
+                response = await SendWithHeadersAsync(HttpMethod.Put, postUrl, null);
             }
 
             if (response.IsSuccessStatusCode)
@@ -461,7 +461,7 @@ public class RestService
             HttpResponseMessage response = new();
 
             // This overload always sends an empty PUT body.
-            response = await client.PutAsync(putUrl, null);
+            response = await SendWithHeadersAsync(HttpMethod.Put, putUrl, null);
             
             if (response.IsSuccessStatusCode)
             {
@@ -502,19 +502,23 @@ public class RestService
 
     /// <summary>
     /// Function: SetHeaders()
-    /// Purpose: This method sets headers for every api call within this class.
-    /// Records: 
-    ///     1. Clear headers.
-    ///     2. Set session id value.
-    ///     3. Set api token value.
+    /// Purpose: The session id and api token headers are attached to each request in
+    ///     SendWithHeadersAsync, so the shared client's default headers are left untouched.
     /// </summary>
     private void SetHeaders()
     {
-        // The client is static, so these headers apply to every RestService instance and to any
-        // call made at the same time.
-        client.DefaultRequestHeaders.Clear();
-        client.DefaultRequestHeaders.Add("x-session-id", _userState.SessionInfo.SessionId);
-        client.DefaultRequestHeaders.Add("x-api-token", _userState.SessionInfo.APIToken);
+    }
+
+    /// <summary>
+    /// Function: SendWithHeadersAsync()
+    /// Purpose: Sends a request carrying this instance's session id and api token headers.
+    /// </summary>
+    private Task<HttpResponseMessage> SendWithHeadersAsync(HttpMethod method, string url, HttpContent content)
+    {
+        var request = new HttpRequestMessage(method, url) { Content = content };
+        request.Headers.Add("x-session-id", _userState.SessionInfo.SessionId);
+        request.Headers.Add("x-api-token", _userState.SessionInfo.APIToken);
+        return client.SendAsync(request);
     }
 
 	/// <summary>
