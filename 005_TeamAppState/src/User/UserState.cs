@@ -41,8 +41,8 @@ namespace TeamApp.State.User
 		
 		/// <summary>
 		/// True when every notification is enabled, and also when the list is empty. The setter
-		/// only evaluates the same check and changes nothing.
+		/// enables or disables every notification.
 		/// </summary>
-		public bool IsSubscribedToAllNotifications { get => AvailableNotifications.All(x=>x.Enabled == true); set => AvailableNotifications.All(x => x.Enabled == true); }
+		public bool IsSubscribedToAllNotifications { get => AvailableNotifications.All(x=>x.Enabled == true); set { foreach (var notification in AvailableNotifications) notification.Enabled = value; } }
 	}
 }
