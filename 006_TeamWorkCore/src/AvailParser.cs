@@ -274,11 +274,11 @@ namespace TeamWork.Core
         {
             int[,] onArray = GetOnArray(times);
             // There is one more gap than there are ranges. For example, ranges 540-1020 give gaps
-            // -1 to 540 and 1020 to 1440.
+            // 0 to 540 and 1020 to 1440.
             int[,] offArray = new int[onArray.GetUpperBound(0) + 1, onArray.GetUpperBound(1) + 2];
-            // -1 marks the gap before the first range. It is clamped only if bounds are given;
+            // 0 marks the gap before the first range. It is clamped only if bounds are given;
             // otherwise GetTimesString treats it as an open start because it is not above 0.
-            int startSlot = -1;
+            int startSlot = 0;
 
             for (int c = 0; c <= onArray.GetUpperBound(1); c++)
             {
