@@ -100,6 +100,8 @@ namespace TeamWork.Core
             if (upperTime.HasValue)
             {
                 upperBoundInt = (upperTime.Value.Hour * 60) + upperTime.Value.Minute;
+                if (upperBoundInt == 0)
+                    upperBoundInt = 1440; //midnight as an upper bound means end of day.
             }
 
             //handle wrapping (12 am or 12pm represented as 1200, 
@@ -139,12 +141,11 @@ namespace TeamWork.Core
             {
                 if (onArray[0, c] != onArray[1, c] && !(onArray[0, c] == 0 && onArray[1, c] == 0))
                 {
-                    // A start of 0 resets retval to "-", dropping text already built, so an open
-                    // start is only kept intact in the first range.
+                    // A start of 0 is written as an open start after any text already built.
                     if (onArray[0, c] > 0)
                         retval = retval + baseDate.AddMinutes(onArray[0, c]).ToString(timeFormatter).ToLower() + "-";
                     else
-                        retval = "-";
+                        retval = retval + "-";
                     // An end of 1440 is written as an open end, so a full-day range becomes "-;"
                     // and then empty.
                     if (onArray[1, c] == (24 * 60))
