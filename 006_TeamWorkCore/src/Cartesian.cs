@@ -99,7 +99,7 @@ namespace TeamWork.Core
                 lng = Math.Atan2(Y, X);
                 if (X < 0)
                 {
-                    lng += Math.PI;
+                    lng = Math.PI;
                 }
             }
             else
@@ -161,8 +161,8 @@ namespace TeamWork.Core
 
         public bool Equals(Cartesian point)
         {
-            // The point argument is never read; it checks this point against itself.
-            return ApproxEqual(10);
+            // Compares this point with the point argument to 10 digits.
+            return ApproxEqual(10, point);
         }
 
         public bool ApproxEqual(int digits)
@@ -171,19 +171,19 @@ namespace TeamWork.Core
         }
 
         /// <summary>
-        /// The as cast gives null, and coord.Latitude then throws NullReferenceException.
+        /// Compares the three parts, each within 10 to the power of minus digits.
         /// </summary>
         public bool ApproxEqual(int digits, Cartesian obj)
         {
-            return ApproxEqual(digits, obj as Coordinate);
+            return Math.Abs(X - obj.X) < Math.Pow(10, -digits) && Math.Abs(Y - obj.Y) < Math.Pow(10, -digits) && Math.Abs(Z - obj.Z) < Math.Pow(10, -digits);
         }
 
         /// <summary>
-        /// The as cast gives null here as well, so this throws NullReferenceException.
+        /// Compares the three parts to 10 digits.
         /// </summary>
         public bool ApproxEqual(Cartesian obj)
         {
-            return ApproxEqual(10, obj as Coordinate);
+            return ApproxEqual(10, obj);
         }
 
 
@@ -262,12 +262,11 @@ namespace TeamWork.Core
         }
 
         /// <summary>
-        /// This uses reference identity, so points that Equals calls equal can still hash
-        /// differently.
+        /// Built from the three parts, so points that Equals calls equal hash the same.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return (X == 0 ? 0.0 : X).GetHashCode() ^ (Y == 0 ? 0.0 : Y).GetHashCode() ^ (Z == 0 ? 0.0 : Z).GetHashCode();
         }
 
         /// <summary>
@@ -298,8 +297,8 @@ namespace TeamWork.Core
         }
 
         /// <summary>
-        /// Reads Delta as the last GetAngle(x, y, z) call left it, so call order changes the
-        /// result.
+        /// Angle in degrees to the point at latitude lat and longitude lng, both given in
+        /// radians.
         /// </summary>
         public double GetAngle(double lat, double lng)
         {
@@ -308,12 +307,12 @@ namespace TeamWork.Core
                 return 0;
             }
 
-            // Mixes parts from three helper points, so the result is not the plain dot product.
-            var dot = X * FromX(lat, lng).X + Y * FromY(lat, lng).Y + Z * FromZ(lat, lng).Z;
-            var cross = Delta;
-            // A dot product of zero gives an Atan argument of plus or minus infinity, so the
-            // result is 90 or -90.
-            var angle = Math.Atan(cross / dot) * 180 / Math.PI;
+            // Lat and lng are read as radians, as the helper points below read them.
+            var point = FromCoordinate(lat * 180 / Math.PI, lng * 180 / Math.PI);
+            var dot = X * point.X + Y * point.Y + Z * point.Z;
+            var cross = X * point.Y - Y * point.X;
+            // A dot product of zero gives a result of 90 or -90.
+            var angle = Math.Atan2(cross, dot) * 180 / Math.PI;
             // Angles below 1E-14 are rounded to 0 to hide floating noise.
             return Math.Abs(angle) < 1E-14 ? 0 : angle;
         }
@@ -324,7 +323,7 @@ namespace TeamWork.Core
         }
 
         /// <summary>
-        /// As a side effect this sets Delta, which the lat/lng overload later reads.
+        /// As a side effect this sets Delta, the z part of the cross product.
         /// </summary>
         public double GetAngle(double x, double y, double z)
         {
@@ -336,8 +335,8 @@ namespace TeamWork.Core
             // Delta is the z part of the cross product.
             Delta = X * y - Y * x;
             var dot = X * x + Y * y + Z * z;
-            // Atan only covers -90 to 90, so opposite directions return 0, not 180.
-            var angle = Math.Atan(Delta / dot) * 180 / Math.PI;
+            // Atan2 keeps the quadrant, so opposite directions return 180 or -180.
+            var angle = Math.Atan2(Delta, dot) * 180 / Math.PI;
             return Math.Abs(angle) < 1E-14 ? 0 : angle;
         }
 
@@ -444,22 +443,23 @@ namespace TeamWork.Core
         }
 
         /// <summary>
-        /// X and Y are checked against Latitude and Longitude, and Z against zero, each within 10
+        /// X, Y and Z are checked against the point that the coordinate maps to, each within 10
         /// to the power of minus digits.
         /// </summary>
         public bool ApproxEqual(int digits, Coordinate coord)
         {
-            if (!(Math.Abs(X - coord.Latitude) < Math.Pow(10, -digits)))
+            var point = FromCoordinate(coord);
+            if (!(Math.Abs(X - point.X) < Math.Pow(10, -digits)))
             {
                 return false;
             }
 
-            if (Math.Abs(Y - coord.Longitude) >= Math.Pow(10, -digits))
+            if (Math.Abs(Y - point.Y) >= Math.Pow(10, -digits))
             {
                 return false;
             }
 
-            return Math.Abs(Z) < Math.Pow(10, -digits);
+            return Math.Abs(Z - point.Z) < Math.Pow(10, -digits);
         }
     }
 }
