@@ -26,7 +26,13 @@ namespace TeamWork.Core
         //' where their depth is one step more than their parent
         public string PathToDepth(int depth)
         {
-            int depth_index = Title.IndexOf("\\", 0, depth);
+            int depth_index = -1;
+            for (int i = 0; i < depth; i++)
+            {
+                depth_index = Title.IndexOf('\\', depth_index + 1);
+                if (depth_index < 0)
+                    return Title;
+            }
             return Title.Substring(0, depth_index);
         }
 
