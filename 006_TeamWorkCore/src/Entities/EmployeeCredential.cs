@@ -37,9 +37,9 @@ namespace TeamWork.Core.Entities
         {
             get
             {
-                // Throws on a null Status, since Equals is called on it; the status text must be
+                // A null Status counts as not complete; the status text must be
                 // "valid" in any case under the current culture.
-                return (Completed.HasValue == true && NeedsApproval == false && Status.Equals("valid", StringComparison.CurrentCultureIgnoreCase));
+                return (Completed.HasValue == true && NeedsApproval == false && string.Equals(Status, "valid", StringComparison.CurrentCultureIgnoreCase));
             }
         }
         public bool IsExpired
