@@ -236,18 +236,17 @@ namespace TeamWork.Core
 		/// </param>
 		public void PageHit( double seconds, bool isError, string path )
 		{
-			// This is a double check. The inner test under the lock keeps two threads that both
-			// miss the key from both calling Add, which would throw on the duplicate key.
-			if( !stats.ContainsKey( path ) )
-				lock( stats )
+			// The test, the Add and the read all run under the lock, so two threads that both
+			// miss the key cannot both call Add, which would throw on the duplicate key.
+			PageStats ps;
+			lock( stats )
+			{
+				if( !stats.ContainsKey( path ) )
 				{
-					if( !stats.ContainsKey( path ) )
-					{
-						stats.Add( path, new PageStats( path ) );
-					}
+					stats.Add( path, new PageStats( path ) );
 				}
-			// This read and the first ContainsKey run outside the lock on stats.
-			PageStats ps = stats[path];
+				ps = stats[path];
+			}
 			// Locking the PageStats instance makes one page's counter updates happen one at a
 			// time. Readers need the same lock to see the counters consistent with each other.
 			lock( ps )
@@ -264,9 +263,12 @@ namespace TeamWork.Core
 			{
 				// This is a snapshot, so pages added later do not appear in it.
 				var list = new List<PageStats>();
-				foreach( PageStats ps in stats.Values )
+				lock( stats )
 				{
-					list.Add( ps );
+					foreach( PageStats ps in stats.Values )
+					{
+						list.Add( ps );
+					}
 				}
 				return list;
 			}
