@@ -59,8 +59,7 @@ namespace TeamWork.Core
             if (other == null)
                 return false;
 
-            // When this list is null and the other is not, the result is false. When this list is
-            // set and the other's is null, SequenceEqual throws ArgumentNullException.
+            // When only one of the two lists is null, the result is false.
             return EffectiveFrom == other.EffectiveFrom &&
                 EffectiveTo == other.EffectiveTo &&
                 Frequency == other.Frequency &&
@@ -74,9 +73,9 @@ namespace TeamWork.Core
                 MonthDayFlags == other.MonthDayFlags &&
                 MinuteRepeat == other.MinuteRepeat &&
                 HourFlags == other.HourFlags &&
-                (Hours == other.Hours || (Hours != null && Hours.SequenceEqual(other.Hours))) &&
-                (Days == other.Days || (Days != null && Days.SequenceEqual(other.Days))) &&
-                (DayIndexes == other.DayIndexes || (DayIndexes != null && DayIndexes.SequenceEqual(other.DayIndexes))) &&
+                (Hours == other.Hours || (Hours != null && other.Hours != null && Hours.SequenceEqual(other.Hours))) &&
+                (Days == other.Days || (Days != null && other.Days != null && Days.SequenceEqual(other.Days))) &&
+                (DayIndexes == other.DayIndexes || (DayIndexes != null && other.DayIndexes != null && DayIndexes.SequenceEqual(other.DayIndexes))) &&
                 base.Equals(other);
         }
     }
