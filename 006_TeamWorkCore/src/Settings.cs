@@ -163,15 +163,15 @@ namespace TeamWork.Core
                //check to see if the time-of-day has exceeded the end time
                if (EndTime.HasValue)
                {
-                    // The end time is rebuilt on the date of the next slot, then compared with the
-                    // full EndTime value, including its date, rather than with the next slot
-                    // itself.
-                    DateTime endTime = nextSlot.Date.AddHours(EndTime.Value.Hour).AddMinutes(EndTime.Value.Minute);
-                    if (endTime < EndTime.Value)
+                    // The end time is rebuilt on the date of the slot just added, then compared
+                    // with the next slot, so a step past midnight also rolls over.
+                    DateTime endTime = myList[c].Date.AddHours(EndTime.Value.Hour).AddMinutes(EndTime.Value.Minute);
+                    if (nextSlot > endTime)
                     {
-                        // When the check passes, the next slot moves to midnight of the following
-                        // day, plus the StartTime hour and minute if StartTime is set.
-                        nextSlot = nextSlot.Date.AddDays(1);
+                        // When the check passes, the next slot moves to midnight of the day after
+                        // the slot just added, plus the StartTime hour and minute if StartTime is
+                        // set.
+                        nextSlot = myList[c].Date.AddDays(1);
                         if (StartTime.HasValue)
                             nextSlot = nextSlot.AddHours(StartTime.Value.Hour).AddMinutes(StartTime.Value.Minute);
                     }
