@@ -22,6 +22,20 @@ namespace TeamWork.Core
         /// <returns>Converted value</returns>
         public static T ConvertTo<T>(Object value)
         {
+            try
+            {
+                return ConvertToOrThrow<T>(value);
+            }
+            catch (Exception)
+            {
+                // Any conversion failure gives default(T), so 0 or null cannot be told apart from
+                // a real value.
+                return default(T);
+            }
+        }
+
+        private static T ConvertToOrThrow<T>(Object value)
+        {
             Type returnType = typeof(T);
 
             try
@@ -40,8 +54,8 @@ namespace TeamWork.Core
                     }
                 }
 
-                // Enum names are matched case-sensitively; a null value throws here and the catch
-                // turns that into default(T).
+                // Enum names are matched case-sensitively; a null value throws here, and
+                // ConvertTo<T>(value) turns that into default(T).
                 if (returnType.IsEnum)
                     return (T)Enum.Parse(returnType, value.ToString(), false);
 
@@ -56,12 +70,6 @@ namespace TeamWork.Core
                 {
                     return (T)Convert.ChangeType(value, returnType);
                 }
-            }
-            catch (Exception)
-            {
-                // Any conversion failure gives default(T), so 0 or null cannot be told apart from
-                // a real value.
-                return default(T);
             }
             finally
             {
@@ -84,9 +92,8 @@ namespace TeamWork.Core
 
             try
             {
-                // The single-argument overload already catches its own failures, so a failed
-                // conversion comes back as default(T), not defaultValue.
-                return ConvertTo<T>(value);
+                // Conversion failures throw here, so a failed conversion comes back as defaultValue.
+                return ConvertToOrThrow<T>(value);
             }
             catch
             {
