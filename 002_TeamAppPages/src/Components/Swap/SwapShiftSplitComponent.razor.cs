@@ -1,4 +1,5 @@
 using System.Linq.Expressions;
+using System.Net;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
@@ -144,7 +145,7 @@ namespace TeamApp.Pages.Components.Swap
             builder.OpenElement(25, "div");
             builder.AddAttribute(26, "class", "alert alert-info p-1");
             // This is rendered as raw markup so the <br> tags built in OnInitialized produce line
-            // breaks. The text must stay markup-ready.
+            // breaks. Location and station names are HTML-encoded before they go in.
             builder.AddContent(27, (MarkupString)ShiftInfo);
             builder.CloseElement();
             builder.CloseElement();
@@ -318,7 +319,7 @@ namespace TeamApp.Pages.Components.Swap
             {
                 // The break range is shown only when both ends are present. A single missing end
                 // hides it entirely.
-                ShiftInfo = $"{ViewModel.LocName}, {ViewModel.StnName}<br>{ViewModel.Start:ddd, M/d/yyyy}, {ViewModel.Start:h:mm tt} - {ViewModel.End:h:mm tt}{(ViewModel.BreakStart == null || ViewModel.BreakEnd == null ? "" : " (" + ViewModel.BreakStart.Value.ToString("h:mm tt") + "-" + ViewModel.BreakEnd.Value.ToString("h:mm tt") + ")")}<br>{ViewModel.Hours:N2} hours";
+                ShiftInfo = $"{WebUtility.HtmlEncode(ViewModel.LocName)}, {WebUtility.HtmlEncode(ViewModel.StnName)}<br>{ViewModel.Start:ddd, M/d/yyyy}, {ViewModel.Start:h:mm tt} - {ViewModel.End:h:mm tt}{(ViewModel.BreakStart == null || ViewModel.BreakEnd == null ? "" : " (" + ViewModel.BreakStart.Value.ToString("h:mm tt") + "-" + ViewModel.BreakEnd.Value.ToString("h:mm tt") + ")")}<br>{ViewModel.Hours:N2} hours";
             }
             else
             {
@@ -345,9 +346,13 @@ namespace TeamApp.Pages.Components.Swap
                     Shift2String += " (" + Shift2Length.ToString() + "hrs)";
                 }
 
-                // The start's calendar date is joined with the split time text, so the split
-                // moment always falls on the start day.
+                // The start's calendar date is joined with the split time text; a split time
+                // before the start falls on the next day.
                 ShiftSplitTime = DateTime.Parse(ViewModel.Start.ToString("MM/dd/yyyy") + " " + ViewModel.SplitTimes.ElementAt(midPoint).Name);
+                if (ShiftSplitTime < ViewModel.Start)
+                {
+                    ShiftSplitTime = ShiftSplitTime.AddDays(1);
+                }
             }
         }
 
@@ -366,8 +371,8 @@ namespace TeamApp.Pages.Components.Swap
         {
 
             // This repeats the OnInitialized calculation using the selected value instead of the
-            // midpoint. It must match the entry whose Value equals SelectedSplitShiftTimeId.
-            if (ViewModel.SplitTimes.Any())
+            // midpoint, and runs only when an entry's Value equals SelectedSplitShiftTimeId.
+            if (ViewModel.SplitTimes.Any(w => w.Value == SelectedSplitShiftTimeId))
             {
                 Shift1String = ViewModel.Start.ToString("h:mm tt") + " - " + ViewModel.SplitTimes.Where(w => w.Value == SelectedSplitShiftTimeId).FirstOrDefault().Name;
                 Shift1Length = Models.Helpers.MyDateTime.DifferenceInHours(ViewModel.Start.ToString("h:mm tt"), ViewModel.SplitTimes.Where(w => w.Value == SelectedSplitShiftTimeId).FirstOrDefault().Name);
@@ -382,6 +387,10 @@ namespace TeamApp.Pages.Components.Swap
                     Shift2String += " (" + Shift2Length.ToString() + "hrs)";
                 }
                 ShiftSplitTime = DateTime.Parse(ViewModel.Start.ToString("MM/dd/yyyy") + " " + ViewModel.SplitTimes.Where(w => w.Value == SelectedSplitShiftTimeId).FirstOrDefault().Name);
+                if (ShiftSplitTime < ViewModel.Start)
+                {
+                    ShiftSplitTime = ShiftSplitTime.AddDays(1);
+                }
             }
             // Called explicitly so the recalculated half strings show right after the dropdown
             // changes.
