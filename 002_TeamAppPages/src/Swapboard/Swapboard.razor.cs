@@ -573,8 +573,6 @@ namespace TeamApp.Pages.Swapboard
                 this.DaySelected = false;
                 this.MonthSelected = true;
 
-                // The week start here comes from GetStartDateTime, which always uses Sunday.
-                // GoToPrevious and GoToNext use the configured first day of week instead.
                 this.StartDate = GetStartDateTime(this.TargetDate, "m");
 
                 this.EndDate = this.StartDate.AddMonths(1).AddSeconds(-1);
@@ -593,7 +591,9 @@ namespace TeamApp.Pages.Swapboard
                 this.DaySelected = false;
                 this.WeekSelected = true;
 
-                this.StartDate = GetStartDateTime(this.TargetDate, "w");
+                // The week starts on the configured first day, as GoToPrevious and GoToNext
+                // align it.
+                this.StartDate = DateTimeUtility.FirstDayOfWeek(this.TargetDate, _userState.Configuration.FirstDayOfWeek);
 
                 this.EndDate = this.StartDate.AddDays(7).AddSeconds(-1);
 
