@@ -608,6 +608,8 @@ namespace TeamApp.Pages.Time.Common
                         // Off as well.
                         var localDate = DateOnly.FromDateTime(selectedDateTime);
                         model.On = localDate.ToDateTime(StartTime.Value);
+                        if (EndTime != null)
+                            model.Off = localDate.AddDays(EndTime.Value < StartTime.Value ? 1 : 0).ToDateTime(EndTime.Value);
                     }
                     else model.On = null;
                     break;
@@ -617,9 +619,10 @@ namespace TeamApp.Pages.Time.Common
                     if (EndTime != null)
                     {
                         // Off uses the same day as On. An end time earlier than the start time
-                        // still lands on the selected date, even though the calculated hours wrap
-                        // past midnight.
+                        // lands on the next day, as the calculated hours wrap past midnight.
                         var localDate = DateOnly.FromDateTime(selectedDateTime);
+                        if (StartTime != null && EndTime.Value < StartTime.Value)
+                            localDate = localDate.AddDays(1);
                         model.Off = localDate.ToDateTime(EndTime.Value);
                     }
                     else model.Off = null;
