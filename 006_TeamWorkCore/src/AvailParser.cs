@@ -103,6 +103,8 @@ namespace TeamWork.Core
             if (upperTime.HasValue)
             {
                 upperBoundInt = (upperTime.Value.Hour * 60) + upperTime.Value.Minute;
+                if (upperBoundInt == 0)
+                    upperBoundInt = 1440; //midnight as an upper bound means end of day.
             }
 
             //handle wrapping (12 am or 12pm represented as 1200, 
@@ -146,13 +148,12 @@ namespace TeamWork.Core
                 // Zero-length ranges, including the 0-0 pairs left by merging, are skipped.
                 if (onArray[0, c] != onArray[1, c] && !(onArray[0, c] == 0 && onArray[1, c] == 0))
                 {
-                    // A start of 0, meaning midnight or open-ended, resets retval to "-". This
-                    // drops any text already built, so an open start is only kept intact when it
-                    // is the first range.
+                    // A start of 0, meaning midnight or open-ended, is written as an open start
+                    // after any text already built.
                     if (onArray[0, c] > 0)
                         retval = retval + baseDate.AddMinutes(onArray[0, c]).ToString(timeFormatter).ToLower() + "-";
                     else
-                        retval = "-";
+                        retval = retval + "-";
                     // An end of 1440 is written as an open end "-", so a full-day range prints as
                     // "-;", which becomes empty below.
                     if (onArray[1, c]  == (24 * 60))
@@ -183,7 +184,7 @@ namespace TeamWork.Core
                     if (s.Start > 0)
                         retval = retval + baseDate.AddMinutes(s.Start).ToString("h:mmtt").ToLower() + "-";
                     else
-                        retval = "-";
+                        retval = retval + "-";
                     if (s.End == (24 * 60))
                         retval = retval + "-;";
                     else

@@ -176,7 +176,7 @@ namespace TeamWork.Core
                     if (s.Start > 0)
                         retval = retval + baseDate.AddMinutes(s.Start).ToString("h:mmtt").ToLower() + "-";
                     else
-                        retval = "-";
+                        retval = retval + "-";
                     if (s.End == (24 * 60))
                         retval = retval + "-;";
                     else
@@ -261,10 +261,10 @@ namespace TeamWork.Core
         public int[,] GetOffArray(string times)
         {
             int[,] onArray = GetOnArray(times);
-            // There is one more gap than there are ranges; the first gap starts at -1, which is
+            // There is one more gap than there are ranges; the first gap starts at 0, which is
             // later printed as an open start.
             int[,] offArray = new int[onArray.GetUpperBound(0) + 1, onArray.GetUpperBound(1) + 2];
-            int startSlot = -1;
+            int startSlot = 0;
 
             for (int c = 0; c <= onArray.GetUpperBound(1); c++)
             {
