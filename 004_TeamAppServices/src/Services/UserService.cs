@@ -120,8 +120,12 @@ public class UserService : IUserService, IWrapperBase
     {
         var fb = new Feedback<TeamLoginResponse>();
         // The server is resolved before the URL is built; otherwise GetApiUrl would use whatever
-        // BaseUrl was left in state.
-        await SetLoginState(viewModel.ServerKey);
+        // BaseUrl was left in state. A key that matches no server stops the login there.
+        if (!await SetLoginState(viewModel.ServerKey))
+        {
+            UserState.UserLoggedOut();
+            return fb.ERROR(new TeamLoginResponse(), "Instance could not be found.");
+        }
         var url = GetApiUrl("ops/auth");
         // GetAuth copies the code, username and password from UserState, so the view model's
         // credentials are put there first.
@@ -401,7 +405,7 @@ public class UserService : IUserService, IWrapperBase
     /// </summary>
     /// <param name="ServerKey"></param>
     /// <returns></returns>
-    private async Task SetLoginState(string ServerKey)
+    private async Task<bool> SetLoginState(string ServerKey)
     {
         // get app settings
         var getAppSettingsResponse = await GetAppSettingsAsync();
@@ -410,11 +414,11 @@ public class UserService : IUserService, IWrapperBase
         // GetAppSettingsAsync always reports success, the lookup below normally runs.
         if (!getAppSettingsResponse.Success && getAppSettingsResponse.Data != null)
         {
-            return;
+            return false;
         }
 
         // The server key is matched case-insensitively. If nothing matches, the authentication
-        // state is left unchanged.
+        // state is left unchanged and false is returned.
         var currentServer = getAppSettingsResponse.Data?.Instances
             .Where(p => p.Key.Equals(ServerKey, StringComparison.CurrentCultureIgnoreCase)).FirstOrDefault();
 
@@ -433,6 +437,7 @@ public class UserService : IUserService, IWrapperBase
                 UserState.AuthenticationInfo.SingleSignOff = currentServer.SingleSignOff;
             }
         }
+        return currentServer != null;
     }
 
 
