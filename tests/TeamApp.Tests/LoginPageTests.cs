@@ -61,6 +61,17 @@ public class LoginPageTests(StandInServer server) : StandInPageTests(server)
     }
 
     [Fact]
+    public async Task A_server_key_of_no_server_is_refused_and_the_last_checked_server_gets_no_credentials()
+    {
+        Assert.True((await _api.UserService.CheckSSOState("TW")).Success);
+
+        var result = await _api.UserService.Login(new UserLoginViewModel { ServerKey = "XX", CompanyLocationCode = "HARBOR", Username = "amy", Password = "amy-pass-1" });
+
+        Assert.False(result.Success);
+        Assert.False(_state.IsUserLoggedIn());
+    }
+
+    [Fact]
     public void An_empty_field_shows_its_validation_message_and_nothing_is_sent()
     {
         var cut = Show<Login>();

@@ -35,4 +35,20 @@ public class RestServiceTests(StandInServer server)
         Assert.Equal("No data found!", result.Message);
         api.UserService.Logout();
     }
+
+    [Fact]
+    public async Task Two_signed_in_phones_calling_at_once_each_get_their_own_employee()
+    {
+        var (_, amy) = server.NewDevice();
+        var (_, ben) = server.NewDevice();
+        Assert.True((await amy.UserService.Login(new UserLoginViewModel { ServerKey = "TW", CompanyLocationCode = "HARBOR", Username = "amy", Password = "amy-pass-1" })).Success);
+        Assert.True((await ben.UserService.Login(new UserLoginViewModel { ServerKey = "TW", CompanyLocationCode = "HARBOR", Username = "ben", Password = "ben-pass-2" })).Success);
+
+        var calls = Enumerable.Range(0, 40).Select(i => i % 2 == 0
+            ? Task.Run(async () => ("amy", (await amy.UserService.GetEmployeeProfileSettingsAsync()).Data?.FirstName))
+            : Task.Run(async () => ("ben", (await ben.UserService.GetEmployeeProfileSettingsAsync()).Data?.FirstName)));
+        var names = await Task.WhenAll(calls);
+
+        Assert.All(names, n => Assert.Equal(n.Item1, n.Item2?.ToLowerInvariant()));
+    }
 }

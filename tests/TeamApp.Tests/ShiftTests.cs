@@ -199,6 +199,33 @@ public class ShiftTests(StandInServer server) : StandInPageTests(server)
     }
 
     [Fact]
+    public async Task A_shift_that_cannot_be_had_still_goes_back_to_todays_period()
+    {
+        await SignInAsync(_api);
+        var cut = Show<ScheduleFullDetail>(("Id", 9172));
+
+        cut.Find("button .k-i-chevronleft").ParentElement!.Click();
+
+        WentTo("/schedule/full/" + DateTime.Today.ToString("MM-dd-yyyy"));
+    }
+
+    [Fact]
+    public async Task The_week_starts_on_the_configured_first_day_when_chosen_and_when_stepped()
+    {
+        await SignInAsync(_api);
+        _state.Configuration.FirstDayOfWeek = DayOfWeek.Monday;
+        var cut = Show<Schedule>();
+        var monday = TeamWork.Core.DateTimeUtility.FirstDayOfWeek(DateTime.Today, DayOfWeek.Monday);
+        var range = () => cut.Find(".text-light small").TextContent;
+
+        Click(cut, "W");
+        cut.WaitForAssertion(() => Assert.Equal($"{monday:MMM dd yyyy} - {monday.AddDays(6):MMM dd yyyy}", range()), Wait);
+        cut.Find(".col-2.text-right button").Click();
+
+        cut.WaitForAssertion(() => Assert.Equal($"{monday.AddDays(7):MMM dd yyyy} - {monday.AddDays(13):MMM dd yyyy}", range()), Wait);
+    }
+
+    [Fact]
     public async Task All_shifts_step_from_the_period_shown_after_a_change_of_view()
     {
         await SignInAsync(_api);
