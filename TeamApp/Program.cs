@@ -14,7 +14,8 @@ using TeamApp.State.Time.Card;
 using TeamApp.State.User;
 using TeamApp.State.View.MainLayout;
 
-// The start of the program: serves the pages of 002 to the browser, each browser tab a circuit.
+// The start of the program: serves the pages of TeamApp.Pages to the browser, each browser tab a
+// circuit.
 var builder = WebApplication.CreateBuilder(args);
 if (string.IsNullOrEmpty(builder.Configuration["urls"]))
     builder.WebHost.UseUrls("http://127.0.0.1:5000");
