@@ -706,26 +706,26 @@ namespace TeamWork.Core
                 startDate = Convert.ToDateTime(date.Year.ToString() + "-03-08 2:00:00 AM");
 
                 //get second sunday
-                while ((int)(startDate.DayOfWeek) != 0)
+                while (startDate.DayOfWeek != DayOfWeek.Sunday)
                     startDate = startDate.AddDays(1);
 
                 // The stop is taken at 1:00 local rather than 2:00 because the local clock repeats
                 // the 1:00 hour; times from 1:00 on that Sunday count as standard.
                 stopDate = Convert.ToDateTime(date.Year.ToString() + "-11-01 1:00:00 AM");
 
-                while ((int)(stopDate.DayOfWeek) != 0)
+                while (stopDate.DayOfWeek != DayOfWeek.Sunday)
                     stopDate = stopDate.AddDays(1);
             }
             else
             {
                 startDate = Convert.ToDateTime(date.Year.ToString() + "-04-01 2:00:00 AM");
 
-                while ((int)(startDate.DayOfWeek) != 0)
+                while (startDate.DayOfWeek != DayOfWeek.Sunday)
                     startDate = startDate.AddDays(1);//get first sunday
 
                 stopDate = Convert.ToDateTime(date.Year.ToString() + "-10-31 1:00:00 AM");
 
-                while ((int)(stopDate.DayOfWeek) != 0)
+                while (stopDate.DayOfWeek != DayOfWeek.Sunday)
                     stopDate = stopDate.AddDays(-1);//get last sunday
             }
 
@@ -796,13 +796,13 @@ namespace TeamWork.Core
                 // last year; in October it is this year and ends next April.
                 if (month == 4) firstYear--;
                 startDate = Convert.ToDateTime(firstYear.ToString() + "-10-01 2:00:00 AM");
-                while ((int)(startDate.DayOfWeek) != 0)
+                while (startDate.DayOfWeek != DayOfWeek.Sunday)
                     startDate = startDate.AddDays(1); //get first sunday
 
                 //determine end date for the year
                 year = firstYear + 1;
                 endDate = Convert.ToDateTime(year.ToString() + "-04-01 2:00:00 AM");
-                while ((int)(endDate.DayOfWeek) != 0)
+                while (endDate.DayOfWeek != DayOfWeek.Sunday)
                     endDate = endDate.AddDays(1); //get first sunday
 
                 // Start and end are both 2:00 on the first Sunday of their month, so the window is

@@ -322,7 +322,7 @@ namespace TeamApp.Pages.Leave
 
             builder.OpenComponent<TelerikButton>(1);
             builder.AddComponentParameter(2, "ButtonType", ButtonType.Button);
-            builder.AddComponentParameter(3, "Icon", (object)(FontIcon)22);
+            builder.AddComponentParameter(3, "Icon", (object)FontIcon.ChevronLeft);
             builder.AddComponentParameter(4, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, GoBack));
             builder.CloseComponent();
 

@@ -163,7 +163,7 @@ namespace TeamApp.Pages.Schedule
                 builder.OpenElement(44, "td");
                 builder.OpenComponent<TelerikButton>(45);
                 builder.AddComponentParameter(46, "ButtonType", ButtonType.Button);
-                builder.AddComponentParameter(47, "Icon", (FontIcon)20);
+                builder.AddComponentParameter(47, "Icon", FontIcon.Preview);
                 builder.AddComponentParameter(48, "Class", "h-100");
                 builder.AddComponentParameter(49, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, () => PreviewItem(item)));
                 builder.CloseComponent();

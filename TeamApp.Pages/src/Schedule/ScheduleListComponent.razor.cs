@@ -367,7 +367,7 @@ namespace TeamApp.Pages.Schedule
 				row.OpenElement(107, "td");
 				row.OpenComponent<TelerikButton>(108);
 				row.AddComponentParameter(109, "ButtonType", ButtonType.Button);
-				row.AddComponentParameter(110, "Icon", (FontIcon)20);
+				row.AddComponentParameter(110, "Icon", FontIcon.Preview);
 				row.AddComponentParameter(111, "Class", "h-100");
 				row.AddComponentParameter(112, "OnClick",
 					EventCallback.Factory.Create<MouseEventArgs>(this, () => PreviewItem(item)));

@@ -1,22 +1,18 @@
 // Stands in for Telerik UI for Blazor: its font icon names, drawn here as plain text glyphs.
 namespace Telerik.FontIcons
 {
-    /// <summary>
-    /// The pages also cast numbers to FontIcon, so those members keep the numbers the pages use,
-    /// named after what the pages use them for.
-    /// </summary>
     public enum FontIcon
     {
-        Preview = 20,
-        ChevronLeft = 22,
-        ChevronDown = 66,
-        ChevronUp = 69,
-        Check = 112,
-        ArrowRotateCcw = 113,
-        Flag = 137,
-        X = 138,
-        Checkbox = 229,
-        CheckboxChecked = 230,
+        Preview,
+        ChevronLeft,
+        ChevronDown,
+        ChevronUp,
+        Check,
+        ArrowRotateCcw,
+        Flag,
+        X,
+        Checkbox,
+        CheckboxChecked,
         Arrow60Left,
         Arrow60Right,
         ArrowRotateCw,

@@ -206,7 +206,7 @@ namespace TeamApp.Pages.Components.Swap
                 builder.OpenComponent<TelerikButton>(65);
                 builder.AddComponentParameter(66, "ButtonType", ButtonType.Button);
                 builder.AddComponentParameter(67, "Class", "w-100");
-                builder.AddComponentParameter(68, "Icon", (FontIcon)137);
+                builder.AddComponentParameter(68, "Icon", FontIcon.Flag);
                 // The flag selects the first half, from shift start to the split time. The check
                 // result then drives the claim section below.
                 builder.AddComponentParameter(69, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, () => CheckItem(ViewModel, true)));
@@ -236,7 +236,7 @@ namespace TeamApp.Pages.Components.Swap
                 builder.OpenComponent<TelerikButton>(85);
                 builder.AddComponentParameter(86, "ButtonType", ButtonType.Button);
                 builder.AddComponentParameter(87, "Class", "w-100");
-                builder.AddComponentParameter(88, "Icon", (FontIcon)137);
+                builder.AddComponentParameter(88, "Icon", FontIcon.Flag);
                 // The flag selects the second half, from the split time to shift end.
                 builder.AddComponentParameter(89, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, () => CheckItem(ViewModel, false)));
                 builder.AddAttribute(90, "ChildContent", (RenderFragment)(buttonBuilder =>
@@ -270,7 +270,7 @@ namespace TeamApp.Pages.Components.Swap
                 // ApprovalRequired is set the same button sends a request instead of a claim.
                 builder.AddComponentParameter(101, "Enabled", swapShiftClaim.CanSwap);
                 builder.AddComponentParameter(102, "Title", swapShiftClaim.CanSwap ? "Available to claim" : "Cannot claim, not all passed");
-                builder.AddComponentParameter(103, "Icon", (FontIcon)112);
+                builder.AddComponentParameter(103, "Icon", FontIcon.Check);
                 // This submits the half that was checked last, because SplitItem reuses the
                 // StartDate and EndDate set in CheckItem.
                 builder.AddComponentParameter(104, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, () => SplitItem(ViewModel)));

@@ -29,7 +29,7 @@ public class AttendanceToolBar : ComponentBase
         __builder.OpenElement(5, "div");
         __builder.OpenComponent<Telerik.Blazor.Components.TelerikButton>(6);
         // The icon follows ShowForm, so it only changes when the parent passes a new value.
-        __builder.AddComponentParameter(7, "Icon", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<object>((object) (ShowForm ? (Telerik.FontIcons.FontIcon) 69 : (Telerik.FontIcons.FontIcon) 66)));
+        __builder.AddComponentParameter(7, "Icon", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<object>((object) (ShowForm ? Telerik.FontIcons.FontIcon.ChevronUp : Telerik.FontIcons.FontIcon.ChevronDown)));
         __builder.AddComponentParameter(8, "Rounded", (object) "full");
         __builder.AddComponentParameter(9, "FillMode", (object) "flat");
         __builder.AddComponentParameter(10, "ThemeColor", (object) "secondary");
@@ -98,7 +98,7 @@ public class AttendanceToolBar : ComponentBase
         __builder.AddMarkupContent(34, "\r\n        ");
         __builder.OpenElement(35, "div");
         __builder.OpenComponent<Telerik.Blazor.Components.TelerikButton>(36);
-        __builder.AddComponentParameter(37, "Icon", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<object>((object) (Telerik.FontIcons.FontIcon) 113));
+        __builder.AddComponentParameter(37, "Icon", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<object>((object) Telerik.FontIcons.FontIcon.ArrowRotateCcw));
         __builder.AddComponentParameter(38, "Rounded", (object) "full");
         __builder.AddComponentParameter(39, "FillMode", (object) "flat");
         __builder.AddComponentParameter(40, "ThemeColor", (object) "success");

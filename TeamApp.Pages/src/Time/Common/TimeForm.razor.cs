@@ -50,10 +50,10 @@ namespace TeamApp.Pages.Time.Common
 
         #region Private variables
 
-        private const FontIcon CloseIcon = (FontIcon)138;
-        private const FontIcon SelectedShiftIcon = (FontIcon)230;
-        private const FontIcon UnselectedShiftIcon = (FontIcon)229;
-        private const RadioGroupLayout AlertManagerLayout = (RadioGroupLayout)0;
+        private const FontIcon CloseIcon = FontIcon.X;
+        private const FontIcon SelectedShiftIcon = FontIcon.CheckboxChecked;
+        private const FontIcon UnselectedShiftIcon = FontIcon.Checkbox;
+        private const RadioGroupLayout AlertManagerLayout = RadioGroupLayout.Horizontal;
 
         public List<ChoiceBool> AlertManagerChoices = new()
         {

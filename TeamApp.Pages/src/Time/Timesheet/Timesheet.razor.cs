@@ -157,8 +157,8 @@ public class Timesheet : ComponentBase
             content.OpenElement(52, "div");
             // Only status 0 offers Approve and only status 2 offers Unapprove; any other value
             // shows neither button nor label.
-            var approvalPending = timeSheet.EmpApprovalStatus == 0;
-            var employeeApproved = timeSheet.EmpApprovalStatus == 2;
+            var approvalPending = timeSheet.EmpApprovalStatus == (int)EmployeeApprovalStatus.CanApprove;
+            var employeeApproved = timeSheet.EmpApprovalStatus == (int)EmployeeApprovalStatus.CanUnapprove;
             content.AddAttribute(53, "class", "my-1 " + (approvalPending || employeeApproved).ToString());
             if (employeeApproved)
             {
@@ -172,7 +172,7 @@ public class Timesheet : ComponentBase
                 content.AddComponentParameter(58, "ThemeColor", approvalPending ? "primary" : "warning");
                 content.AddComponentParameter(59, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, ManageApproval));
                 content.AddAttribute(60, "ChildContent", (RenderFragment)(text =>
-                    text.AddContent(61, timeSheet.EmpApprovalStatus == 0 ? "Approve" : "Unapprove")));
+                    text.AddContent(61, timeSheet.EmpApprovalStatus == (int)EmployeeApprovalStatus.CanApprove ? "Approve" : "Unapprove")));
                 content.CloseComponent();
             }
             content.CloseElement();
@@ -385,8 +385,8 @@ public class Timesheet : ComponentBase
     /// </summary>
     private void ManageApproval()
     {
-        if (timeSheet.EmpApprovalStatus == 0) { ShowConfirmApproval = true; ShowConfirmUnapproval = false; }
-        if (timeSheet.EmpApprovalStatus == 2) { ShowConfirmUnapproval = true; ShowConfirmApproval = false; }
+        if (timeSheet.EmpApprovalStatus == (int)EmployeeApprovalStatus.CanApprove) { ShowConfirmApproval = true; ShowConfirmUnapproval = false; }
+        if (timeSheet.EmpApprovalStatus == (int)EmployeeApprovalStatus.CanUnapprove) { ShowConfirmUnapproval = true; ShowConfirmApproval = false; }
         StateHasChanged();
     }
     /// <summary>
@@ -535,7 +535,7 @@ public class Timesheet : ComponentBase
         ShowConfirmUnapproval = false;
         try
         {
-            if (timeSheet.EmpApprovalStatus == 0)
+            if (timeSheet.EmpApprovalStatus == (int)EmployeeApprovalStatus.CanApprove)
             {
                 // Uses the pay period id from the last load that returned one.
                 output = await _services.ClockService.PutEmpApprove(payPeriodId);
