@@ -45,13 +45,13 @@ namespace TeamWork.Core {
         public AvailSlot Intersection(AvailSlot compareTo) {
 
             // The overlap runs from the later start to the earlier end.
-            var result = (Math.Max(Start, compareTo.Start));
-            var max = (Math.Min(End, compareTo.End));
+            var overlapStart = (Math.Max(Start, compareTo.Start));
+            var overlapEnd = (Math.Min(End, compareTo.End));
 
             // Blocks that only touch, where one ends as the other starts, give null. The overlap
             // is always marked available, whatever either input says.
-            if (result < max)
-                return new AvailSlot( result, max );
+            if (overlapStart < overlapEnd)
+                return new AvailSlot( overlapStart, overlapEnd );
 
             return null;
         }

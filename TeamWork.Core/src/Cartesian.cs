@@ -62,9 +62,9 @@ namespace TeamWork.Core
         public void ChangeCoordinate(double lat, double lng)
         {
             var r = 100;
-            X = r * Math.Cos(R(lat)) * Math.Cos(R(lng));
-            Y = r * Math.Cos(R(lat)) * Math.Sin(R(lng));
-            Z = r * Math.Sin(R(lat));
+            X = r * Math.Cos(DegreesToRadians(lat)) * Math.Cos(DegreesToRadians(lng));
+            Y = r * Math.Cos(DegreesToRadians(lat)) * Math.Sin(DegreesToRadians(lng));
+            Z = r * Math.Sin(DegreesToRadians(lat));
         }
 
         /// <summary>
@@ -139,7 +139,7 @@ namespace TeamWork.Core
         /// </summary>
         public Cartesian MakeUnit()
         {
-            var mag = M();
+            var mag = Magnitude();
             X /= mag;
             Y /= mag;
             Z /= mag;
@@ -351,7 +351,7 @@ namespace TeamWork.Core
         /// <summary>
         /// Length of the vector.
         /// </summary>
-        public double M()
+        public double Magnitude()
         {
             return Math.Sqrt(X * X + Y * Y + Z * Z);
         }
@@ -423,7 +423,7 @@ namespace TeamWork.Core
         /// <summary>
         /// Degrees to radians: 180 gives pi.
         /// </summary>
-        public double R(double degrees)
+        public double DegreesToRadians(double degrees)
         {
             return degrees * Math.PI / 180;
         }

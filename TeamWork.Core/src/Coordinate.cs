@@ -26,8 +26,8 @@ namespace TeamWork.Core
         /// </summary>
         public float Distance(Coordinate c)
         {
-            double dLat = R(c.Latitude - Latitude), dLng = R(c.Longitude - Longitude);
-            double a = Math.Pow(Math.Sin(dLat / 2), 2) + Math.Cos(R(Latitude)) * Math.Cos(R(c.Latitude)) * Math.Pow(Math.Sin(dLng / 2), 2);
+            double dLat = DegreesToRadians(c.Latitude - Latitude), dLng = DegreesToRadians(c.Longitude - Longitude);
+            double a = Math.Pow(Math.Sin(dLat / 2), 2) + Math.Cos(DegreesToRadians(Latitude)) * Math.Cos(DegreesToRadians(c.Latitude)) * Math.Pow(Math.Sin(dLng / 2), 2);
             return (float)(6371000 * 2 * Math.Atan2(Math.Sqrt(a), Math.Sqrt(1 - a)));
         }
 

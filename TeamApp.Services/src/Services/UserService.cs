@@ -77,7 +77,7 @@ public class UserService : IUserService, IWrapperBase
     /// <returns>a Feedback class with the isSuccessful Boolean set.</returns>
     public async Task<Feedback<TeamLoginResponse>> CheckForAccountToken()
     {
-        var rtm = new Feedback<TeamLoginResponse>();
+        var result = new Feedback<TeamLoginResponse>();
         // There are three outcomes: no stored token gives Missing with an empty message, a stored
         // token that reads back as null gives a Warning, and anything else is handed to
         // LoginViaToken.
@@ -86,11 +86,11 @@ public class UserService : IUserService, IWrapperBase
             var savedCreds = await GetSecureToken();
             if (savedCreds != null)
             {
-                rtm = await LoginViaToken(savedCreds);
+                result = await LoginViaToken(savedCreds);
             }
             else
             {
-                rtm = new Feedback<TeamLoginResponse>
+                result = new Feedback<TeamLoginResponse>
                 {
                     Success = false,
                     Type = FeedbackType.Warning,
@@ -100,7 +100,7 @@ public class UserService : IUserService, IWrapperBase
         }
         else
         {
-            rtm = new Feedback<TeamLoginResponse>
+            result = new Feedback<TeamLoginResponse>
             {
                 Success = false,
                 Message = "",
@@ -108,7 +108,7 @@ public class UserService : IUserService, IWrapperBase
             };
         }
 
-        return rtm;
+        return result;
     }
 
     /// <summary>

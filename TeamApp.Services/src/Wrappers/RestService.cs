@@ -267,7 +267,7 @@ public class RestService
 
                     if(json != null)
                     {
-                        var jsonString = JsonConvert.DeserializeObject<HttpFailureResponse>(json);
+                        var failure = JsonConvert.DeserializeObject<HttpFailureResponse>(json);
                     }
 
                     var failJson = await response.Content.ReadFromJsonAsync<HttpFailureResponse>();

@@ -121,7 +121,7 @@ public partial class Clock : ComponentBase, IDisposable
         }
     }
 
-    private void InitializeOrUpdateShiftMinutes(List<WorkPeriod> ShiftPeriods)
+    private void InitializeOrUpdateShiftMinutes(List<WorkPeriod> shiftPeriods)
     {
         // Clear the array first (assuming you want to update, not incrementally add)
         shiftMinutes = new bool[(int)MinutesInADay]; // Reinitializes all values to false

@@ -86,12 +86,12 @@ namespace TeamApp.State.Time.Card
         }
 
         /// <summary>
-        /// Each item's Key comes from the first total in ent2 whose entities contain an item with
+        /// Each item's Key comes from the first of the totals whose entities contain an item with
         /// the same Id, or null if none match.
         /// </summary>
-        private List<TimeCardEntries> GetTimeCardEntries(List<BaseValue> ent1, List<TimeCardTotal> ent2)
+        private List<TimeCardEntries> GetTimeCardEntries(List<BaseValue> values, List<TimeCardTotal> totals)
         {
-            return ent1.Select(e => new TimeCardEntries()
+            return values.Select(e => new TimeCardEntries()
             {
                 Id = e.Id,
                 Date = e.Date,
@@ -101,7 +101,7 @@ namespace TeamApp.State.Time.Card
                 DisplayTitle = e.Title.Replace("*", "").Replace("-", " - "),
                 Description = e.Description,
                 HasMatchingEntry = e.Title.Contains('*'),
-                Key = ent2.FirstOrDefault(x => x.Entities.Any(y => y.Entity.Any(z => z.Id == e.Id)))?.Key
+                Key = totals.FirstOrDefault(x => x.Entities.Any(y => y.Entity.Any(z => z.Id == e.Id)))?.Key
             }).ToList();
         }
     }
