@@ -353,10 +353,10 @@ namespace TeamWork.Core
                 {
                     // Every pair of slots is compared, so the cost is the product of the two list
                     // sizes, and overlapping inputs can produce duplicate intersections.
-                    var i = slot1.Intersection(slot2);
-                    if (i != null)
+                    var overlap = slot1.Intersection(slot2);
+                    if (overlap != null)
                     {
-                        intersect.Add(slot1.Intersection(slot2));
+                        intersect.Add(overlap);
                     }
                 }
             }

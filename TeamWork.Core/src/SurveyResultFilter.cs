@@ -69,8 +69,6 @@ namespace TeamWork.Core
             {
                 if (!string.IsNullOrEmpty(xcol.FilterOp))
                 {
-                    bool isFormula = !string.IsNullOrEmpty(xcol.ColFormula);
-
                     var itemFilter = new SurveyItemFilter();
                     itemFilter.ItemId = xcol.ItemId.GetValueOrDefault();
                     itemFilter.Name = xcol.ItemName;

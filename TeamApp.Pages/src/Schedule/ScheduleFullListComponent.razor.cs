@@ -181,8 +181,6 @@ namespace TeamApp.Pages.Schedule
 
         protected override async Task OnInitializedAsync()
         {
-            var x = StartDate;
-
             // The fetch needs a non-empty Range and a Location above zero. A Location of 0 skips
             // the fetch and falls through to the empty-grid message.
             if (string.IsNullOrEmpty(Range) == false && Location > 0)
@@ -202,7 +200,6 @@ namespace TeamApp.Pages.Schedule
             // The flag is set before the await so the spinner shows while parameters trigger a
             // refetch. It is cleared whether or not a fetch ran.
             isLoading = true;
-            var x = StartDate;
             if (string.IsNullOrEmpty(Range) == false && Location > 0)
             {
                 await GetScheduleData();
@@ -215,7 +212,6 @@ namespace TeamApp.Pages.Schedule
             Feedback<ICollection<EmpShiftAll>> f = new Feedback<ICollection<EmpShiftAll>>();
             try
             {
-                IEnumerable<ShiftVM> data = new List<ShiftVM>();
                 f = await _services.ShiftService.GetEmpShiftAllList(StartDate, Range, Location, EndDate);
                 if (f.Success && f.Data != null)
                 {
@@ -252,8 +248,7 @@ namespace TeamApp.Pages.Schedule
 
         void PreviewItem(ShiftVM item)
         {
-            var x = item.shift.Id;
-            _navMgr.NavigateTo($"/schedule/full/detail/{x}");
+            _navMgr.NavigateTo($"/schedule/full/detail/{item.shift.Id}");
         }
 
         /// <summary>

@@ -136,13 +136,11 @@ public class UserService : IUserService, IWrapperBase
         auth.ApiUrl = url;
         auth.InstanceKey = viewModel.ServerKey;
         var rest = new RestService(UserState);
-        var json = Newtonsoft.Json.JsonConvert.SerializeObject(auth);
 
         fb = await rest.PostAsync<TeamLoginResponse, GenericAuth>(url, auth);
 
         if (fb.Success)
         {
-            var success = fb.Data;
             // The session must be in state before the config and preferences calls, because each
             // RestService is built from UserState.
             UserState.SessionInfo.SessionId = fb.Data.Response.SessionId;
@@ -202,7 +200,6 @@ public class UserService : IUserService, IWrapperBase
             fb = await rest.PostAsync<TeamLoginResponse, GenericAuth>(genAuth.ApiUrl, genAuth);
             if (fb.Success)
             {
-                var success = fb.Data;
                 UserState.SessionInfo.SessionId = fb.Data.Response.SessionId;
                 UserState.SessionInfo.APIToken = fb.Data.Response.APIToken;
                 UserState.SessionInfo.Started = DateTime.UtcNow;
@@ -310,7 +307,6 @@ public class UserService : IUserService, IWrapperBase
         var fb = new Feedback<EmployeeConfiguration>();
         var url = GetApiUrl("app/employee-config");
 
-        var auth = GetAuth("empmobile");
         var rest = new RestService(UserState);
         fb = await rest.GetAsync<EmployeeConfiguration>(url);
         if (fb.Success)
@@ -337,7 +333,6 @@ public class UserService : IUserService, IWrapperBase
         var fb = new Feedback<EmpPreferences>();
         var url = GetApiUrl("employee/preferences");
 
-        var auth = GetAuth("empmobile");
         var rest = new RestService(UserState);
 
         fb = await rest.GetAsync<EmpPreferences>(url);
@@ -362,7 +357,6 @@ public class UserService : IUserService, IWrapperBase
     public async Task<Feedback<EmpSettings>> GetEmployeeProfileSettingsAsync()
     {
         var endpoint = $"employee/settings";
-        var request = new EmpShift();
         var url = GetApiUrl(endpoint);
         var rest = new RestService(UserState);
         return await rest.GetAsync<EmpSettings>(url);
@@ -374,9 +368,7 @@ public class UserService : IUserService, IWrapperBase
     /// <returns>A list of empty string if an error occurs.</returns>
     public async Task<Feedback<ICollection<ValueItem>>> GetEmployeeLocListAsync()
     {
-        var fb = new Feedback<ICollection<ValueItem>>();
         var url = GetApiUrl("employee/alllistlocs");
-        var auth = GetAuth("empmobile");
 
         var rest = new RestService(UserState);
         return await rest.GetAsync<ICollection<ValueItem>>(url);
@@ -388,7 +380,6 @@ public class UserService : IUserService, IWrapperBase
     /// </summary>
     private async Task<Feedback<AppSettings>> GetAppSettingsAsync()
     {
-        var fb = new Feedback<AppSettings>();
         var rest = new RestService(UserState);
 
         var response = await rest.GetAsync<AppSettings>(TeamApp.Models.Constants.MobileAppSettingsURL);

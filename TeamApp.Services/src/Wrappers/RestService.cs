@@ -67,14 +67,6 @@ public class RestService
         {
             SetHeaders();
 
-            // These options are never passed to the deserializer below, which uses Newtonsoft with
-            // its own defaults.
-            var options = new JsonSerializerOptions()
-            {
-                PropertyNameCaseInsensitive = true,
-                MaxDepth = 50
-            };
-
             var apiResponse = await SendWithHeadersAsync(HttpMethod.Get, getRequestUrl, null);
 
             if (apiResponse.IsSuccessStatusCode)

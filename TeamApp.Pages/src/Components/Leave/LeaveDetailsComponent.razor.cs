@@ -336,8 +336,6 @@ public class LeaveDetailsComponent : ComponentBase
 
     protected override void OnInitialized()
     {
-        LeaveRequest? _ = ViewModel;
-
         // Dates the request does not have yet start at today, so a new request opens as a one-day
         // request from today.
         if (ViewModel.End == default)

@@ -127,13 +127,6 @@ public class SwapShiftReclaimComponent : ComponentBase
     {
         Feedback fb = new();
         Feedback<EmpShift>? fbShift = new();
-        SwapAction action = new()
-        {
-            toLocalEmpId = SwapEmployee != null ? SwapEmployee.Value : null,
-            tradeNote = !string.IsNullOrEmpty(Comments) ? Comments : null,
-            tradeDeadline = OfferDeadline != null ? OfferDeadline.Value : null,
-            action = SwapActionType.Menu,
-        };
 
         // ViewModel must be set before the button is pressed, since its Id is read without a null
         // check.

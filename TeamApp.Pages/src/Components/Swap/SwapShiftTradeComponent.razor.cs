@@ -189,13 +189,6 @@ public class SwapShiftTradeComponent : ComponentBase
         var fb = new Feedback();
         var fbShift = new Feedback<EmpShift>();
 
-        SwapAction reclaim = new SwapAction { 
-            toLocalEmpId = this.SwapEmployee == null ? null : this.SwapEmployee.Value,
-            tradeNote = !string.IsNullOrEmpty(this.Comments) ? this.Comments : null,
-            tradeDeadline = this.OfferDeadline == null ? null : this.OfferDeadline.Value,
-            action = SwapActionType.Reclaim
-        };
-
         // Only ViewModel.Id is sent. ViewModel is non-null here because the button renders only
         // after trade info was fetched for it.
         fb = await this._services.ShiftService.ReclaimShiftSwap(ViewModel.Id);

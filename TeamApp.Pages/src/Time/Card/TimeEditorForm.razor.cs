@@ -687,7 +687,7 @@ public class TimeEditorForm : ComponentBase
             // entry.Hours is written only when the breaks fit inside the span.
             if (breaks <= hours)
             {
-                entry.Hours = (float)(hours - breaks);
+                entry.Hours = hours - breaks;
             }
         }
         else

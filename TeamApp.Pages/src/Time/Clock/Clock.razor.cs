@@ -483,14 +483,13 @@ public partial class Clock : ComponentBase, IDisposable
 
     private async Task ClockOff()
     {
-        Feedback feedback = new Feedback();
         if (currentLocation != null)
         {
             float latitude = (float)currentLocation.Latitude;
             float longitude = (float)currentLocation.Longitude;
 
             // Only coordinates are supplied here. The remaining arguments are passed as null.
-            feedback = await _services.ClockService.ClockOff(null,
+            await _services.ClockService.ClockOff(null,
                                                                 null,
                                                                 latitude,
                                                                 longitude,
@@ -499,7 +498,7 @@ public partial class Clock : ComponentBase, IDisposable
         }
         else
         {
-            feedback = await _services.ClockService.ClockOff(null,
+            await _services.ClockService.ClockOff(null,
                                                             null,
                                                             0,
                                                             0,
@@ -519,14 +518,13 @@ public partial class Clock : ComponentBase, IDisposable
     /// </summary>
     private async Task ClockTransfer()
     {
-        Feedback feedback = new Feedback();
 
         if (currentLocation != null)
         {
             float latitude = (float)currentLocation.Latitude;
             float longitude = (float)currentLocation.Longitude;
 
-            feedback = await _services.ClockService.ClockOn(locationId: timeClock.LocationId,
+            await _services.ClockService.ClockOn(locationId: timeClock.LocationId,
                                                                     projectTaskId: timeClock.ProjectTaskId,
                                                                     Activity: "",
                                                                     useThisDateTime: null,
@@ -536,7 +534,7 @@ public partial class Clock : ComponentBase, IDisposable
         }
         else
         {
-            feedback = await _services.ClockService.ClockOn(locationId: timeClock.LocationId,
+            await _services.ClockService.ClockOn(locationId: timeClock.LocationId,
                                                                     projectTaskId: timeClock.ProjectTaskId,
                                                                     Activity: "",
                                                                     useThisDateTime: null,

@@ -557,10 +557,6 @@ namespace TeamApp.Pages.Time.Common
                 if (entry.On.HasValue) StartTime = TimeOnly.FromDateTime(entry.On ?? DateTime.Now);
                 if (entry.Off.HasValue) EndTime = TimeOnly.FromDateTime(entry.Off ?? DateTime.Now);
             }
-            else
-            {
-                var invalidEntry = response.Message;
-            }
             isFetching = false;
             await InvokeAsync(StateHasChanged);
         }

@@ -397,7 +397,6 @@ public class Timesheet : ComponentBase
     {
         Feedback<PayPeriodInfo> pp = new();
         Feedback<List<TimesheetSummary>> approve = new();
-        Feedback<List<TimesheetDifferential>> diff = new();
         Feedback<List<TimesheetEntry>> entries = new();
         isFetching = true;
         Feedback<TeamWork.Core.Timesheet> res;

@@ -140,16 +140,14 @@ public class TimesheetCard : ComponentBase
         // its sequence at 0 inside the region, so the bases only need to be distinct and
         // ascending.
         AddDetailRow(builder, 34, "Type", Data.Type, false);
-        // The cast to TimesheetBase reaches LocName, Regular and Total through the base type. This
-        // matters if TimesheetEntry hides those members.
-        AddDetailRow(builder, 42, "Location", ((TimesheetBase)Data).LocName, false);
+        AddDetailRow(builder, 42, "Location", Data.LocName, false);
         AddDetailRow(builder, 50, "Project", Data.ProjectName, true);
         AddDetailRow(builder, 58, "Task", Data.TaskName, true);
         // Missing times and hours show "---". Hours use N2, so 7.5 renders as "7.50".
         AddDetailRow(builder, 66, "On", Data.On.HasValue ? Data.On.Value.ToString("h:mm tt") : "---", true);
         AddDetailRow(builder, 74, "Off", Data.Off.HasValue ? Data.Off.Value.ToString("h:mm tt") : "---", true);
-        AddDetailRow(builder, 82, "Regular", ((TimesheetBase)Data).Regular.HasValue ? ((TimesheetBase)Data).Regular.Value.ToString("N2") : "---", true);
-        AddDetailRow(builder, 90, "Total", ((TimesheetBase)Data).Total.HasValue ? ((TimesheetBase)Data).Total.Value.ToString("N2") : "---", true);
+        AddDetailRow(builder, 82, "Regular", Data.Regular.HasValue ? Data.Regular.Value.ToString("N2") : "---", true);
+        AddDetailRow(builder, 90, "Total", Data.Total.HasValue ? Data.Total.Value.ToString("N2") : "---", true);
 
         builder.OpenElement(98, "div");
         builder.AddAttribute(99, "class", "d-flex justify-content-between");
