@@ -32,5 +32,15 @@ namespace TeamApp.Models.Helpers
             var hours = (to - from).TotalHours;
             return hours < 0 ? hours + 24 : hours;
         }
+
+        /// <summary>
+        /// The moment of a clock time, written as "h:mm tt", in a shift that starts at start; a
+        /// time before the start is on the next day.
+        /// </summary>
+        public static DateTime TimeInShift(DateTime start, string time)
+        {
+            var moment = DateTime.Parse(start.ToString("MM/dd/yyyy") + " " + time);
+            return moment < start ? moment.AddDays(1) : moment;
+        }
     }
 }

@@ -262,11 +262,7 @@ namespace TeamApp.Pages.Components.Split
                 }
 
                 //Shift Split Time
-                ShiftSplitTime = DateTime.Parse(ViewModel.Start.ToString("MM/dd/yyyy") + " " + ViewModel.SplitTimes.ElementAt(middle).Name + "");
-                if (ShiftSplitTime < ViewModel.Start)
-                {
-                    ShiftSplitTime = ShiftSplitTime.AddDays(1);
-                }
+                ShiftSplitTime = Models.Helpers.MyDateTime.TimeInShift(ViewModel.Start, ViewModel.SplitTimes.ElementAt(middle).Name);
             }
 
         }
@@ -350,11 +346,7 @@ namespace TeamApp.Pages.Components.Split
                 }
 
                 //Shift Split Time
-                ShiftSplitTime = DateTime.Parse(ViewModel.Start.ToString("MM/dd/yyyy") + " " + ViewModel.SplitTimes.Where(w => w.Value == SelectedSplitShiftTimeId).FirstOrDefault().Name + "");
-                if (ShiftSplitTime < ViewModel.Start)
-                {
-                    ShiftSplitTime = ShiftSplitTime.AddDays(1);
-                }
+                ShiftSplitTime = Models.Helpers.MyDateTime.TimeInShift(ViewModel.Start, ViewModel.SplitTimes.Where(w => w.Value == SelectedSplitShiftTimeId).FirstOrDefault().Name);
             }
             StateHasChanged();
         }

@@ -348,11 +348,7 @@ namespace TeamApp.Pages.Components.Swap
 
                 // The start's calendar date is joined with the split time text; a split time
                 // before the start falls on the next day.
-                ShiftSplitTime = DateTime.Parse(ViewModel.Start.ToString("MM/dd/yyyy") + " " + ViewModel.SplitTimes.ElementAt(midPoint).Name);
-                if (ShiftSplitTime < ViewModel.Start)
-                {
-                    ShiftSplitTime = ShiftSplitTime.AddDays(1);
-                }
+                ShiftSplitTime = Models.Helpers.MyDateTime.TimeInShift(ViewModel.Start, ViewModel.SplitTimes.ElementAt(midPoint).Name);
             }
         }
 
@@ -386,11 +382,7 @@ namespace TeamApp.Pages.Components.Swap
                 {
                     Shift2String += " (" + Shift2Length.ToString() + "hrs)";
                 }
-                ShiftSplitTime = DateTime.Parse(ViewModel.Start.ToString("MM/dd/yyyy") + " " + ViewModel.SplitTimes.Where(w => w.Value == SelectedSplitShiftTimeId).FirstOrDefault().Name);
-                if (ShiftSplitTime < ViewModel.Start)
-                {
-                    ShiftSplitTime = ShiftSplitTime.AddDays(1);
-                }
+                ShiftSplitTime = Models.Helpers.MyDateTime.TimeInShift(ViewModel.Start, ViewModel.SplitTimes.Where(w => w.Value == SelectedSplitShiftTimeId).FirstOrDefault().Name);
             }
             // Called explicitly so the recalculated half strings show right after the dropdown
             // changes.
