@@ -234,13 +234,6 @@ namespace TeamApp.Services
             return request;
         }
 
-        private void SetHeaders()
-        {
-            client.DefaultRequestHeaders.Clear();
-            client.DefaultRequestHeaders.Add("x-session-id", _userState.SessionInfo.SessionId);
-            client.DefaultRequestHeaders.Add("x-api-token", _userState.SessionInfo.APIToken);
-        }
-
         #endregion
     }
 }

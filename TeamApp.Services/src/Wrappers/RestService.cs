@@ -65,8 +65,6 @@ public class RestService
 
         try
         {
-            SetHeaders();
-
             var apiResponse = await SendWithHeadersAsync(HttpMethod.Get, getRequestUrl, null);
 
             if (apiResponse.IsSuccessStatusCode)
@@ -144,8 +142,6 @@ public class RestService
 
         try
         {
-            SetHeaders();
-
             var apiResponse = await SendWithHeadersAsync(HttpMethod.Get, getRequestUrl, null);
 
             if (apiResponse.IsSuccessStatusCode)
@@ -214,8 +210,6 @@ public class RestService
 
         try
         {
-            SetHeaders();
-
             // Blocks on .Result inside an async method; an exception here reaches the outer catch.
             var response = SendWithHeadersAsync(HttpMethod.Post, postUrl, JsonContent.Create(postItem)).Result;
 
@@ -316,8 +310,6 @@ public class RestService
 
         try
         {
-            SetHeaders();
-
             // Blocks on .Result; a non-success status does not throw here and is handled by the
             // else branch.
             var response = SendWithHeadersAsync(HttpMethod.Put, postUrl, JsonContent.Create(putItem)).Result;
@@ -376,8 +368,6 @@ public class RestService
 
         try
         {
-            SetHeaders();
-
             HttpResponseMessage response = new();
 
             // A null payload sends a PUT with no body instead of a JSON "null".
@@ -448,8 +438,6 @@ public class RestService
 
         try
         {
-            SetHeaders();
-
             HttpResponseMessage response = new();
 
             // This overload always sends an empty PUT body.
@@ -493,17 +481,9 @@ public class RestService
     }
 
     /// <summary>
-    /// Function: SetHeaders()
-    /// Purpose: The session id and api token headers are attached to each request in
-    ///     SendWithHeadersAsync, so the shared client's default headers are left untouched.
-    /// </summary>
-    private void SetHeaders()
-    {
-    }
-
-    /// <summary>
     /// Function: SendWithHeadersAsync()
-    /// Purpose: Sends a request carrying this instance's session id and api token headers.
+    /// Purpose: Sends a request carrying this instance's session id and api token headers, so the
+    ///     shared client's default headers are left untouched.
     /// </summary>
     private Task<HttpResponseMessage> SendWithHeadersAsync(HttpMethod method, string url, HttpContent content)
     {
