@@ -182,12 +182,6 @@ public partial class Clock : ComponentBase, IDisposable
 
         await GetTimeClock();
 
-        // Runs after GetTimeClock has filled workPeriods and shiftPeriods. Moving it earlier would
-        // draw empty timelines.
-        InitializeOrUpdateWorkMinutes(workPeriods);
-
-        InitializeOrUpdateShiftMinutes(shiftPeriods);
-
     }
 
     /// <summary>
@@ -250,10 +244,6 @@ public partial class Clock : ComponentBase, IDisposable
         _timer.Start();
 
         await GetTimeClock();
-
-        InitializeOrUpdateWorkMinutes(workPeriods);
-
-        InitializeOrUpdateShiftMinutes(shiftPeriods);
     }
 
 
@@ -344,6 +334,7 @@ public partial class Clock : ComponentBase, IDisposable
             }
         }
 
+        // The timelines are drawn once workPeriods and shiftPeriods are filled.
         InitializeOrUpdateWorkMinutes(workPeriods);
 
         InitializeOrUpdateShiftMinutes(shiftPeriods);
