@@ -645,7 +645,7 @@ public class TimeEditorForm : ComponentBase
                     DateOnly date = DateOnly.FromDateTime(selectedDateTime);
                     model.On = date.ToDateTime(StartTime.Value);
                     if (EndTime.HasValue)
-                        model.Off = date.AddDays(EndTime.Value < StartTime.Value ? 1 : 0).ToDateTime(EndTime.Value);
+                        model.Off = date.AddDays(EndTime < StartTime ? 1 : 0).ToDateTime(EndTime.Value);
                 }
                 else
                     model.On = null;
@@ -655,9 +655,7 @@ public class TimeEditorForm : ComponentBase
                 if (EndTime.HasValue)
                 {
                     DateOnly date = DateOnly.FromDateTime(selectedDateTime);
-                    if (StartTime.HasValue && EndTime.Value < StartTime.Value)
-                        date = date.AddDays(1);
-                    model.Off = date.ToDateTime(EndTime.Value);
+                    model.Off = date.AddDays(EndTime < StartTime ? 1 : 0).ToDateTime(EndTime.Value);
                 }
                 else
                     model.Off = null;

@@ -605,7 +605,7 @@ namespace TeamApp.Pages.Time.Common
                         var localDate = DateOnly.FromDateTime(selectedDateTime);
                         model.On = localDate.ToDateTime(StartTime.Value);
                         if (EndTime != null)
-                            model.Off = localDate.AddDays(EndTime.Value < StartTime.Value ? 1 : 0).ToDateTime(EndTime.Value);
+                            model.Off = localDate.AddDays(EndTime < StartTime ? 1 : 0).ToDateTime(EndTime.Value);
                     }
                     else model.On = null;
                     break;
@@ -617,9 +617,7 @@ namespace TeamApp.Pages.Time.Common
                         // Off uses the same day as On. An end time earlier than the start time
                         // lands on the next day, as the calculated hours wrap past midnight.
                         var localDate = DateOnly.FromDateTime(selectedDateTime);
-                        if (StartTime != null && EndTime.Value < StartTime.Value)
-                            localDate = localDate.AddDays(1);
-                        model.Off = localDate.ToDateTime(EndTime.Value);
+                        model.Off = localDate.AddDays(EndTime < StartTime ? 1 : 0).ToDateTime(EndTime.Value);
                     }
                     else model.Off = null;
                     break;
