@@ -459,8 +459,9 @@ public class Schedule : ComponentBase
 
 
     /// <summary>
-    /// Returns the start of the period that holds inputDate: "w" gives the Sunday on or before it,
-    /// and "m" gives the 1st of its month. Any other type returns today.
+    /// Returns the start of the period that holds inputDate: "m" gives the 1st of its month. Any
+    /// other type returns today; weeks start on the configured first day, through
+    /// DateTimeUtility.FirstDayOfWeek.
     /// </summary>
     public static DateTime GetStartDateTime(DateTime inputDate, string type)
     {
@@ -468,18 +469,6 @@ public class Schedule : ComponentBase
 
         switch (type)
         {
-            // Always walks back to Sunday and takes no first-day setting. A Sunday input returns
-            // itself, and a Wednesday returns the Sunday three days earlier.
-            case "w":
-                while (inputDate.DayOfWeek != DayOfWeek.Sunday)
-                {
-                    inputDate = inputDate.AddDays(-1);
-                }
-
-                // Date drops the time of day so the week starts at midnight.
-                return inputDate.Date;
-
-
             case "m":
                 dtm = new DateTime(inputDate.Year, inputDate.Month, 1);
                 return dtm;

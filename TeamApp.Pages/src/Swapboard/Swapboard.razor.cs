@@ -642,24 +642,15 @@ namespace TeamApp.Pages.Swapboard
             await InvokeAsync(StateHasChanged);
         }
         /// <summary>
-        /// Returns the start of the period that holds inputDate. "w" walks back to the Sunday on or
-        /// before inputDate and drops the time, so a Wednesday afternoon gives the Sunday three
-        /// days earlier at midnight. It does this whatever the user's configured first day of week
-        /// is. "m" gives the 1st of the month at midnight. Any other code, including "d", returns
-        /// today and ignores inputDate.
+        /// Returns the start of the period that holds inputDate. "m" gives the 1st of the month at
+        /// midnight. Any other code, including "d", returns today and ignores inputDate; weeks
+        /// start on the configured first day, through DateTimeUtility.FirstDayOfWeek.
         /// </summary>
         public static DateTime GetStartDateTime(DateTime inputDate, string type)
         {
             DateTime today = DateTime.Today;
             switch (type)
             {
-                case ("w"):
-
-                    while (inputDate.DayOfWeek != DayOfWeek.Sunday)
-                        inputDate = inputDate.AddDays(-1);
-
-                    return inputDate.Date;
-
                 case ("m"):
                     return new DateTime(inputDate.Year, inputDate.Month, 1);
                 default:
