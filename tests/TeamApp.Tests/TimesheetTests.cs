@@ -93,8 +93,9 @@ public class TimesheetTests(StandInServer server) : StandInPageTests(server)
         Loaded(cut);
         cut.Find("input[type=date]").Change(start.AddDays(3).ToString("yyyy-MM-dd"));
 
-        cut.WaitForAssertion(() => Assert.Equal(2, cut.FindAll("li .card").Count), Wait);
-        Assert.Contains(start.AddDays(13).ToString("MM/dd/yyyy"), cut.FindAll("span").Select(s => s.TextContent));
+        cut.WaitForAssertion(() => Assert.Contains(start.AddDays(13).ToString("MM/dd/yyyy"), cut.FindAll("span").Select(s => s.TextContent)), Wait);
+        Loaded(cut);
+        Assert.Equal(2, cut.FindAll("li .card").Count);
         Assert.Contains("<td>Valid</td>", cut.Markup);
         Assert.Equal("12.50", cut.FindAll("tr").Single(r => r.TextContent.Contains("Total")).QuerySelector(".text-right")!.TextContent);
 
