@@ -60,15 +60,14 @@ public class LeaveTests(StandInServer server) : StandInPageTests(server)
         // The years offered are last year, this year and next year.
         cut.WaitForElement("select", Wait).Change((leave.Start.Year - DateTime.Today.Year + 1).ToString());
 
-        AngleSharp.Dom.IElement row = null;
-        cut.WaitForAssertion(() => row = cut.FindAll(".tb-scroll > tbody > tr").Single(r =>
-            r.TextContent.Contains(leave.Start.ToString("ddd MMM dd, yyyy") + " - " + leave.End.ToString("ddd MMM dd, yyyy"))), Wait);
-        Assert.Contains("Days: 2 | Hours: 0 | Type: Vacation", row.TextContent);
-        Assert.Contains("REQUESTED", row.TextContent);
+        AngleSharp.Dom.IElement Row() => cut.FindAll(".tb-scroll > tbody > tr").Single(r =>
+            r.TextContent.Contains(leave.Start.ToString("ddd MMM dd, yyyy") + " - " + leave.End.ToString("ddd MMM dd, yyyy")));
+        cut.WaitForAssertion(() => Row(), Wait);
+        Assert.Contains("Days: 2 | Hours: 0 | Type: Vacation", Row().TextContent);
+        Assert.Contains("REQUESTED", Row().TextContent);
 
-        row.QuerySelector("button")!.Click();
-
-        WentTo("/leave-detail/" + leave.Id);
+        // The row is looked up again for the click, as the first year's load may render the list anew.
+        cut.WaitForAssertion(() => { Row().QuerySelector("button")!.Click(); WentTo("/leave-detail/" + leave.Id); }, Wait);
     }
 
     [Fact]
