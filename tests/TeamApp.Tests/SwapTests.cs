@@ -127,6 +127,23 @@ public class SwapTests(StandInServer server) : StandInPageTests(server)
     }
 
     [Fact]
+    public async Task Each_checked_shift_is_claimed_or_requested_as_its_own_check_says()
+    {
+        await SignInAsync(_api);
+        var swap = AddShift(9600, Ben, 150, post: SwapActionType.Swap);
+        var open = AddShift(9601, null, 150, 16);
+        var cut = Board(150);
+
+        Click(cut, "Check", () => Row(cut, swap));
+        Click(cut, "Check", () => Row(cut, open));
+        cut.WaitForAssertion(() => Assert.Contains(Row(cut, open).QuerySelectorAll("button"), b => b.TextContent == "Request"), Wait);
+        Click(cut, "Claim", () => Row(cut, swap));
+
+        cut.WaitForAssertion(() => Assert.Equal(Amy, swap.EmployeeId), Wait);
+        Assert.DoesNotContain(Store.Data.SwapRequests, r => r.ShiftId == swap.Id);
+    }
+
+    [Fact]
     public async Task A_shift_overlapping_ones_own_cannot_be_claimed_and_the_checks_say_why()
     {
         await SignInAsync(_api);

@@ -130,6 +130,11 @@ namespace TeamApp.Pages.Swapboard
         /// whether a check has run for that shift.
         /// </summary>
         private Dictionary<int, bool> canSplits = new Dictionary<int, bool>();
+        /// <summary>
+        /// Whether the check of a shift that can be claimed reported ApprovalRequired, by shift Id,
+        /// so each row's claim takes the path of its own check.
+        /// </summary>
+        private Dictionary<int, bool> approvalsRequired = new Dictionary<int, bool>();
 
         /// <summary>
         /// Sequence numbers here must stay fixed for each source position so the diff can match
@@ -484,7 +489,7 @@ namespace TeamApp.Pages.Swapboard
             // Claim Button
             if (!item.IsMe && canClaims.ContainsKey(item.Id) && canClaims[item.Id] == true && swapShiftClaim is not null)
             {
-                if (swapShiftClaim.ApprovalRequired)
+                if (approvalsRequired[item.Id])
                 {
                     row.OpenComponent<TelerikButton>(162);
                     row.AddComponentParameter(163, "Size", "sm");
@@ -614,6 +619,7 @@ namespace TeamApp.Pages.Swapboard
                         // Set only when CanSwap is true, so this stores true. A CanSplit that is
                         // not true leaves canSplits without a key.
                         canClaims[item.Id] = swapShiftClaim.CanSwap;
+                        approvalsRequired[item.Id] = swapShiftClaim.ApprovalRequired;
                         if (swapShiftClaim.CanSplit == true)
                         {
                             canSplits[item.Id] = swapShiftClaim.CanSplit;
@@ -648,7 +654,7 @@ namespace TeamApp.Pages.Swapboard
         }
 
         /// <summary>
-        /// Takes the request path when the last check reported ApprovalRequired, and the direct
+        /// Takes the request path when the shift's check reported ApprovalRequired, and the direct
         /// claim otherwise. The board reloads either way, so the list and the check state are
         /// refreshed even after an error.
         /// </summary>
@@ -659,7 +665,7 @@ namespace TeamApp.Pages.Swapboard
 
             try
             {
-                if (swapShiftClaim.ApprovalRequired)
+                if (approvalsRequired[item.Id])
                 {
                     fbClaim = await _services.ShiftService.PutSwapShiftRequest(item.Id, item.LocId!.Value, item.SchId);
                     successMsg = "Successfully requested shift.";
@@ -733,8 +739,8 @@ namespace TeamApp.Pages.Swapboard
                 if (fbShift.Success)
                 {
                     // swapShiftEdit is taken from the claim call, not the split call. If the claim
-                    // call returned no data, setting CheckSum on it throws.
-                    swapShiftEdit = fbSwapShift.Data;
+                    // call returned no data, an empty one carries the shift's CheckSum.
+                    swapShiftEdit = fbSwapShift.Data ?? new SwapShiftVM();
                     swapShiftEdit.CheckSum = Shift.CheckSum;
                 }
             }
