@@ -280,12 +280,11 @@ public class UserService : IUserService, IWrapperBase
     public async Task<Feedback> ResetPassword(string newPassword, string oldPassword)
     {
         var fb = new Feedback();
-        // Both passwords are escaped and sent in the query string. A null password is sent as an
-        // empty value.
-        var endpoint = $"employee/password?newPassword={Uri.EscapeDataString(newPassword ?? string.Empty)}&currentPassword={Uri.EscapeDataString(oldPassword ?? string.Empty)}";
-        var url = GetApiUrl(endpoint);
+        // Both passwords are sent in the request body, not the address, so no log keeps them. A
+        // null password is sent as an empty value.
+        var url = GetApiUrl("employee/password");
         var rest = new RestService(UserState);
-        fb = await rest.PutAsync(url);
+        fb = await rest.PutAsync(url, new { newPassword = newPassword ?? string.Empty, currentPassword = oldPassword ?? string.Empty });
         return fb;
     }
 

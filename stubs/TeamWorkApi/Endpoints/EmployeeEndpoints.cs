@@ -21,8 +21,9 @@ public class EmployeeEndpoints : IEndpoints
         api.MapPut("/employee/settings", (EmpSettings settings, HttpContext http, TeamStore store) =>
             Answer(store.SaveSettings(http.Employee(), settings)));
 
-        api.MapPut("/employee/password", (string newPassword, string currentPassword, HttpContext http, TeamStore store) =>
-            Answer(store.ChangePassword(http.Employee().Employee, currentPassword, newPassword)));
+        // The passwords come in the body, as the phone sends them.
+        api.MapPut("/employee/password", (PasswordChange change, HttpContext http, TeamStore store) =>
+            Answer(store.ChangePassword(http.Employee().Employee, change.CurrentPassword, change.NewPassword)));
 
         api.MapGet("/employee/alllistlocs", (HttpContext http, TeamStore store) =>
         {
@@ -47,3 +48,8 @@ public class EmployeeEndpoints : IEndpoints
     static IResult Answer(string refusal) =>
         refusal == null ? Results.Ok() : Results.Text(refusal, statusCode: StatusCodes.Status400BadRequest);
 }
+
+/// <summary>
+/// A password change as the phone sends it.
+/// </summary>
+public record PasswordChange(string NewPassword, string CurrentPassword);
