@@ -134,7 +134,10 @@ public class AccountTests(StandInServer server) : StandInPageTests(server)
 
         cut.Find("#confirmPassword").Change("caraNew33");
         cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".text-danger")), Wait);
+        cut.Find("#currentPassword").Change("caraNew33");
+        cut.WaitForAssertion(() => Assert.Equal("The new password cannot be the same as the current password.", cut.Find(".text-danger").TextContent), Wait);
         cut.Find("#currentPassword").Change("not-mine-3");
+        cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".text-danger")), Wait);
         cut.Find("form").Submit();
 
         cut.WaitForAssertion(() => Assert.Contains("The current password is not right.", Toast(cut)), Wait);

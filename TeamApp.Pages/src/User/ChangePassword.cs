@@ -71,7 +71,7 @@ namespace TeamApp.Pages.User
             builder.AddAttribute(16, "id", "currentPassword");
             builder.AddAttribute(17, "value", BindConverter.FormatValue(currentPassword));
             builder.AddAttribute(18, "onchange",
-                EventCallback.Factory.CreateBinder(this, (string value) => currentPassword = value, currentPassword));
+                EventCallback.Factory.CreateBinder(this, (string value) => { currentPassword = value; validatePasswords(); }, currentPassword));
             // Tells the renderer that the binder updates "value", so the typed text is not
             // overwritten when the component re-renders.
             builder.SetUpdatesAttributeName("value");
