@@ -100,9 +100,13 @@ namespace TeamApp.Services.Services
             string urlEnd = "shift/alllist?";
             urlEnd = urlEnd + "date1=" + Date1.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
             // Unlike GetEmpShiftList, Range is always appended here, so null gives "&range=" with
-            // no value. Date2 is accepted but never added to the URL.
+            // no value. date2 is appended only when a value is given, as in GetEmpShiftList.
             urlEnd = urlEnd + "&range=" + Range;
             urlEnd = urlEnd + "&locId=" + LocId;
+            if (Date2.HasValue)
+            {
+                urlEnd = urlEnd + "&date2=" + Date2.Value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
+            }
             string url = GetApiUrl(urlEnd);
             return await new RestService(UserState)
                 .GetAllAsync<ICollection<EmpShiftAll>>(url);

@@ -11,7 +11,8 @@ public class ShiftEndpoints : IEndpoints
 {
     public void Map(WebApplication app, RouteGroupBuilder api)
     {
-        // date2, when given, is the last day; else the range ("m", "w" or "d") from date1.
+        // date2, when given, is the last day; else the range ("m", "w" or "d") from date1. So too
+        // in the list of all shifts.
         api.MapGet("/shift/emplist", (string date1, string range, string date2, HttpContext http, TeamStore store) =>
         {
             if (!TryDate(date1, out var from))
@@ -21,14 +22,15 @@ public class ShiftEndpoints : IEndpoints
             return Results.Json(store.ShiftsBetween(from, to, me.Employee.Id).Select(s => store.ViewOf(me, s)));
         });
 
-        api.MapGet("/shift/alllist", (string date1, string range, int locId, HttpContext http, TeamStore store) =>
+        api.MapGet("/shift/alllist", (string date1, string range, int locId, string date2, HttpContext http, TeamStore store) =>
         {
             var me = http.Employee();
             if (!me.HasFeature(Feature.ScheduleELocalView) || !me.Employee.LocationIds.Contains(locId))
                 return Results.Text("Not allowed to see this location's schedule.", statusCode: StatusCodes.Status403Forbidden);
             if (!TryDate(date1, out var from))
                 return Results.Text("date1 is not a date.", statusCode: StatusCodes.Status400BadRequest);
-            return Results.Json(store.ShiftsBetween(from, TeamStore.PeriodEnd(from, range).AddDays(-1), null, locId).Select(s => TeamStore.Copy(s, new EmpShiftAll { IsMe = s.EmployeeId == me.Employee.Id })));
+            var to = TryDate(date2, out var last) ? last : TeamStore.PeriodEnd(from, range).AddDays(-1);
+            return Results.Json(store.ShiftsBetween(from, to, null, locId).Select(s => TeamStore.Copy(s, new EmpShiftAll { IsMe = s.EmployeeId == me.Employee.Id })));
         });
 
         api.MapGet("/shift/{id:int}", (int id, HttpContext http, TeamStore store) =>
