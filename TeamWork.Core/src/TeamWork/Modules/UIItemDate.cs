@@ -11,8 +11,8 @@ namespace TeamWork.Modules
 
 
         /// <summary>
-        /// A MinDate or MaxDate mismatch returns false before the base comparison runs; two null
-        /// dates count as equal.
+        /// Two items are equal when their MinDate and MaxDate match; two null dates count as
+        /// equal.
         /// </summary>
         public override bool Equals(object obj)
         {
@@ -23,7 +23,7 @@ namespace TeamWork.Modules
                     return false;
                 }
             }
-            return base.Equals(obj);
+            return obj is UIItemDate;
         }
 
         /// <summary>
