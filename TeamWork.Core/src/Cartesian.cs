@@ -76,11 +76,12 @@ namespace TeamWork.Core
         }
 
         /// <summary>
-        /// Returns acos(X/100) in degrees, so a point at (100, 0, 0) gives 0.
+        /// Latitude in degrees from Z over radius 100, as ToCoordinate gives it, so a point at
+        /// (100, 0, 0) gives 0 and one at (0, 0, 100) gives 90.
         /// </summary>
         public double Latitude()
         {
-            return GetLatFromX() * 180 / Math.PI;
+            return Math.Asin(Z / 100) * 180 / Math.PI;
         }
 
         /// <summary>
